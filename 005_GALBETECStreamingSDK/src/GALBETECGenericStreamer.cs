@@ -133,7 +133,7 @@ namespace GALBETEC.StreamingSDK
 				propProvider["exclusiveAddressUse"] = false ; //同じポート名をアプリケーション間で使用できるようにする
 
 				this.servChannel = new IpcServerChannel(propProvider, null);
-				ChannelServices.RegisterChannel(this.servChannel, true);
+				ChannelServices.RegisterChannel(this.servChannel, false);
 				ret = 1;
 			}
 			catch (System.Exception)

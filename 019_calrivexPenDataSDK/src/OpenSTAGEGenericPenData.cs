@@ -453,7 +453,7 @@ namespace calrivex.PenDataSDK
 
 				servChannel = new IpcServerChannel(properties,null);
 
-				ChannelServices.RegisterChannel(servChannel,true);
+				ChannelServices.RegisterChannel(servChannel,false);
 				ret = REMOTING_RET_CANCEL;
 
 			}
