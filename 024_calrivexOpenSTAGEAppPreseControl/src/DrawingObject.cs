@@ -9,7 +9,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
     /// <summary>
     /// One history entry: Current is the live shape object, Next the snapshot after the change,

@@ -6,7 +6,11 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
     public class PageAddressComparer : IComparer<String>
     {

@@ -17,7 +17,11 @@ using calrivex.OpenSTAGEControl;
 using System.Reflection;
 using calrivex.MouseControl;
 using System.Diagnostics;
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
         
 {
     /// <summary>

@@ -6,7 +6,11 @@
  */
 using System.Runtime.CompilerServices;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
     /// <summary>
     /// Has no link to the pen-data SDK; its events fire only when the IPenListener methods are

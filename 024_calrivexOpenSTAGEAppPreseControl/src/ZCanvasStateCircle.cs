@@ -12,7 +12,11 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
 	public class ZCanvasStateCircle : ZCanvasState
 	{

@@ -12,7 +12,11 @@ using System.Windows.Forms;
 
 using calrivex.OpenSTAGE.Common;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
 	public class ZCanvasStateMarker : ZCanvasStatePen
 	{

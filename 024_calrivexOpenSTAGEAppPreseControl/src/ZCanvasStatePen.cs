@@ -12,7 +12,11 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using calrivex.OpenSTAGE.Common;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
     /// <summary>
     /// Holds one stroke at a time in currentStroke; bounds records the box of the last finished

@@ -9,7 +9,11 @@ using System.Collections.Generic;
 
 using System.Drawing;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
     /// <summary>
     /// Write-Captureにアノト折線座標（点を線で繋いだもの）を渡す際に使用するクラス

@@ -9,7 +9,11 @@ using calrivex.OpenSTAGEControl;
 using calrivex.OpenSTAGE.Common;
 using System.Diagnostics;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
     [Serializable]
     public class ZShapeController

@@ -10,7 +10,11 @@
 using System;
 using System.IO;
 
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
 namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
 
     /// <summary>
