@@ -1,7 +1,12 @@
 using System.Windows.Forms;
 using calrivex.OpenSTAGE.Common;
 
-namespace calrivex.DesktopAdapter {
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
+namespace calrivex.OpenSTAGEAppPreseControl
+#endif
+{
 	partial class ToolBoxLineStyles : System.Windows.Forms.Form {
 		private System.ComponentModel.IContainer components;
 

@@ -10,7 +10,12 @@ using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-namespace calrivex.DesktopAdapter  {
+#if DESKTOP_ADAPTER
+namespace calrivex.DesktopAdapter
+#else
+namespace calrivex.OpenSTAGEAppPreseControl
+#endif
+{
     public partial class ToolBoxLineStyles : Form {
         /// <summary>
         /// While this is true, losing focus leaves the popup open.

@@ -11,7 +11,11 @@ using System.Drawing;
 
 
 
+#if DESKTOP_ADAPTER
 namespace calrivex.DesktopAdapter
+#else
+namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
     public class ZCanvasStateTriangle : ZCanvasState
     {
