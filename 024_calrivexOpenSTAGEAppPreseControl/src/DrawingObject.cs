@@ -85,6 +85,8 @@ namespace calrivex.OpenSTAGEAppPreseControl
                 }
             }
             undoBuffer.Push(mObj);
+            // A new change starts a new branch: what was undone before can no longer be redone.
+            redoBuffer.Clear();
 
             // The snapshot after this change becomes the before state for the next two-argument
             // StoreDo on this shape.
@@ -116,6 +118,8 @@ namespace calrivex.OpenSTAGEAppPreseControl
                 }
             }
             undoBuffer.Push(mObj);
+            // A new change starts a new branch: what was undone before can no longer be redone.
+            redoBuffer.Clear();
 
             shape.undoShape = shape.Copy();
         }

@@ -296,7 +296,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
             switch (pos)
             {
-                case ZHandle.Position.CENTERBOTTOM:         // 中央下
+                case ZHandle.Position.Bottom:         // 中央下
                     {
                         if (zoomBounds.X + zoomBounds.Width / 2 < startBounds.X + startBounds.Width / 2)
                         {
@@ -318,7 +318,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
                         break;
                     }
-                case ZHandle.Position.CENTERLEFT:           // 中央左
+                case ZHandle.Position.Left:           // 中央左
                     {
                         if (zoomBounds.X < startBounds.X)
                         {
@@ -340,7 +340,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
                         break;
                     }
-                case ZHandle.Position.CENTERRIGHT:          // 中央右
+                case ZHandle.Position.Right:          // 中央右
                     {
                         if (zoomBounds.Right < startBounds.Right)
                         {
@@ -363,7 +363,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
                         break;
                     }
 
-                case ZHandle.Position.LEFTBOTTOM:           // 左下
+                case ZHandle.Position.BottomLeft:           // 左下
                     {
                         if (zoomBounds.X < startBounds.X)
                         {
@@ -385,7 +385,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
                         break;
                     }
-                case ZHandle.Position.LEFTTOP:              // 左上
+                case ZHandle.Position.TopLeft:              // 左上
                     {
                         if (zoomBounds.X < startBounds.X)
                         {
@@ -407,7 +407,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
                         break;
                     }
-                case ZHandle.Position.CENTERTOP:             // 中央上
+                case ZHandle.Position.Top:             // 中央上
                     {
                         if (zoomBounds.X + zoomBounds.Width / 2 < startBounds.X + startBounds.Width / 2)
                         {
@@ -430,7 +430,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
                         break;
                     }
 
-                case ZHandle.Position.RIGHTTOP:             // 右上
+                case ZHandle.Position.TopRight:             // 右上
                     {
                         if (zoomBounds.Right < startBounds.Right)
                         {
@@ -453,7 +453,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
                         break;
                     }
 
-                case ZHandle.Position.RIGHTBOTTOM:          // 右下
+                case ZHandle.Position.BottomRight:          // 右下
                     {
                         if (zoomBounds.Right < startBounds.Right)
                         {
