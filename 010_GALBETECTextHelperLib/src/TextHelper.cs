@@ -23,7 +23,12 @@ namespace GALBETEC.TextHelperLib
         {
             get
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), @"IXVONO\GALBETEC");
+                string commonFiles = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
+                if (commonFiles.Length == 0) //Mono on Linux has no Common Files folder: the texts ship beside the program
+                {
+                    commonFiles = AppDomain.CurrentDomain.BaseDirectory;
+                }
+                return Path.Combine(commonFiles, @"IXVONO\GALBETEC");
             }
         }
 
