@@ -446,7 +446,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
                     {
                         using (Graphics graphics = Graphics.FromImage(bitmap))
                         {
-                            bitmap.SetResolution(lastCanvas.OrgImageVResolution, lastCanvas.OrgImageHResolution);
+                            bitmap.SetResolution(lastCanvas.OrgImageHResolution, lastCanvas.OrgImageVResolution);
                             graphics.Clear(Color.White);
                             bitmap.Save(imagePath);
                         }
@@ -509,7 +509,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 				{
 					using (Graphics graphics = Graphics.FromImage(bitmap))
 					{
-						bitmap.SetResolution(orgimg.VerticalResolution, orgimg.HorizontalResolution);
+						bitmap.SetResolution(orgimg.HorizontalResolution, orgimg.VerticalResolution);
 						graphics.Clear(Color.White);
 						graphics.DrawImage(orgimg, adjustX, adjustY, orgimg.Width, orgimg.Height);
 						bitmap.Save(newImgPath);

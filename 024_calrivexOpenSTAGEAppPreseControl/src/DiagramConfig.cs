@@ -216,7 +216,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
             //中に含まれるファイルの日本語名を正しく解凍するためにShiftJISコードを指定する
             ReadOptions option = new ReadOptions { StatusMessageWriter = System.Console.Out, Encoding = System.Text.Encoding.GetEncoding("shift_jis") };
             //解凍先フォルダにデータを解凍する
-            using (ZipFile zip = ZipFile.Read(sourcePath, option))
+            using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(sourcePath, option))
             {
                 // Extracts all entries under destPath, keeping their folder structure from the
                 // archive.

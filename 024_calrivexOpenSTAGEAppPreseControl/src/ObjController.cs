@@ -79,7 +79,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
             canvasState.Pen = ZCanvasProperties.getPen(penId);
             // The lock on CanvasStates.SyncRoot keeps writers on different threads from racing;
             // each event from a pen replaces that pen's entry.
-            lock (targetCanvas.CanvasStates.SyncRoot)
+            lock (((System.Collections.ICollection)targetCanvas.CanvasStates).SyncRoot)
             {
                 targetCanvas.CanvasStates[penId] = canvasState;
             }
@@ -110,7 +110,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
         protected static void CanvasPenMove(string penId, ZCanvas targetCanvas, ZCanvasState canvasState, int x, int y)
         {
             canvasState.Pen = ZCanvasProperties.getPen(penId);
-            lock (targetCanvas.CanvasStates.SyncRoot)
+            lock (((System.Collections.ICollection)targetCanvas.CanvasStates).SyncRoot)
             {
                 targetCanvas.CanvasStates[penId] = canvasState;
             }
@@ -137,7 +137,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
         protected static void CanvasPenUp(string penId, ZCanvas targetCanvas, ZCanvasState canvasState, int x, int y)
         {
             canvasState.Pen = ZCanvasProperties.getPen(penId);
-            lock (targetCanvas.CanvasStates.SyncRoot)
+            lock (((System.Collections.ICollection)targetCanvas.CanvasStates).SyncRoot)
             {
                 targetCanvas.CanvasStates[penId] = canvasState;
             }

@@ -11,7 +11,7 @@
 using calrivex.OpenSTAGE.Common;
 using calrivex.OpenSTAGEAppPreseControl.Properties;
 using calrivex.MouseControl;
-using calrivex.MouseControl.AppConfig;
+using static calrivex.MouseControl.AppConfig;
 using calrivex.OpenSTAGE.Common;
 using System;
 using System.Collections.Generic;
@@ -2074,8 +2074,10 @@ namespace calrivex.OpenSTAGEAppPreseControl
         CreateParams cp = base.CreateParams;
         // Replaces the whole window style rather than adding bits, so only the system menu and
         // minimize box remain: no caption or sizing frame, yet the window can still be minimized
-        // from the taskbar.
-        cp.Style = WS_SYSMENU | WS_MINIMIZEBOX;
+        // from the taskbar. Under X11 (Mono) that style leaves the window undrawn, so it is
+        // applied on Windows only.
+        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+          cp.Style = WS_SYSMENU | WS_MINIMIZEBOX;
         return cp;
       }
     }
@@ -2603,13 +2605,13 @@ namespace calrivex.OpenSTAGEAppPreseControl
           }
           break;
         case "dust_delete_page":
-          // Deleting a page requires presentation mode, isNewPage for the current page and an
-          // entry for it in docCameraPages.
-          if ((isPreseMode) && (ZCanvasProperties.isNewPage(_canvas.PageName)))//新規作成時のページのみ削除可
+          // Deleting a page requires presentation mode and a current page that isNewPage reports
+          // or docCameraPages contains, as for the dust box button.
+          if (isPreseMode)//新規作成時のページのみ削除可
           {
             // The ToolBoxDust built next is only there so toolBoxDust_DeletePageClick has a menu
             // to hide and close.
-            if (ZCanvasProperties.docCameraPages.ContainsKey(_canvas.PageName))
+            if (ZCanvasProperties.isNewPage(_canvas.PageName) || ZCanvasProperties.docCameraPages.ContainsKey(_canvas.PageName))
             {
               //ページ削除ボタンを押した。
               toolBoxDust = new ToolBoxDust(true);

@@ -167,7 +167,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
             set
             {
                 this.orgImagePath = value;
-                for (int i = 0; i < ZCanvasProperties.zoomList.Count; i++)
+                for (int i = 0; i < ZCanvasProperties.zoomList.Length; i++)
                 {
                     float key = ZCanvasProperties.zoomList[i];
                     this.zoomImagePath.Add(key, Path.Combine(Path.GetDirectoryName(this.orgImagePath), Path.GetFileNameWithoutExtension(this.orgImagePath) + "_" + key * 100 + Path.GetExtension(this.orgImagePath)));

@@ -7,7 +7,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using calrivex.PenData;
 
 namespace calrivex.OpenSTAGEAppPreseControl
 {
