@@ -224,7 +224,7 @@ namespace calrivex.OpenSTAGE.Core
         {
             // Runs on the finalizer thread and removes the channel registration made in
             // initPenListener, if one was made.
-            if (ipcClientChannel != null)
+            if (ipcClientChannel != null && Array.IndexOf(ChannelServices.RegisteredChannels, ipcClientChannel) >= 0)
             {
                 //チャンネル登録解除
                 System.Runtime.Remoting.Channels.ChannelServices.UnregisterChannel(ipcClientChannel);
@@ -918,13 +918,15 @@ namespace calrivex.OpenSTAGE.Core
             this._presePenListener.PenUpEvent += new PenUpEventHandler(presePenListener_PenUpEvent);
 
             //タッチオーバーレイのペンコネクトの起動
-            ipcClientChannel = new IpcClientChannel();
+            // The channel has a name of its own: Mono names IPC server and client channels both
+            // "unix", and the pen listener's server channel is already registered under it.
+            ipcClientChannel = new IpcClientChannel(CommonProperties.APPNAME + "_client", null);
             // Registers PenDataMessage as a remoting client type at a fixed IPC URL, then
-            // registers the client channel with security enabled; the finalizer unregisters the
-            // channel.
+            // registers the client channel (ensureSecurity false: Mono's IPC channel is not
+            // securable); the finalizer unregisters the channel.
             RemotingConfiguration.RegisterWellKnownClientType(typeof(PenDataMessage), "ipc://IXVONO::App_3");
             //チャンネル登録
-            ChannelServices.RegisterChannel(ipcClientChannel, true);
+            ChannelServices.RegisterChannel(ipcClientChannel, false);
 
         }
 
@@ -1525,6 +1527,7 @@ namespace calrivex.OpenSTAGE.Core
         {
             // Setting this.Size below raises SizeChanged, which must not send AppShown.
             _disableSizeChangedEventFlg = true;
+            _formType.CurrentControlType = ct;
 
             //フォームの大きさ
             this.Size = _formType.getFormSize(ct);
@@ -2558,6 +2561,8 @@ namespace calrivex.OpenSTAGE.Core
             if ((bool)e.Result)
             {
                 _isDoneCloseWorker = true;
+                // Close() is ignored on a disabled form (Mono), and the worker disabled it.
+                this.Enabled = true;
                 //アプリケーション終了
                 this.Close();
             }

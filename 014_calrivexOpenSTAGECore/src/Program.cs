@@ -156,11 +156,11 @@ namespace calrivex.OpenSTAGE.Core
             }
             // commandLineArg is non-null only when args[1] names an existing file, and it becomes
             // the main form's OpenFilePath.
-            myApplication app = new myApplication(commandLineArg);
+            myApplication application = new myApplication(commandLineArg);
             // Run receives the full argument array, executable path included; in single-instance
             // mode a later launch forwards this array to the running instance instead of opening a
             // second window.
-            app.Run(args);
+            application.Run(args);
         }
 
 		/// <summary>
