@@ -59,8 +59,6 @@ namespace GALBETEC.StreamingSDK
 				{
 					InitialStreamingMsg();
 					m_StartFlag = 1;
-					if( 1 == ret )
-						m_ErrMessage = "同一の会社名またはアプリケーション名が起動しています。\n\r設定名称を確認してください。";
 				}
 			}
 			catch(System.Exception ex)

@@ -79,7 +79,7 @@ internal sealed partial class _IPenManagerPerformanceEvents_EventProvider : _IPe
 	/// Every call advises a new sink, even for a handler that is already registered, so adding the
 	/// same handler twice makes it run twice per event.
 	/// </summary>
-	public void add_NewPerformanceCoordinate(_IPenManagerPerformanceEvents_NewPerformanceCoordinateEventHandler handler)
+	private void AddNewPerformanceCoordinate(_IPenManagerPerformanceEvents_NewPerformanceCoordinateEventHandler handler)
 	{
 		System.Threading.Monitor.Enter(this);
 		try
@@ -107,7 +107,7 @@ internal sealed partial class _IPenManagerPerformanceEvents_EventProvider : _IPe
 	/// unadvises only that one. An unknown handler, or a provider with no list, leaves everything
 	/// as is.
 	/// </summary>
-	public void remove_NewPerformanceCoordinate(_IPenManagerPerformanceEvents_NewPerformanceCoordinateEventHandler handler)
+	private void RemoveNewPerformanceCoordinate(_IPenManagerPerformanceEvents_NewPerformanceCoordinateEventHandler handler)
 	{
 		System.Threading.Monitor.Enter(this);
 		try
@@ -163,12 +163,12 @@ internal sealed partial class _IPenManagerPerformanceEvents_EventProvider : _IPe
 	}
 
 	/// <summary>
-	/// Runs the class's Finalize and then suppresses finalization, so that cleanup does not run
+	/// Runs the class's cleanup and then suppresses finalization, so that cleanup does not run
 	/// again when the collector reclaims the provider.
 	/// </summary>
 	public void Dispose()
 	{
-		this.Finalize();
+		this.Release();
 		GC.SuppressFinalize(this);
 	}
 }

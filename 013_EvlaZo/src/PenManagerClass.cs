@@ -97,5 +97,51 @@ namespace EvlaZo
         [DispId(25)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         public extern virtual void ClearStrokes([In] [MarshalAs(UnmanagedType.BStr)] string penSerial);
+
+        public virtual extern event _IPenManagerEvents_PenConnectedEventHandler PenConnected;
+
+        public virtual extern event _IPenManagerEvents_PenDisconnectedEventHandler PenDisconnected;
+
+        public virtual extern event _IPenManagerEvents_NewCoordinateEventHandler NewCoordinate;
+
+        public virtual extern event _IPenManagerEvents_PenUpEventHandler PenUp;
+
+        public virtual extern event _IPenManagerEvents_PenInfoEventHandler PenInfo;
+
+        public virtual extern event _IPenManagerEvents_PenBatteryCriticalEventHandler PenBatteryCritical;
+
+        public virtual extern event _IPenManagerEvents_PenBatteryWarningEventHandler PenBatteryWarning;
+
+        public virtual extern event _IPenManagerEvents_PenCongestedEventHandler PenCongested;
+
+        public virtual extern event _IPenManagerEvents_PenDecodingStatusEventHandler PenDecodingStatus;
+
+        public virtual extern event _IPenManagerEvents_PenActionAreaEventHandler PenActionArea;
+
+        public virtual extern event _IPenManagerEvents_PenDownEventHandler PenDown;
+
+        public virtual extern event _IPenManagerEvents_PenStartedEventHandler PenStarted;
+
+        public virtual extern event _IPenManagerEvents_PenStartSendEventHandler PenStartSend;
+
+        public virtual extern event _IPenManagerEvents_BtDisconnectedEventHandler BtDisconnected;
+
+        public virtual extern event _IPenManagerEvents_CameraRestartedEventHandler CameraRestarted;
+
+        public virtual extern event _IPenManagerEvents_PenErrorEventHandler PenError;
+
+        public virtual extern event _IPenManagerEvents_NewEraserCoordinateEventHandler NewEraserCoordinate;
+
+        public virtual extern event _IPenManagerEvents_ReportBufferStatusEventHandler ReportBufferStatus;
+
+        public virtual extern event _IPenManagerEvents_ReportSequenceStatusEventHandler ReportSequenceStatus;
+
+        public virtual extern event _IPenManagerEvents_RemainingBatteryCapacityEventHandler RemainingBatteryCapacity;
+
+        public virtual extern event _IPenManagerEvents_MemoryFillLevelEventHandler MemoryFillLevel;
+
+        public virtual extern event _IPenManagerEvents_ClearStrokesStatusEventHandler ClearStrokesStatus;
+
+        public virtual extern event _IPenManagerPerformanceEvents_NewPerformanceCoordinateEventHandler NewPerformanceCoordinate;
     }
 }

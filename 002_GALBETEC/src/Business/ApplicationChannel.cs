@@ -19,22 +19,6 @@ namespace GALBETEC.Business
         }
 
         /// <summary>
-        /// Destructor
-        /// </summary>
-        ~ApplicationChannel()
-        {
-            try
-            {
-                // Re-registers the proxy for finalization. The empty catch absorbs any exception,
-                // such as the ArgumentNullException thrown when init never ran and msg is null.
-                System.GC.ReRegisterForFinalize(this.msg);
-            }
-            catch(Exception)
-            {
-            }
-        }
-
-        /// <summary>
         /// Initialize
         /// </summary>
         /// <param name="AppName"></param>

@@ -74,6 +74,31 @@ namespace GALBETEC.Business {
             set { __hoverMode = value; }
         }
 
+        /// <summary>
+        /// Creates the pen manager, attaches the handlers below to its events and starts it.
+        /// </summary>
+        public IntegrationEvents() {
+            m_logFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ixvono");
+            penManagerClass = new PenManagerClass();
+            penManagerClass.NewCoordinate += new _IPenManagerEvents_NewCoordinateEventHandler(penManagerClass_NewCoordinate);
+            penManagerClass.PenConnected += new _IPenManagerEvents_PenConnectedEventHandler(penManagerClass_PenConnected);
+            penManagerClass.PenUp += new _IPenManagerEvents_PenUpEventHandler(penManagerClass_PenUp);
+            penManagerClass.PenDisconnected += new _IPenManagerEvents_PenDisconnectedEventHandler(penManagerClass_PenDisconnected);
+            penManagerClass.PenInfo += new _IPenManagerEvents_PenInfoEventHandler(penManagerClass_PenInfo);
+            penManagerClass.PenBatteryCritical += new _IPenManagerEvents_PenBatteryCriticalEventHandler(penManagerClass_PenBatteryCritical);
+            penManagerClass.PenBatteryWarning += new _IPenManagerEvents_PenBatteryWarningEventHandler(penManagerClass_PenBatteryWarning);
+            penManagerClass.PenCongested += new _IPenManagerEvents_PenCongestedEventHandler(penManagerClass_PenCongested);
+            penManagerClass.PenDecodingStatus += new _IPenManagerEvents_PenDecodingStatusEventHandler(penManagerClass_PenDecodingStatus);
+            penManagerClass.PenActionArea += new _IPenManagerEvents_PenActionAreaEventHandler(penManagerClass_PenActionArea);
+            penManagerClass.PenDown += new _IPenManagerEvents_PenDownEventHandler(penManagerClass_PenDown);
+            penManagerClass.PenStarted += new _IPenManagerEvents_PenStartedEventHandler(penManagerClass_PenStarted);
+            penManagerClass.PenStartSend += new _IPenManagerEvents_PenStartSendEventHandler(penManagerClass_PenStartSend);
+            penManagerClass.BtDisconnected += new _IPenManagerEvents_BtDisconnectedEventHandler(penManagerClass_BtDisconnected);
+            penManagerClass.CameraRestarted += new _IPenManagerEvents_CameraRestartedEventHandler(penManagerClass_CameraRestarted);
+            penManagerClass.PenError += new _IPenManagerEvents_PenErrorEventHandler(penManagerClass_PenError);
+            penManagerClass.Start();
+        }
+
         /// <summary>NewCoordinate</summary>
         /// <param name="penSerial"></param>
         /// <param name="penType"></param>
@@ -396,10 +421,10 @@ namespace GALBETEC.Business {
         /// <param name="productName"></param>
         /// <param name="pid"></param>
         protected virtual void OnPenConnected(string penSerial, PenType penType, ulong time, string productName, ushort pid) {
-            // Hover is turned on before subscribers run, and only for SimplePen pens whose serial
+            // Hover is turned on before subscribers run, and only for ADP_301 pens whose serial
             // DisableHoverPenList.HasPenID does not report; this path does not check the model
             // string that SetHoverMode requires.
-            if (__hoverMode && penType == PenType.SimplePen && !DisableHoverPenList.HasPenID(penSerial)) {
+            if (__hoverMode && penType == PenType.ADP_301 && !DisableHoverPenList.HasPenID(penSerial)) {
                 // This call is outside any try block, so if it throws the exception leaves this
                 // method and PenConnected is not raised for the pen.
                 penManagerClass.SetPenHoverMode(penSerial, true);

@@ -21,7 +21,6 @@ using GALBETEC.Business.Service.Result;
 using GALBETEC.StreamingManager.AppInfoManageLib;
 using GALBETEC.StreamingManager.AppInfoManageLib.Integration;
 using GALBETEC.Common;
-using GALBETEC.Business.Service.CommDevice;
 
 namespace GALBETEC.Presentation
 {

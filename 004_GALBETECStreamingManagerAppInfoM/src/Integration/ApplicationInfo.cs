@@ -49,7 +49,7 @@ namespace GALBETEC.StreamingManager.AppInfoManageLib.Integration
                             if (m_Applications[i].sheet[j].HasPageAddress(address))
                             {
                                 AppInfTO appInf = new AppInfTO(m_Applications[i].name, m_Applications[i].company,
-                                    m_Applications[i].path, m_Applications[i].option, m_Applications[i].sheet[j].name);
+                                    m_Applications[i].path, m_Applications[i].option, m_Applications[i].sheet[j].aft);
                                 return appInf;
                             }
                             else
@@ -60,7 +60,7 @@ namespace GALBETEC.StreamingManager.AppInfoManageLib.Integration
                                     if (GALBETEC.StreamingManager.AppInfoManageLib.Common.Utility.Util.isPartialEquals(address, strFindAddresses))
                                     {
                                         AppInfTO appInf = new AppInfTO(m_Applications[i].name, m_Applications[i].company,
-                                            m_Applications[i].path, m_Applications[i].option, m_Applications[i].sheet[j].name);
+                                            m_Applications[i].path, m_Applications[i].option, m_Applications[i].sheet[j].aft);
                                         return appInf;
                                     }
                                 }

@@ -4,12 +4,9 @@
  */
 using GALBETEC.Business.Service.Result;
 using GALBETEC.Common;
-using GALBETEC.Common.Message;
-using GALBETEC.Common.String;
 using GALBETEC.Presentation;
-using GALBETEC.StreamingSDK.AppInfoManageLib;
+using GALBETEC.StreamingManager.AppInfoManageLib;
 using GALBETEC.StreamingSDK.Exception;
-using GALBETEC.StreamingSDK.Message;
 using System.Data;
 
 namespace GALBETEC.Business.Service {

@@ -13,9 +13,7 @@ using System;
 using System.Collections.Generic;
 using EvlaZo;
 
-using GALBETEC.StreamingSDK.Remote;
 using GALBETEC.Business.Service.Result;
-using GALBETEC.Business.Service.Enum;
 using GALBETEC.StreamingSDK.Exception;
 using GALBETEC.Presentation;
 using System.Diagnostics;
@@ -146,6 +144,10 @@ namespace GALBETEC.Business.Service
             set
             {
                 __hoverMode = value;
+                if (integrationEvents != null)
+                {
+                    integrationEvents.HoverMode = value;
+                }
             }
         }
         /// <summary>
@@ -197,11 +199,11 @@ namespace GALBETEC.Business.Service
 
         /// <summary>
         /// Unregisters the IPC client channel when the service is finalized; it does nothing if
-        /// ExecuteEvents never got as far as creating the channel.
+        /// ExecuteEvents never got as far as registering the channel.
         /// </summary>
         ~PLSService()
         {
-            if (ipcClientChannel != null)
+            if (ipcClientChannel != null && Array.IndexOf(ChannelServices.RegisteredChannels, ipcClientChannel) >= 0)
             {
                 ChannelServices.UnregisterChannel(ipcClientChannel);
 
@@ -254,6 +256,7 @@ namespace GALBETEC.Business.Service
                 // stores data; the pen down is actually forwarded later from
                 // integrationEvents_NewCoordinate.
                 integrationEvents = new IntegrationEvents();
+                integrationEvents.HoverMode = __hoverMode;
                 integrationEvents.NewCoordinate += new IntegrationEvents.NewCoordinateEventHandler(integrationEvents_NewCoordinate);
                 integrationEvents.PenConnected += new IntegrationEvents.PenConnectedEventHandler(integrationEvents_PenConnected);
                 integrationEvents.PenUp += new IntegrationEvents.PenUpEventHandler(integrationEvents_PenUp);
@@ -271,10 +274,11 @@ namespace GALBETEC.Business.Service
                 integrationEvents.PenError += new IntegrationEvents.PenErrorEventHandler(integrationEvents_PenError);
                 integrationEvents.PenDown += new IntegrationEvents.PenDownEventHandler(integrationEvents_PenDown);
 
-                // The second argument of RegisterChannel turns channel security on; this channel
-                // serves all RemoteEvents calls that the handlers make.
+                // The second argument of RegisterChannel leaves channel security off (Mono's IPC
+                // channel is not securable); this channel serves all RemoteEvents calls that the
+                // handlers make.
                 ipcClientChannel = new IpcClientChannel();
-                ChannelServices.RegisterChannel(ipcClientChannel, true);
+                ChannelServices.RegisterChannel(ipcClientChannel, false);
 
             }
             catch (System.Exception ex)
@@ -554,7 +558,7 @@ namespace GALBETEC.Business.Service
                     // Because force is a byte, force <= 0 holds only at 0. With hover mode on and
                     // a hover-type pen, force 0 gives a hover call, while the same pen at force 12
                     // starts a stroke.
-                    if (__hoverMode && force <= 0 && PenType.DigitalPen_e_is_Hover == penType)
+                    if (__hoverMode && force <= 0 && PenType.ADP_301 == penType)
                     {
                         try
                         {
@@ -672,7 +676,7 @@ namespace GALBETEC.Business.Service
 
             PenConnEventsDict[PenConnEventsRealDict[penSerial]] = Program.helper.GetApplicationText("EvtPenUp");
                 
-            if (penType == PenType.DigitalPen_e_is_Standard || penType == PenType.DigitalPen_e_is_HP990)
+            if (penType == PenType.DP_201 || penType == PenType.DP_301)
             {
                 if (!PenConnEventsRealDict.ContainsKey(penSerial))
                 {
@@ -887,7 +891,7 @@ namespace GALBETEC.Business.Service
 
         /// <summary>
         /// Same flow as integrationEvents_PenBatteryCritical, but the event is logged as low
-        /// battery and batteryWarningEvent gets this service as sender. Both handlers share
+        /// battery. Both handlers share
         /// PenConnBatteryDict, so once either has fired for a pen, neither raises
         /// batteryWarningEvent for it again until disconnect.
         /// </summary>
@@ -900,7 +904,7 @@ namespace GALBETEC.Business.Service
                     PenConnBatteryDict.Add(PenConnEventsRealDict[penSerial], Program.helper.GetApplicationText("EvtBatteryWarn"));
                     if (batteryWarningEvent != null)
                     {
-                        batteryWarningEvent(this, EventArgs.Empty);
+                        batteryWarningEvent(penSerial, EventArgs.Empty);
                     }
                 }
 
@@ -997,7 +1001,7 @@ namespace GALBETEC.Business.Service
         private void integrationEvents_PenDecodingStatus(string penSerial, PenType penType, ulong time, byte imgSeqNbr, DecodingStatusType decodingStatusType)
         {
             // synbol 문서에서 hover 강제 이벤트를 Pen Event로 만들기 위해 Decoding Failed Event 사용
-            if (__hoverMode && PenType.DigitalPen_e_is_Hover == penType && DecodingStatusType.DecodingStatus_e_Failed == decodingStatusType)
+            if (__hoverMode && PenType.ADP_301 == penType && DecodingStatusType.DECODE_FAILED == decodingStatusType)
             {
                 // The event is dropped before logging or forwarding; with hover mode off, the same
                 // event is handled like any other status.

@@ -12,9 +12,6 @@ using System.IO;
 using System.Configuration;
 
 using GALBETEC.Common;
-using GALBETEC.Common.Cache;
-using GALBETEC.Common.Data;
-using GALBETEC.Common.Enum;
 using GALBETEC.Common.Utility;
 
 using GALBETEC.Business.Service.Result;

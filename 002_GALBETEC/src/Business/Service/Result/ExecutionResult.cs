@@ -5,7 +5,6 @@
  */
 using System;
 using System.Text;
-using GALBETEC.Common.Message;
 using GALBETEC.StreamingSDK.Exception;
 
 namespace GALBETEC.Business.Service.Result {
