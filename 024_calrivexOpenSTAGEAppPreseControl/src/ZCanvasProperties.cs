@@ -128,7 +128,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
             string userDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             userDir = Path.Combine(userDir, CommonProperties.APPNAME);
             SAMPLEPPG_PATH = Path.Combine(assemblyDir, "Blanksheet.ppg");
-            SAMPLEPPG_COPY_PATH = Path.Combine(userDir, "TemplatePPG\\Blanksheet.ppg");
+            SAMPLEPPG_COPY_PATH = Path.Combine(userDir, "TemplatePPG", "Blanksheet.ppg");
             APPSETTINGEXE_PATH = Path.Combine(assemblyDir, "AppSetting.exe");
             PRESEINI_PATH = Path.Combine(userDir, "Presentation.ini");
             DIAGRAM_XML_DIR = Path.Combine(userDir, "Diagram");
