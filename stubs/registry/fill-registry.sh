@@ -28,5 +28,7 @@ set_value() {
 
 set_value 'Software\IXVONO\GALBETEC\settings' AppInfoManageFilePath "$data/ApplicationInfo.ccf"
 set_value 'Software\IXVONO\GALBETEC\settings' InstallDir "$root/out/GALBETEC"
+# The core (014 CalibrationInfoManager) keeps its calibration file below the common documents folder.
+set_value 'SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\User Shell Folders' 'Common Documents' "${COMMON_DOCUMENTS:-$HOME/Documents}"
 
 echo "export MONO_REGISTRY_PATH=$reg"
