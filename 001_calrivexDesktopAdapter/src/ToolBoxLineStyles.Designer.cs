@@ -48,14 +48,14 @@ namespace calrivex.OpenSTAGEAppPreseControl
 			this.toolTip1.ShowAlways = true;           
             //BEGIN:btnDash
 			this.btnDash.BackColor = System.Drawing.Color.White;
-			this.btnDash.BackgroundImage = global::calrivex.DesktopAdapter.Properties.Resources.e_28_dotted_line;
-			this.btnDash.DisabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.d_28_dotted_line;
-			this.btnDash.EnabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.e_28_dotted_line;
+			this.btnDash.BackgroundImage = Properties.Resources.e_28_dotted_line;
+			this.btnDash.DisabledIcon = Properties.Resources.d_28_dotted_line;
+			this.btnDash.EnabledIcon = Properties.Resources.e_28_dotted_line;
 			this.btnDash.FlatAppearance.BorderSize = 0;
 			this.btnDash.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnDash.Location = new System.Drawing.Point(46, 4);
 			this.btnDash.Name = "btnDash";
-			this.btnDash.SelectedIcon = global::calrivex.DesktopAdapter.Properties.Resources.s_28_dotted_line;
+			this.btnDash.SelectedIcon = Properties.Resources.s_28_dotted_line;
 			this.btnDash.Size = new System.Drawing.Size(40, 40);
 			this.btnDash.TabIndex = 1;
 			this.btnDash.UseVisualStyleBackColor = false;
@@ -63,14 +63,14 @@ namespace calrivex.OpenSTAGEAppPreseControl
 			//END:btnDash
             //BEGIN:btnSolid
 			this.btnSolid.BackColor = System.Drawing.Color.White;
-			this.btnSolid.BackgroundImage = global::calrivex.DesktopAdapter.Properties.Resources.e_27_solid_line;
-			this.btnSolid.DisabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.d_27_solid_line;
-			this.btnSolid.EnabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.e_27_solid_line;
+			this.btnSolid.BackgroundImage = Properties.Resources.e_27_solid_line;
+			this.btnSolid.DisabledIcon = Properties.Resources.d_27_solid_line;
+			this.btnSolid.EnabledIcon = Properties.Resources.e_27_solid_line;
 			this.btnSolid.FlatAppearance.BorderSize = 0;
 			this.btnSolid.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnSolid.Location = new System.Drawing.Point(4, 4);
 			this.btnSolid.Name = "btnSolid";
-			this.btnSolid.SelectedIcon = global::calrivex.DesktopAdapter.Properties.Resources.s_27_solid_line;
+			this.btnSolid.SelectedIcon = Properties.Resources.s_27_solid_line;
 			this.btnSolid.Size = new System.Drawing.Size(40, 40);
 			this.btnSolid.TabIndex = 0;
 			this.btnSolid.UseVisualStyleBackColor = false;
@@ -78,14 +78,14 @@ namespace calrivex.OpenSTAGEAppPreseControl
 			//END:btnSolid
             //BEGIN:btnWidthSS
 			this.btnWidthSS.BackColor = System.Drawing.Color.White;
-			this.btnWidthSS.BackgroundImage = global::calrivex.DesktopAdapter.Properties.Resources.e_29_size_1;
-			this.btnWidthSS.DisabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.d_29_size_1;
-			this.btnWidthSS.EnabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.e_29_size_1;
+			this.btnWidthSS.BackgroundImage = Properties.Resources.e_29_size_1;
+			this.btnWidthSS.DisabledIcon = Properties.Resources.d_29_size_1;
+			this.btnWidthSS.EnabledIcon = Properties.Resources.e_29_size_1;
 			this.btnWidthSS.FlatAppearance.BorderSize = 0;
 			this.btnWidthSS.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnWidthSS.Location = new System.Drawing.Point(4, 0);
 			this.btnWidthSS.Name = "btnWidthSS";
-			this.btnWidthSS.SelectedIcon = global::calrivex.DesktopAdapter.Properties.Resources.s_29_size_1;
+			this.btnWidthSS.SelectedIcon = Properties.Resources.s_29_size_1;
 			this.btnWidthSS.Size = new System.Drawing.Size(40, 40);
 			this.btnWidthSS.TabIndex = 5;
 			this.btnWidthSS.UseVisualStyleBackColor = false;
@@ -93,14 +93,14 @@ namespace calrivex.OpenSTAGEAppPreseControl
 			//END:btnWidthSS
             //BEGIN:btnWidthS
 			this.btnWidthS.BackColor = System.Drawing.Color.White;
-			this.btnWidthS.BackgroundImage = global::calrivex.DesktopAdapter.Properties.Resources.e_30_size_2;
-			this.btnWidthS.DisabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.d_30_size_2;
-			this.btnWidthS.EnabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.e_30_size_2;
+			this.btnWidthS.BackgroundImage = Properties.Resources.e_30_size_2;
+			this.btnWidthS.DisabledIcon = Properties.Resources.d_30_size_2;
+			this.btnWidthS.EnabledIcon = Properties.Resources.e_30_size_2;
 			this.btnWidthS.FlatAppearance.BorderSize = 0;
 			this.btnWidthS.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnWidthS.Location = new System.Drawing.Point(46, 0);
 			this.btnWidthS.Name = "btnWidthS";
-			this.btnWidthS.SelectedIcon = global::calrivex.DesktopAdapter.Properties.Resources.s_30_size_2;
+			this.btnWidthS.SelectedIcon = Properties.Resources.s_30_size_2;
 			this.btnWidthS.Size = new System.Drawing.Size(40, 40);
 			this.btnWidthS.TabIndex = 6;
 			this.btnWidthS.UseVisualStyleBackColor = false;
@@ -108,14 +108,14 @@ namespace calrivex.OpenSTAGEAppPreseControl
 			//END:btnWidthS
             //BEGIN:btnWidthM
 			this.btnWidthM.BackColor = System.Drawing.Color.White;
-			this.btnWidthM.BackgroundImage = global::calrivex.DesktopAdapter.Properties.Resources.e_31_size_3;
-			this.btnWidthM.DisabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.d_31_size_3;
-			this.btnWidthM.EnabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.e_31_size_3;
+			this.btnWidthM.BackgroundImage = Properties.Resources.e_31_size_3;
+			this.btnWidthM.DisabledIcon = Properties.Resources.d_31_size_3;
+			this.btnWidthM.EnabledIcon = Properties.Resources.e_31_size_3;
 			this.btnWidthM.FlatAppearance.BorderSize = 0;
 			this.btnWidthM.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnWidthM.Location = new System.Drawing.Point(88, 0);
 			this.btnWidthM.Name = "btnWidthM";
-			this.btnWidthM.SelectedIcon = global::calrivex.DesktopAdapter.Properties.Resources.s_31_size_3;
+			this.btnWidthM.SelectedIcon = Properties.Resources.s_31_size_3;
 			this.btnWidthM.Size = new System.Drawing.Size(40, 40);
 			this.btnWidthM.TabIndex = 7;
 			this.btnWidthM.UseVisualStyleBackColor = false;
@@ -123,14 +123,14 @@ namespace calrivex.OpenSTAGEAppPreseControl
 			//END:btnWidthM
             //BEGIN:btnWidthL
 			this.btnWidthL.BackColor = System.Drawing.Color.White;
-			this.btnWidthL.BackgroundImage = global::calrivex.DesktopAdapter.Properties.Resources.e_32_size_4;
-			this.btnWidthL.DisabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.d_32_size_4;
-			this.btnWidthL.EnabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.e_32_size_4;
+			this.btnWidthL.BackgroundImage = Properties.Resources.e_32_size_4;
+			this.btnWidthL.DisabledIcon = Properties.Resources.d_32_size_4;
+			this.btnWidthL.EnabledIcon = Properties.Resources.e_32_size_4;
 			this.btnWidthL.FlatAppearance.BorderSize = 0;
 			this.btnWidthL.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnWidthL.Location = new System.Drawing.Point(130, 0);
 			this.btnWidthL.Name = "btnWidthL";
-			this.btnWidthL.SelectedIcon = global::calrivex.DesktopAdapter.Properties.Resources.s_32_size_4;
+			this.btnWidthL.SelectedIcon = Properties.Resources.s_32_size_4;
 			this.btnWidthL.Size = new System.Drawing.Size(40, 40);
 			this.btnWidthL.TabIndex = 8;
 			this.btnWidthL.UseVisualStyleBackColor = false;
@@ -138,14 +138,14 @@ namespace calrivex.OpenSTAGEAppPreseControl
 			//END:btnWidthL
             //BEGIN:btnWidthLL
 			this.btnWidthLL.BackColor = System.Drawing.Color.White;
-			this.btnWidthLL.BackgroundImage = global::calrivex.DesktopAdapter.Properties.Resources.e_33_size_5;
-			this.btnWidthLL.DisabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.d_33_size_5;
-			this.btnWidthLL.EnabledIcon = global::calrivex.DesktopAdapter.Properties.Resources.e_33_size_5;
+			this.btnWidthLL.BackgroundImage = Properties.Resources.e_33_size_5;
+			this.btnWidthLL.DisabledIcon = Properties.Resources.d_33_size_5;
+			this.btnWidthLL.EnabledIcon = Properties.Resources.e_33_size_5;
 			this.btnWidthLL.FlatAppearance.BorderSize = 0;
 			this.btnWidthLL.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnWidthLL.Location = new System.Drawing.Point(172, 0);
 			this.btnWidthLL.Name = "btnWidthLL";
-			this.btnWidthLL.SelectedIcon = global::calrivex.DesktopAdapter.Properties.Resources.s_33_size_5;
+			this.btnWidthLL.SelectedIcon = Properties.Resources.s_33_size_5;
 			this.btnWidthLL.Size = new System.Drawing.Size(40, 40);
 			this.btnWidthLL.TabIndex = 9;
 			this.btnWidthLL.UseVisualStyleBackColor = false;

@@ -9,7 +9,11 @@ using System;
 using System.Text;
 using System.Runtime.CompilerServices;
 
+#if DESKTOP_ADAPTER
 namespace calrivex.DesktopAdapter
+#else
+namespace calrivex.OpenSTAGEAppPreseControl
+#endif
 {
     /// <summary>This class represents an entry in a zip archive. This can be a file
     /// or a directory</summary>
