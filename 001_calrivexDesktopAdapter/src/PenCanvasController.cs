@@ -12,14 +12,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 
-using calrivex.IP;
-using calrivex.WI;
-using calrivex.ZF;
-using calrivex.Widget;
-using calrivex.Canvas;
 using calrivex.MouseControl;
 using calrivex.TextHelper;
-using calrivex.ZTools;
 using calrivex.PenDataSDK;
 using calrivex.OpenSTAGE.Common;
 
@@ -77,7 +71,7 @@ namespace calrivex.DesktopAdapter
             // canvas's shared table; the lock on SyncRoot keeps other code holding the same lock
             // from writing the table at the same time.
             canvasState.Pen = ZCanvasProperties.getPen(penId);
-            lock (targetCanvas.CanvasStates.SyncRoot)
+            lock (((System.Collections.ICollection)targetCanvas.CanvasStates).SyncRoot)
             {
                 targetCanvas.CanvasStates[penId] = canvasState;
             }
@@ -93,7 +87,7 @@ namespace calrivex.DesktopAdapter
         protected static void CanvasPenMove(string penId, ZCanvas targetCanvas, ZCanvasState canvasState, int x, int y)
         {
             canvasState.Pen = ZCanvasProperties.getPen(penId);
-            lock (targetCanvas.CanvasStates.SyncRoot)
+            lock (((System.Collections.ICollection)targetCanvas.CanvasStates).SyncRoot)
             {
                 targetCanvas.CanvasStates[penId] = canvasState;
             }
@@ -106,7 +100,7 @@ namespace calrivex.DesktopAdapter
         protected static void CanvasPenUp(string penId,ZCanvas targetCanvas, ZCanvasState canvasState, int x, int y)
         {
             canvasState.Pen = ZCanvasProperties.getPen(penId);
-            lock (targetCanvas.CanvasStates.SyncRoot)
+            lock (((System.Collections.ICollection)targetCanvas.CanvasStates).SyncRoot)
             {
                 targetCanvas.CanvasStates[penId] = canvasState;
             }

@@ -500,13 +500,13 @@ namespace calrivex.DesktopAdapter
         }
 
         /// <summary>
-        /// Maps the configured default mode to a tool. Prese selects the pen, Marker selects the
+        /// Maps the configured default mode to a tool. Pen selects the pen, Marker selects the
         /// marker, and any other value leaves the current tool unchanged. The handlers are called
         /// with null arguments, which they do not read.
         /// </summary>
         public void setDefaultIcon()
         {
-            if (ZCanvasProperties.DEFAULT_ICONMODE == ZCanvasProperties.DefaultIconMode.Prese)
+            if (ZCanvasProperties.DEFAULT_ICONMODE == ZCanvasProperties.DefaultIconMode.Pen)
             {
                 btnPen_Click(null, null);
             }

@@ -1005,6 +1005,12 @@ namespace calrivex.DesktopAdapter
         {
         }
 
+        /// <summary>The colour with alpha v (clamped to 0..255); 024's marker state draws with it.</summary>
+        public static Color Trasparency(Color c, int v)
+        {
+            return CommonProperties.Trasparency(c, v);
+        }
+
 }
 
 }

@@ -6,10 +6,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using OpenSTAGEControl.Global.Scripting;
-using OpenSTAGECommon.Global;
-using OpenSTAGECommon.Global.STAGEClient;
-using MouseControl;
 
 namespace calrivex.DesktopAdapter
 {
