@@ -40,6 +40,12 @@ namespace calrivex.OpenSTAGE.Common
             this.TopMost = true;
         }
 
+        /// <summary>表示してもペンの下のウィンドウからフォーカスを奪いません。</summary>
+        protected override bool ShowWithoutActivation
+        {
+            get { return true; }
+        }
+
         /// <summary>ガイドの文字列を設定します。</summary>
         public void Initialize(string rightClickText)
         {
