@@ -84,6 +84,29 @@ namespace PenSuite.Tests
         }
 
         [Fact]
+        public void WriteLogAppendsTimestampedLines()
+        {
+            string name = "CommonTests_" + Guid.NewGuid().ToString("N");
+            MessageProperties.writeLog(name, "first");
+            MessageProperties.writeLog(name, "second");
+            string[] logs = Directory.GetFiles(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), CommonProperties.APPNAME, "Log"), name + "_*.log");
+            string[] lines = File.ReadAllLines(logs[0]);
+            File.Delete(logs[0]);
+            Assert.Equal(2, lines.Length);
+            Assert.EndsWith("\tfirst", lines[0]);
+            Assert.EndsWith("\tsecond", lines[1]);
+        }
+
+        [Fact]
+        public void ToolTipTextsAreReadBySection()
+        {
+            FormToolTip.ReadIniFile(FormToolTip_dd.TT_DD_FNAME);
+            Assert.Equal("Desktop Drawing", FormToolTip.GetTopMessage(FormToolTip_dd.TT_DD_KEY_MAINWINTITLE));
+            Assert.Equal("Pen", FormToolTip.GetMiddleMessage(FormToolTip_dd.TT_DD_KEY_PEN));
+            Assert.Equal("", FormToolTip.GetBottomMessage(FormToolTip_dd.TT_DD_KEY_PEN));
+        }
+
+        [Fact]
         public void BtnEnabledSwitchesIcon()
         {
             ChangedIconButton btn = new ChangedIconButton();
