@@ -920,7 +920,7 @@ namespace calrivex.OpenSTAGE.Core
             //タッチオーバーレイのペンコネクトの起動
             // The channel has a name of its own: Mono names IPC server and client channels both
             // "unix", and the pen listener's server channel is already registered under it.
-            ipcClientChannel = new IpcClientChannel(CommonProperties.APPNAME + "_client", null);
+            ipcClientChannel = new IpcClientChannel(new System.Collections.Hashtable { { "name", CommonProperties.APPNAME + "_client" } }, null);
             // Registers PenDataMessage as a remoting client type at a fixed IPC URL, then
             // registers the client channel (ensureSecurity false: Mono's IPC channel is not
             // securable); the finalizer unregisters the channel.

@@ -1,10 +1,11 @@
 /*
  * State of one pen's projector stroke: how it is handled (OS mouse from outside or inside the
- * toolbar, or remote to the application) and the long press that turns it into a right click.
- * A pen that stays within RightClickAcceptableLength pixels of its down point for
- * RightClickInterVal milliseconds becomes a right click: RButtonDown is raised with the screen
- * point as sender, RButtonMove on each later move, and at pen-up the OS right button is clicked and
- * RButtonUp is raised. Other OS-mouse strokes end with the left button released at the up point.
+ * toolbar, or remote to the application) and its OS mouse buttons. On a projector page the pen
+ * point is a screen point that only moves the cursor (Screens.DoScreenArea), so the buttons are
+ * pressed here: a pen that moves more than RightClickAcceptableLength pixels from its down point
+ * is a left drag, a pen that stays within it for RightClickInterVal milliseconds is a right click
+ * (RButtonDown with the screen point as sender, RButtonMove on later moves, and at pen-up the
+ * right click and RButtonUp with a null sender), and any other stroke is a left click at pen-up.
  */
 using System;
 using System.Drawing;
@@ -36,7 +37,7 @@ namespace calrivex.OpenSTAGE.Core {
 		}
 
 		/// <summary>
-		/// Called on each move of the stroke.
+		/// Called on each move of the stroke, after the cursor was moved to (x, y).
 		/// </summary>
 		public void CheckRightDown(int x, int y) {
 			if (_isRight) {
@@ -47,6 +48,8 @@ namespace calrivex.OpenSTAGE.Core {
 			int dx = x - _downPoint.X, dy = y - _downPoint.Y;
 			if (dx * dx + dy * dy > _length * _length) {
 				_isDrag = true;
+				EmulationCtrl.LButtonDown(_downPoint.X, _downPoint.Y);
+				EmulationCtrl.MouseMove(x, y);
 			} else if (Environment.TickCount - _downTick >= _interval) {
 				_isRight = true;
 				if (RButtonDown != null) RButtonDown(new Point(x, y), EventArgs.Empty);
@@ -57,11 +60,16 @@ namespace calrivex.OpenSTAGE.Core {
 		/// Called at pen-up: ends the stroke's OS mouse input.
 		/// </summary>
 		public void CheckRightUp(int x, int y) {
-			EmulationCtrl.LButtonUp(x, y);
-			if (!_isRight) return;
-			EmulationCtrl.RButtonDown(x, y);
-			EmulationCtrl.RButtonUp(x, y);
-			if (RButtonUp != null) RButtonUp(null, EventArgs.Empty);
+			if (_isDrag) {
+				EmulationCtrl.LButtonUp(x, y);
+			} else if (_isRight) {
+				EmulationCtrl.RButtonDown(_downPoint.X, _downPoint.Y);
+				EmulationCtrl.RButtonUp(_downPoint.X, _downPoint.Y);
+				if (RButtonUp != null) RButtonUp(null, EventArgs.Empty);
+			} else {
+				EmulationCtrl.LButtonDown(_downPoint.X, _downPoint.Y);
+				EmulationCtrl.LButtonUp(_downPoint.X, _downPoint.Y);
+			}
 		}
 	}
 }
