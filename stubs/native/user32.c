@@ -215,7 +215,8 @@ void mouse_event(DWORD flags, DWORD dx, DWORD dy, DWORD data, uintptr_t extra)
     if (flags & MOUSEEVENTF_MOVE) {
         if (flags & MOUSEEVENTF_ABSOLUTE) {
             int w = DisplayWidth(dpy, DefaultScreen(dpy)), h = DisplayHeight(dpy, DefaultScreen(dpy));
-            int x = (int)((int64_t)(dx & 0xFFFF) * w / 65536), y = (int)((int64_t)(dy & 0xFFFF) * h / 65536);
+            int x = (int)((int64_t)(dx > 0xFFFF ? 0xFFFF : dx) * w / 65536);
+            int y = (int)((int64_t)(dy > 0xFFFF ? 0xFFFF : dy) * h / 65536);
             if (has_xtest) XTestFakeMotionEvent(dpy, -1, x, y, CurrentTime);
             else XWarpPointer(dpy, None, DefaultRootWindow(dpy), 0, 0, 0, 0, x, y);
         } else if (has_xtest) XTestFakeRelativeMotionEvent(dpy, (int32_t)dx, (int32_t)dy, CurrentTime);
@@ -480,9 +481,11 @@ BOOL SetWindowPos(HWND hwnd, intptr_t after, int x, int y, int cx, int cy, UINT 
         if (!(flags & SWP_NOMOVE)) XMoveWindow(dpy, top, x, y);
         if (!(flags & SWP_NOSIZE) && cx > 0 && cy > 0) XResizeWindow(dpy, top, cx, cy);
         if (!(flags & SWP_NOZORDER)) {
-            if (after == 0 || after == -1) XRaiseWindow(dpy, top);          /* HWND_TOP, HWND_TOPMOST */
-            else if (after == 1) XLowerWindow(dpy, top);                   /* HWND_BOTTOM */
-            else if (after != -2 && (c.sibling = toplevel((Window)after)) != 0 && c.sibling != top) {
+            /* Only the low 32 bits count: callers may declare hWndInsertAfter as a 32-bit int. */
+            int32_t a = (int32_t)after;
+            if (a == 0 || a == -1) XRaiseWindow(dpy, top);                  /* HWND_TOP, HWND_TOPMOST */
+            else if (a == 1) XLowerWindow(dpy, top);                       /* HWND_BOTTOM */
+            else if (a != -2 && (c.sibling = toplevel((uint32_t)a)) != 0 && c.sibling != top) {
                 c.stack_mode = Below;
                 XConfigureWindow(dpy, top, CWSibling | CWStackMode, &c);
             }
