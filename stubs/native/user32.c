@@ -4,8 +4,9 @@
  * that the suite declares, and those that calrivex.MouseControl's EmulationCtrl calls, and does
  * their work on the X display ($DISPLAY):
  *  - SetCursorPos, mouse_event and keybd_event move and press the real X pointer and keyboard
- *    through the XTest extension; GetMessageExtraInfo returns the dwExtraInfo of the last event
- *    that this process injected through mouse_event/keybd_event (0 before any).
+ *    through the XTest extension. GetMessageExtraInfo returns the dwExtraInfo of the last event
+ *    that this process injected through mouse_event/keybd_event while the pointer stays where that
+ *    event left it, and 0 before any, or once something else (a real mouse) has moved the pointer.
  *  - A Mono WinForms window handle is an X window id (a form's Handle is the only child of its
  *    top-level X window). Window properties (SetProp/GetProp/RemoveProp) are kept as X properties
  *    of that window, so every process sees them; EnumWindows and FindWindow walk the top-level
@@ -61,6 +62,7 @@ static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 static Display *dpy;
 static int has_xtest;
 static LPARAM last_extra;
+static int extra_x = -1, extra_y = -1;
 static HWND last_foreground;
 static int x_error;
 static XErrorHandler other_handler;
@@ -184,6 +186,12 @@ static Atom prop_atom(const char *name)
 
 /* ---- pointer and keyboard ---- */
 
+static int pointer(int *x, int *y)
+{
+    Window root, child; int wx, wy; unsigned mask;
+    return XQueryPointer(dpy, DefaultRootWindow(dpy), &root, &child, x, y, &wx, &wy, &mask);
+}
+
 BOOL SetCursorPos(int x, int y)
 {
     if (!enter()) return 0;
@@ -196,12 +204,21 @@ BOOL SetCursorPos(int x, int y)
 
 BOOL GetCursorPos(POINT *pt)
 {
-    Window root, child; int rx, ry, wx, wy; unsigned mask; BOOL ok;
+    int x, y; BOOL ok;
     if (!pt || !enter()) return 0;
-    ok = XQueryPointer(dpy, DefaultRootWindow(dpy), &root, &child, &rx, &ry, &wx, &wy, &mask);
-    if (ok) { pt->x = rx; pt->y = ry; }
+    ok = pointer(&x, &y);
+    if (ok) { pt->x = x; pt->y = y; }
     leave();
     return ok;
+}
+
+/* Notes an injected event's dwExtraInfo and where it left the pointer; ends enter(). */
+static void injected(uintptr_t extra)
+{
+    XSync(dpy, False);
+    last_extra = (LPARAM)extra;
+    if (!pointer(&extra_x, &extra_y)) extra_x = extra_y = -1;
+    leave();
 }
 
 static void button(unsigned b, int down) { if (has_xtest) XTestFakeButtonEvent(dpy, b, down, CurrentTime); }
@@ -211,7 +228,6 @@ static void click(unsigned b, int times) { while (times-- > 0) { button(b, 1); b
 void mouse_event(DWORD flags, DWORD dx, DWORD dy, DWORD data, uintptr_t extra)
 {
     if (!enter()) return;
-    last_extra = (LPARAM)extra;
     if (flags & MOUSEEVENTF_MOVE) {
         if (flags & MOUSEEVENTF_ABSOLUTE) {
             int w = DisplayWidth(dpy, DefaultScreen(dpy)), h = DisplayHeight(dpy, DefaultScreen(dpy));
@@ -233,8 +249,7 @@ void mouse_event(DWORD flags, DWORD dx, DWORD dy, DWORD data, uintptr_t extra)
     /* One wheel notch (120) is one press of X's wheel button. */
     if (flags & MOUSEEVENTF_WHEEL) click((int32_t)data > 0 ? 4 : 5, abs((int32_t)data) / 120);
     if (flags & MOUSEEVENTF_HWHEEL) click((int32_t)data > 0 ? 7 : 6, abs((int32_t)data) / 120);
-    XSync(dpy, False);
-    leave();
+    injected(extra);
 }
 
 /* Windows virtual-key codes to X keysyms; letters and digits are mapped in keysym_of. */
@@ -267,19 +282,18 @@ void keybd_event(unsigned char vk, unsigned char scan, DWORD flags, uintptr_t ex
 {
     KeyCode code;
     if (!enter()) return;
-    last_extra = (LPARAM)extra;
     code = keysym_of(vk) == NoSymbol ? 0 : XKeysymToKeycode(dpy, keysym_of(vk));
     if (code && has_xtest) XTestFakeKeyEvent(dpy, code, !(flags & KEYEVENTF_KEYUP), CurrentTime);
-    XSync(dpy, False);
-    leave();
+    injected(extra);
 }
 
 LPARAM GetMessageExtraInfo(void)
 {
+    int x, y;
     LPARAM v;
-    pthread_mutex_lock(&lock);
-    v = last_extra;
-    pthread_mutex_unlock(&lock);
+    if (!enter()) return 0;
+    v = pointer(&x, &y) && x == extra_x && y == extra_y ? last_extra : 0;
+    leave();
     return v;
 }
 

@@ -42,7 +42,7 @@ namespace PenSuite.Tests
         }
 
         [Fact]
-        public void InjectedPointerMoves_MoveTheXPointer_AndMarkTheirExtraInfo()
+        public void InjectedPointerMoves_MoveTheXPointer_AndMarkTheirExtraInfoUntilItMovesElsewhere()
         {
             Assert.True(SetCursorPos(123, 77));
             Assert.Equal(new Point(123, 77), Cursor.Position);
@@ -52,6 +52,10 @@ namespace PenSuite.Tests
             mouse_event(0x8001, 65536 / 4, 65536 / 2, 0, (UIntPtr)0x5A5A);
             Assert.Equal(new Point(screen.Width / 4, screen.Height / 2), Cursor.Position);
             Assert.Equal((IntPtr)0x5A5A, GetMessageExtraInfo());
+
+            // Moved by something else (as a real mouse would): input is no longer the injected one.
+            Cursor.Position = new Point(10, 10);
+            Assert.Equal(IntPtr.Zero, GetMessageExtraInfo());
         }
     }
 }
