@@ -152,6 +152,49 @@ namespace PenSuite.Tests
             Assert.Equal(new object[] { new Point(bounds.Width / 2, bounds.Height / 2), "up" }, events);
         }
 
+        /// <summary>A window marked the way MainCoreForm marks itself at WM_CREATE.</summary>
+        private class CoreWindow : Form
+        {
+            [System.Runtime.InteropServices.DllImport("user32.dll")]
+            private static extern int SetProp(IntPtr hWnd, string lpString, IntPtr hData);
+
+            public readonly List<string> Messages = new List<string>();
+
+            protected override void WndProc(ref Message m)
+            {
+                if (m.Msg == 1)
+                {
+                    SetProp(m.HWnd, "OpenSTAGE_CORE_STARTED_WINDOW_PROPERTY", (IntPtr)1);
+                }
+                if (m.Msg == 0x0112 || m.Msg == 0x0401 || m.Msg == 0x8001)
+                {
+                    Messages.Add(string.Format("{0:X} {1:X} {2}", m.Msg, m.WParam.ToInt32(), m.LParam.ToInt32()));
+                    return;
+                }
+                base.WndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void AdapterMessages_ReachTheCoreWindow()
+        {
+            using (CoreWindow core = new CoreWindow())
+            {
+                core.Show();
+                Pump(300);
+                // The adapter finds the core by its window property, and gets its handle from AppSelected.
+                EmulationCtrl.SendMessageLoad();
+                EmulationCtrl.SendMessageCoreBringToBack();
+                EmulationCtrl.SendMessageDisabled(core.Handle);
+                EmulationCtrl.SendMessageEnabled(core.Handle);
+                EmulationCtrl.SendMessageMinimize(core.Handle);
+                EmulationCtrl.SendMessageRestore(core.Handle);
+                EmulationCtrl.SendMessageClose(core.Handle);
+                Pump(500);
+                Assert.Equal(new[] { "8001 0 0", "401 0 0", "112 F020 -1", "112 F120 -1", "112 F020 0", "112 F120 0", "112 10 -1" }, core.Messages);
+            }
+        }
+
         private static void Pump(int ms)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
