@@ -705,6 +705,12 @@ namespace calrivex.DesktopAdapter
 
         private void MainDesktopForm_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again each time ShowInTaskbar recreates the window handle; the form
+            // loads once.
+            if (this.toolBox != null)
+            {
+                return;
+            }
             try
             {
                 //起動ログ
