@@ -22,8 +22,8 @@
  *   camera SERIAL RESTARTTIME
  *   error CODE                        a PenErrorCode name or number
  *   disconnect SERIAL
- * Events are raised on the synchronization context that called Start (the UI thread of a WinForms
- * program), else on the feed reader's thread.
+ * Events are raised on the UI thread of the WinForms program that called Start (as a COM object
+ * created there delivers them), else on the feed reader's thread.
  */
 using System;
 using System.Collections.Generic;
@@ -70,7 +70,7 @@ namespace EvlaZo
         }
 
         private readonly Dictionary<string, Pen> pens = new Dictionary<string, Pen>();
-        private SynchronizationContext context;
+        private System.Windows.Forms.WindowsFormsSynchronizationContext context;
         private Thread reader;
         private volatile bool running;
 
@@ -108,7 +108,7 @@ namespace EvlaZo
             if (!File.Exists(path))
                 throw new InvalidOperationException("The pen device (EvmetixBTStreamer) is not running: no feed " + path);
             if (running) return;
-            context = SynchronizationContext.Current;
+            context = SynchronizationContext.Current as System.Windows.Forms.WindowsFormsSynchronizationContext;
             long position = 0;
             string rest = "";
             foreach (string line in ReadNew(path, ref position, ref rest))
@@ -116,10 +116,6 @@ namespace EvlaZo
                 try { Apply(line, false); }
                 catch (Exception) { }
             }
-            List<string> connected;
-            lock (pens) connected = new List<string>(pens.Keys);
-            foreach (string serial in connected)
-                Apply("connect " + serial, true);
             running = true;
             reader = new Thread(() => Follow(path, position, rest)) { IsBackground = true, Name = "EvlaZo feed" };
             reader.Start();
@@ -143,6 +139,10 @@ namespace EvlaZo
 
         private void Follow(string path, long position, string rest)
         {
+            List<string> connectedBefore;
+            lock (pens) connectedBefore = new List<string>(pens.Keys);
+            foreach (string serial in connectedBefore)
+                Apply("connect " + serial, true);
             while (running)
             {
                 if (!File.Exists(path))
