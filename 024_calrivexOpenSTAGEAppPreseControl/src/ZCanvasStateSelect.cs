@@ -34,7 +34,8 @@ namespace calrivex.OpenSTAGEAppPreseControl
             tempY = startY;
             handle = ZHandle.Position.Unknown;
             Cursor cur = Cursors.Default;
-            if (controller.sRec != null)
+            // The frame only counts while shapes are selected (saving page data deselects them).
+            if (controller.sRec != null && controller.getSelectedShapesCount() > 0)
             {
                 handle = controller.sRec.isOver(startX, startY, ref cur);
             }

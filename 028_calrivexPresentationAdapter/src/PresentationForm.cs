@@ -169,7 +169,8 @@ namespace calrivex.PresentationAdapter
             penListener.AppNotSelectedEvent += penListener_AppNotSelectedEvent;
             penListener.AppSavedEvent += delegate() { int ret = 0; Invoke((MethodInvoker)delegate { ret = AppSaved(); }); return ret; };
             penListener.AppShownEvent += delegate() { Invoke((MethodInvoker)AppShown); };
-            penListener.AppClosedEvent += delegate() { Invoke((MethodInvoker)delegate { penListener.PenListenerStop(); Close(); }); };
+            // Closed after the call has returned: stopping the listener ends the connection it came on.
+            penListener.AppClosedEvent += delegate() { BeginInvoke((MethodInvoker)Close); };
             penListener.MinimizedEvent += delegate() { Invoke((MethodInvoker)HideAll); };
             penListener.IconifiedEvent += delegate() { Invoke((MethodInvoker)HideAll); };
             penListener.IsMouseEmulationEvent += penListener_IsMouseEmulationEvent;
@@ -539,7 +540,8 @@ namespace calrivex.PresentationAdapter
             isClosing = true;
             penListener.PenListenerStop();
             EmulationCtrl.SendMessageClose(ZCanvasProperties.coreHandle);
-            Close();
+            if (sender != this)
+                Close();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
