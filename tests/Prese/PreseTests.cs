@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using calrivex.MouseControl;
@@ -103,22 +105,16 @@ namespace PenSuite.Tests
             Stroke(c.PageName, PagePoint(c, x0, y0), PagePoint(c, x1, y1));
         }
 
-        private static readonly string[] Buttons = {
-            "pen", "marker", "eraser", "select", "image", "diagram",
-            "shape_rect", "shape_rect_fill", "shape_circle", "shape_circle_fill", "shape_triangle", "shape_triangle_fill",
-            "shape_line", "shape_arrow", "shape_arrow_double", "color_red", "color_blue", "color_black",
-            "pen_solid", "pen_dash", "pen_width_s", "pen_width_l", "undo", "redo",
-            "prevpage", "nextpage", "justbeforepage", "newpage", "magnify", "reduce",
-            "prese", "set_pagesynchro", "dust_clear_page", "dust_clear_all", "save_all", "open",
-            "dust_delete_page" };
-
         /// <summary>A pen tap on a button of the shipped paper toolbox (SelectedButton_Prese.pad).</summary>
         public void Tap(string button)
         {
-            int i = Array.IndexOf(Buttons, button);
-            int x = (40 + i % 6 * 155 + 70) * 8, y = (40 + i / 6 * 90 + 40) * 8;
-            Form.penListener_PenDownEvent("P1", "264.0.4.1", x, y);
-            Form.penListener_PenUpEvent("P1", "264.0.4.1", x, y);
+            XElement sheet = XDocument.Load(PresentationForm.Path_PreseTBXml.Replace(".xml", ".pad")).Descendants("page").First();
+            XElement area = sheet.Descendants("user_area").First(a => (string)a.Attribute("name") == button);
+            int x = ((int)area.Attribute("left") + (int)area.Attribute("width") / 2) * 8;
+            int y = ((int)area.Attribute("top") + (int)area.Attribute("height") / 2) * 8;
+            string page = (string)sheet.Attribute("address");
+            Form.penListener_PenDownEvent("P1", page, x, y);
+            Form.penListener_PenUpEvent("P1", page, x, y);
         }
 
         public static List<ZShape> Shapes(ZCanvas c)
