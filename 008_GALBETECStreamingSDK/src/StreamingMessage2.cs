@@ -4,6 +4,13 @@ namespace GALBETEC.StreamingSDK
 {
     public class StreamingMessage : MarshalByRefObject, _IStreamingMessageEvents, _IStreamingMessageEvents_Events
     {
+        // The receiver lives as long as its application: Mono reads the zero lease time that
+        // GALBETECGenericStreamer sets as a lease that ends at once, so give no lease at all.
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
         public delegate void _IStreamingMessageEvents_RemoteBtDisconnectedHandler(string penSerial, int penType, ulong time, byte reason);
         public delegate void _IStreamingMessageEvents_RemoteCameraRestartedHandler(string penSerial, int penType, ulong time, byte restartTime);
         public delegate void _IStreamingMessageEvents_RemoteCoordEventHandler(string penSerial, int penType, ulong time, string page, int x, int y, byte imgSeqNbr, byte force);
