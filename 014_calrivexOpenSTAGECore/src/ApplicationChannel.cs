@@ -25,7 +25,10 @@ namespace calrivex.OpenSTAGE.Core
         {
             try
             {
-                System.GC.ReRegisterForFinalize(this.msg);
+                // On Mono a finalized transparent proxy forwards Finalize to the remote side and
+                // kills the process on the finalizer thread, so a proxy is not re-registered.
+                if (!System.Runtime.Remoting.RemotingServices.IsTransparentProxy(this.msg))
+                    System.GC.ReRegisterForFinalize(this.msg);
             }
             catch (System.Exception)
             {

@@ -1,0 +1,379 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using calrivex.OpenSTAGE.Common;
+using calrivex.OpenSTAGE.Core;
+using calrivex.PenDataSDK;
+using GALBETEC.StreamingSDK;
+using Microsoft.Win32;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+namespace PenSuite.Tests
+{
+    public static class CoreEnv
+    {
+        public static readonly string Dir = Path.Combine(Path.GetTempPath(), "pensuite-core-" + Process.GetCurrentProcess().Id);
+        public static readonly string BinDir = AppDomain.CurrentDomain.BaseDirectory;
+        public const string PaperPage = "264.0.30.1";
+
+        /// <summary>The registry value that the calibration store reads in its static constructor.</summary>
+        public static void Init()
+        {
+            Directory.CreateDirectory(Dir);
+            if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\User Shell Folders"))
+                if (key.GetValue("Common Documents") == null) key.SetValue("Common Documents", Dir);
+        }
+
+        public static object Get(object o, string field) =>
+            o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        public static object Call(object o, string method, params object[] args) =>
+            o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(o, args);
+
+        /// <summary>Pen input as the pen driver sends it to the core: coordinates, then pen-up.</summary>
+        public static void Stroke(string page, params Point[] points)
+        {
+            var msg = (StreamingMessage)Activator.GetObject(typeof(StreamingMessage), "ipc://" + CommonProperties.COMPANYNAME + "::" + CommonProperties.APPNAME + "/message");
+            foreach (Point p in points) msg.NewCoordinate("PEN1", 0, 0, page, p.X, p.Y, 0, 100);
+            msg.PenUp("PEN1", 0, 0, 0, 0, page);
+        }
+
+        /// <summary>A point inside a user area of the paper toolbox (SelectedButton.pad, pen units = 8 x PAD units).</summary>
+        public static Point PaperButton(string name)
+        {
+            XElement area = XDocument.Load(Path.Combine(BinDir, "SelectedButton.pad")).Descendants("user_area").First(a => (string)a.Attribute("name") == name);
+            return new Point(((int)area.Attribute("left") + (int)area.Attribute("width") / 2) * 8, ((int)area.Attribute("top") + (int)area.Attribute("height") / 2) * 8);
+        }
+    }
+
+    /// <summary>The toolbar, started as myApplication starts it (MainCoreForm on a UI thread of its own).</summary>
+    public sealed class CoreFormFixture : IDisposable
+    {
+        public MainCoreForm Form;
+        public readonly Thread Ui;
+
+        public CoreFormFixture()
+        {
+            CoreEnv.Init();
+            var shown = new ManualResetEvent(false);
+            Ui = new Thread(() =>
+            {
+                Form = new MainCoreForm();
+                Form.Shown += delegate { shown.Set(); };
+                Application.Run(Form);
+            });
+            Ui.SetApartmentState(ApartmentState.STA);
+            Ui.IsBackground = true;
+            Ui.Start();
+            Assert.True(shown.WaitOne(60000), "the toolbar did not show");
+        }
+
+        public T OnUi<T>(Func<T> f) => (T)Form.Invoke(f);
+
+        public bool WaitFor(Func<bool> condition, int ms = 10000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (sw.ElapsedMilliseconds < ms)
+            {
+                if (OnUi(condition)) return true;
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        public void Dispose() { }
+    }
+
+    public class ByNameOrderer : ITestCaseOrderer
+    {
+        public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> testCases) where T : ITestCase =>
+            testCases.OrderBy(t => t.TestMethod.Method.Name);
+    }
+
+    /// <summary>Jobs of the running toolbar; the exit test runs last.</summary>
+    [TestCaseOrderer("PenSuite.Tests.ByNameOrderer", "PenSuite.Tests")]
+    public class CoreToolbarTests : IClassFixture<CoreFormFixture>
+    {
+        private readonly CoreFormFixture f;
+        public CoreToolbarTests(CoreFormFixture fixture) { f = fixture; }
+
+        private Control Panel => (Control)CoreEnv.Get(f.Form, "flPanelNormal");
+
+        [Fact]
+        public void A_Load_makes_one_button_per_application_folder()
+        {
+            string[] apps = Directory.GetDirectories(CoreEnv.BinDir, CommonProperties.ADAPTER_FLDKEY + "*").Select(Path.GetFileName).OrderBy(n => n).ToArray();
+            Assert.NotEmpty(apps);
+            string[] buttons = f.OnUi(() => Panel.Controls.Cast<Control>().Where(c => c.Tag is AppXml).Select(c => c.Name).OrderBy(n => n).ToArray());
+            Assert.Equal(apps, buttons);
+        }
+
+        [Fact]
+        public void B_Pen_input_reaches_the_core_PenListener_as_down_move_up()
+        {
+            var seen = new List<string>();
+            var listener = (PenListener)CoreEnv.Get(f.Form, "_penListener");
+            PenDownEventHandler down = (s, p, x, y) => seen.Add("down " + p + " " + x + "," + y);
+            PenMoveEventHandler move = (s, p, x, y) => seen.Add("move " + x + "," + y);
+            PenUpEventHandler up = (s, p, x, y) => seen.Add("up " + x + "," + y);
+            listener.PenDownEvent += down; listener.PenMoveEvent += move; listener.PenUpEvent += up;
+            try
+            {
+                CoreEnv.Stroke("1.2.3.4", new Point(10, 20), new Point(12, 22));
+                Assert.True(SpinWait.SpinUntil(() => seen.Count == 3, 5000));
+                Assert.Equal(new[] { "down 1.2.3.4 10,20", "move 12,22", "up 12,22" }, seen);
+            }
+            finally { listener.PenDownEvent -= down; listener.PenMoveEvent -= move; listener.PenUpEvent -= up; }
+        }
+
+        [Fact]
+        public void C_Paper_button_tap_turns_the_toolbar_into_the_icon_and_a_click_brings_it_back()
+        {
+            var toolbox = (ToolBoxMinimize)CoreEnv.Get(f.Form, "_toolBoxMin");
+            Point p = CoreEnv.PaperButton("minimizebox_this");
+            CoreEnv.Stroke(CoreEnv.PaperPage, p, p);
+            Assert.True(f.WaitFor(() => toolbox.Visible && !f.Form.Visible));
+
+            f.OnUi(() =>
+            {
+                CoreEnv.Call(toolbox, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                CoreEnv.Call(toolbox, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                return 0;
+            });
+            Assert.True(f.WaitFor(() => !toolbox.Visible && f.Form.Visible));
+        }
+
+        [Fact]
+        public void D_Layout_toggle_switches_orientation_and_back()
+        {
+            Func<FormType.ControlType> current = () => ((FormType)CoreEnv.Get(f.Form, "_formType")).CurrentControlType;
+            Func<bool> tall = () => f.Form.Height > f.Form.Width;
+            Control toggle = f.OnUi(() => (Control)CoreEnv.Get(f.Form, "btnFormTypeChange"));
+            FormType.ControlType start = f.OnUi(current);
+            bool startTall = f.OnUi(tall);
+            f.OnUi(() => CoreEnv.Call(f.Form, "btnFormTypeChange_Click", toggle, EventArgs.Empty));
+            Assert.NotEqual(start, f.OnUi(current));
+            Assert.Equal(!startTall, f.OnUi(tall));
+            f.OnUi(() => CoreEnv.Call(f.Form, "btnFormTypeChange_Click", toggle, EventArgs.Empty));
+            Assert.Equal(start, f.OnUi(current));
+            Assert.Equal(startTall, f.OnUi(tall));
+        }
+
+        [Fact]
+        public void E_Window_messages_from_an_adapter_disable_and_enable_the_toolbar()
+        {
+            Func<int, bool> send = sc => f.OnUi(() =>
+            {
+                Message m = Message.Create(f.Form.Handle, 0x0112, (IntPtr)sc, (IntPtr)(-1));
+                CoreEnv.Call(f.Form, "WndProc", m);
+                return f.Form.Enabled;
+            });
+            Assert.False(send(0xF020));
+            Assert.True(send(0xF120));
+        }
+
+        [Fact]
+        public void Z_Exit_saves_the_layout_the_position_and_the_mode()
+        {
+            Control toggle = f.OnUi(() => (Control)CoreEnv.Get(f.Form, "btnFormTypeChange"));
+            f.OnUi(() => CoreEnv.Call(f.Form, "btnFormTypeChange_Click", toggle, EventArgs.Empty));
+            FormType.ControlType layout = f.OnUi(() => ((FormType)CoreEnv.Get(f.Form, "_formType")).CurrentControlType);
+            Point location = f.OnUi(() => f.Form.Location);
+            f.OnUi(() => CoreEnv.Call(f.Form, "splitContainer1_Panel1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+            // The close worker's steps, run as btnClose_Click's BackgroundWorker runs them: Mono posts a
+            // worker's completion to the first thread that made a control, which in a test run may be another one.
+            var work = new System.ComponentModel.DoWorkEventArgs(null);
+            CoreEnv.Call(f.Form, "bgCloseWorker_DoWork", null, work);
+            Assert.Equal(true, work.Result);
+            f.Form.BeginInvoke((MethodInvoker)(() => CoreEnv.Call(f.Form, "bgCloseWorker_RunWorkerCompleted", null, new System.ComponentModel.RunWorkerCompletedEventArgs(work.Result, null, false))));
+            Assert.True(f.Ui.Join(20000), "the toolbar did not close");
+
+            var saved = new AdapterInfo_core(new Point(-1, -1), Path.Combine(CommonProperties.Dir_AppInfo, CommonProperties.PARENT_APPSETTINGS_FNAME));
+            Assert.Equal(layout, saved.BtnFtypeChange);
+            Assert.Equal(location, layout == FormType.ControlType.Horizontal_1_2pattern ? saved.FormVLocation : saved.FormHLocation);
+            Assert.Equal(0, saved.Mode);
+        }
+    }
+
+    public class CoreTests
+    {
+        [Fact]
+        public void Settings_are_written_back_and_read_again()
+        {
+            string path = Path.Combine(CoreEnv.BinDir, "settings-" + Guid.NewGuid() + ".xml");
+            File.Copy(Path.Combine(CoreEnv.BinDir, CommonProperties.PARENT_APPSETTINGS_FNAME), path);
+            try
+            {
+                var info = new AdapterInfo_core(new Point(7, 8), path);
+                Assert.Equal(new Point(7, 8), info.FormVLocation);
+                Assert.Contains("264.0.30.2", info.ProjectorSheet);
+                info.FormHLocation = new Point(30, 40);
+                info.updateXML(new Point(50, 60), 3, FormType.ControlType.Vertical2_3pattern);
+
+                var again = new AdapterInfo_core(new Point(0, 0), path);
+                Assert.Equal(new Point(30, 40), again.FormHLocation);
+                Assert.Equal(new Point(7, 8), again.FormVLocation);
+                Assert.Equal(new Point(50, 60), again.ToolboxMinLocation);
+                Assert.Equal(3, again.Mode);
+                Assert.Equal(FormType.ControlType.Vertical2_3pattern, again.BtnFtypeChange);
+                Assert.Equal(info.RightClickInterVal, again.RightClickInterVal);
+                Assert.Equal(info.ProjectorSheet, again.ProjectorSheet);
+            }
+            finally { File.Delete(path); }
+        }
+
+        [Fact]
+        public void Four_corner_calibration_is_saved_per_page_and_maps_the_corners_to_the_screen()
+        {
+            CoreEnv.Init();
+            string page = "264.0.30." + (100 + new Random().Next(800));
+            var cali = new Calibration();
+            cali.m_CalibrationMode = Calibration.CalibrationMode.TopLeft;
+            // The paper as the pen's camera sees it: a parallelogram (a perfect rectangle leaves the coefficients singular).
+            Point tl = new Point(1000, 1000), bl = new Point(1200, 9000), tr = new Point(15000, 1400), br = new Point(15200, 9400);
+            Assert.Equal(Calibration.CalibrationMode.BottomLeft, cali.AddCalibrationPos(page, tl.X, tl.Y, "A"));
+            Assert.Equal(Calibration.CalibrationMode.TopRight, cali.AddCalibrationPos(page, bl.X, bl.Y, "A"));
+            Assert.Equal(Calibration.CalibrationMode.BottomRight, cali.AddCalibrationPos(page, tr.X, tr.Y, "A"));
+            Assert.Equal(Calibration.CalibrationMode.None, cali.AddCalibrationPos(page, br.X, br.Y, "A"));
+
+            CalibrationInfo stored = CalibrationInfoManager.getCalibratedPosition(page);
+            Assert.Equal(new[] { tl, bl, tr, br }, new[] { stored.TopLeft, stored.BottomLeft, stored.TopRight, stored.BottomRight }.Select(Point.Round));
+
+            Rectangle s = Screen.AllScreens[0].Bounds;
+            Action<Point, double, double> at = (pen, fx, fy) =>
+            {
+                Point screen = cali.ConvertPosition(page, pen);
+                Assert.InRange(screen.X, s.Left + s.Width * fx - 2, s.Left + s.Width * fx + 2);
+                Assert.InRange(screen.Y, s.Top + s.Height * fy - 2, s.Top + s.Height * fy + 2);
+            };
+            at(tl, 0.075, 0.075);
+            at(br, 0.925, 0.925);
+            at(tr, 0.925, 0.075);
+            at(new Point(8100, 5200), 0.5, 0.5);
+            ((Form)CoreEnv.Get(cali, "m_MouseGuideForm")).Dispose();
+            ((Form)CoreEnv.Get(cali, "m_ScreenIDForm")).Dispose();
+        }
+
+        [Fact]
+        public void A_long_still_press_is_a_right_click_and_a_move_is_not()
+        {
+            var events = new List<string>();
+            var pen = new PenMode(PenMode.MODE.OSMOUSE_OUTSIDE, new Point(100, 100), 50, 5);
+            pen.RButtonDown += (s, e) => events.Add("down " + (Point)s);
+            pen.RButtonMove += (s, e) => events.Add("move");
+            pen.RButtonUp += (s, e) => events.Add("up " + (s == null));
+            pen.CheckRightDown(101, 101);
+            Thread.Sleep(80);
+            pen.CheckRightDown(102, 101);
+            pen.CheckRightDown(103, 101);
+            pen.CheckRightUp(103, 101);
+            Assert.Equal(new[] { "down " + new Point(102, 101), "move", "up True" }, events);
+
+            var drag = new PenMode(PenMode.MODE.OSMOUSE_OUTSIDE, new Point(100, 100), 50, 5);
+            drag.RButtonDown += (s, e) => events.Add("drag down");
+            drag.CheckRightDown(120, 100);
+            Thread.Sleep(80);
+            drag.CheckRightDown(121, 100);
+            drag.CheckRightUp(121, 100);
+            Assert.Equal(3, events.Count);
+        }
+
+        /// <summary>The application side of the remoting (an adapter's 019 server), in an AppDomain of its own:
+        /// on Mono every IPC server channel is named "unix", one per domain, and the toolbar's pen listener may hold this one.</summary>
+        public class AppSide : MarshalByRefObject
+        {
+            private OpenSTAGEGenericPenData server;
+            public string Selected;
+
+            public int Start(string app)
+            {
+                server = new OpenSTAGEGenericPenData(CommonProperties.COMPANYNAME, app);
+                server.IsConnected += () => 0;
+                server.AppSelected += (file, handle) => Selected = file + "|" + handle;
+                server.IsMouseEmulation += (s, t, time, page, x, y, seq, force) => x == 1 ? 1 : 0;
+                server.AppSaved += () => CommonProperties.REMOTING_RET_CANCEL;
+                return server.Start();
+            }
+
+            public void Stop() { server.Stop(); }
+        }
+
+        [Fact]
+        public void Remote_events_reach_the_application_and_return_its_answers()
+        {
+            string app = "CoreTestApp" + Process.GetCurrentProcess().Id;
+            AppDomain domain = AppDomain.CreateDomain("app", null, AppDomain.CurrentDomain.SetupInformation);
+            var side = (AppSide)domain.CreateInstanceAndUnwrap(typeof(AppSide).Assembly.FullName, typeof(AppSide).FullName);
+            Assert.NotEqual(-1, side.Start(app));
+            if (ChannelServices.RegisteredChannels.All(c => !(c is IpcClientChannel)))
+                ChannelServices.RegisterChannel(new IpcClientChannel(new System.Collections.Hashtable { { "name", "core-tests-client" } }, null), false);
+            try
+            {
+                Type remote = typeof(MainCoreForm).Assembly.GetType("calrivex.OpenSTAGE.Core.RemoteEvents");
+                object events = Activator.CreateInstance(remote, CommonProperties.COMPANYNAME + "::" + app);
+                CoreEnv.Call(events, "remoting_AppSelected", "/tmp/a.dst", (IntPtr)42);
+                Assert.Equal("/tmp/a.dst|42", side.Selected);
+                Assert.Equal(1, CoreEnv.Call(events, "remoting_IsMouseEmulation", "PEN1", 0, 0UL, "1.1.1.1", 1, 2, (byte)0, (byte)0));
+                Assert.Equal(0, CoreEnv.Call(events, "remoting_IsMouseEmulation", "PEN1", 0, 0UL, "1.1.1.1", 2, 2, (byte)0, (byte)0));
+                Assert.Equal(CommonProperties.REMOTING_RET_CANCEL, CoreEnv.Call(events, "remoting_AppSaved"));
+                events = null;
+                // The proxies are finalized without taking the process down (Mono).
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
+            finally
+            {
+                side.Stop();
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>Modes 1 and 3 of the core's start: register with the pen driver (pages from pagelist.txt), unregister.</summary>
+        [Fact]
+        public void Mode_1_registers_the_pages_of_pagelist_and_mode_3_removes_the_registration()
+        {
+            string dir = Path.Combine(CoreEnv.Dir, "driver-" + Guid.NewGuid());
+            string keyDir = Path.Combine(dir, "registry", "LocalMachine", "software", "ixvono", "galbetec", "settings");
+            string appInfo = Path.Combine(dir, "ApplicationInfo.ccf");
+            Directory.CreateDirectory(keyDir);
+            File.WriteAllText(Path.Combine(dir, "GALBETEC.exe"), "");
+            File.WriteAllText(Path.Combine(keyDir, "values.xml"),
+                "<values>\n<value name=\"AppInfoManageFilePath\" type=\"string\">" + appInfo + "</value>\n<value name=\"InstallDir\" type=\"string\">" + dir + "</value>\n</values>\n");
+
+            Action<string> run = mode =>
+            {
+                var info = new ProcessStartInfo("mono", "\"" + Path.Combine(CoreEnv.BinDir, "calrivex.OpenSTAGE.Core.exe") + "\" " + mode) { UseShellExecute = false };
+                info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
+                info.EnvironmentVariables["TMPDIR"] = dir;
+                using (Process p = Process.Start(info))
+                    Assert.True(p.WaitForExit(60000), "mode " + mode + " did not end");
+            };
+
+            run("1");
+            XElement entry = XDocument.Load(appInfo).Descendants("Application").Single(a => (string)a.Attribute("name") == CommonProperties.APPNAME);
+            Assert.Equal(CommonProperties.COMPANYNAME, (string)entry.Attribute("company"));
+            Assert.EndsWith(CommonProperties.APPSTARTERNAME + ".exe", (string)entry.Attribute("path"));
+            string[] pages = File.ReadAllLines(Path.Combine(CoreEnv.BinDir, "pagelist.txt")).Where(l => l.Length > 0).ToArray();
+            Assert.Equal(pages, entry.Descendants("Address").Select(a => a.Value).ToArray());
+
+            run("3");
+            Assert.Empty(XDocument.Load(appInfo).Descendants("Application").Where(a => (string)a.Attribute("name") == CommonProperties.APPNAME));
+        }
+    }
+}
