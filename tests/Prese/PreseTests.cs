@@ -255,6 +255,24 @@ namespace PenSuite.Tests
         }
 
         [Fact]
+        public void RubberBand_SelectsTheShapesFullyInside_WhichThenMoveTogether()
+        {
+            host.Tap("shape_rect");
+            host.Stroke(100, 100, 150, 150);
+            host.Tap("shape_rect");
+            host.Stroke(200, 100, 250, 150);
+            host.Tap("shape_rect");
+            host.Stroke(400, 100, 500, 150);
+            host.Tap("select");
+            host.Stroke(50, 50, 300, 200);
+            host.Stroke(120, 120, 170, 170);
+            List<ZShape> shapes = PreseHost.Shapes(host.Canvas);
+            Assert.InRange(shapes[0].GetRectangle().X, 148, 152);
+            Assert.InRange(shapes[1].GetRectangle().X, 248, 252);
+            Assert.InRange(shapes[2].GetRectangle().X, 398, 402);
+        }
+
+        [Fact]
         public void Rotate_TheRotateHandleTurnsTheShapeTowardsThePen()
         {
             host.Tap("shape_rect");
