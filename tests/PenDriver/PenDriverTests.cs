@@ -35,6 +35,7 @@ namespace PenSuite.Tests
         public readonly ReceiverHost A, B;
         public readonly DriverHost Driver;
         public readonly ApplicationInfo AppInfo;
+        public readonly Stopwatch Age = Stopwatch.StartNew();
 
         public PenDriverFixture()
         {
@@ -270,6 +271,52 @@ namespace PenSuite.Tests
         }
 
         [Fact]
+        public void Program_WaitsForTheStreamerService_RelaysAStroke_AndExitsOnTheExitFile()
+        {
+            // GALBETEC.exe in its own process, on its own stand-in device, with the fixture's applications.
+            string dir = Path.Combine(f.Dir, "program"), feed = Path.Combine(dir, "feed");
+            string settings = Path.Combine(dir, "registry", "LocalMachine", "software", "ixvono", "galbetec", "settings");
+            Directory.CreateDirectory(settings);
+            File.WriteAllText(Path.Combine(settings, "values.xml"), "<values>\n<value name=\"AppInfoManageFilePath\" type=\"string\">"
+                + System.Security.SecurityElement.Escape(Path.Combine(f.Dir, "ApplicationInfo.xml")) + "</value>\n</values>\n");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GALBETEC.exe") + "\"");
+            start.UseShellExecute = false;
+            start.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
+            start.EnvironmentVariables["EVLAZO_FEED"] = feed;
+            start.EnvironmentVariables["HOME"] = dir;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(dir, ".config");
+            start.EnvironmentVariables["TMPDIR"] = Path.GetTempPath();  // where the receivers' IPC sockets are
+            string data = Path.Combine(dir, ".config", "ixvono");  // made by the tray form as it starts
+            using (Process program = Process.Start(start))
+            {
+                try
+                {
+                    Thread.Sleep(2500);
+                    Assert.False(program.HasExited);
+                    Assert.False(Directory.Exists(data));  // still waiting for EvmetixBTStreamer
+
+                    // The receivers have to answer for longer than Mono's remoting lease poll (10 s).
+                    while (f.Age.ElapsedMilliseconds < 12000) Thread.Sleep(100);
+                    File.WriteAllText(feed, "connect R1 DP_201\n");  // the pen device starts, with a pen connected
+                    Assert.Equal(new[] { "PenConnected R1 0 DP-201", "PenConnected R1 0 DP-201", "PenInfo R1 R1" }, Until(f.B, "PenInfo", "R1"));
+                    Assert.True(Directory.Exists(data));
+                    File.AppendAllText(feed, "down R1 7.2.1.1\npoint R1 8 9\nup R1\ndisconnect R1\n");
+                    Assert.Equal(new[] { "PenDown R1 7.2.1.1 1 0 0,0,0", "NewCoordinate R1 7.2.1.1 8 9 100", "PenUp R1 7.2.1.1", "NewStroke R1 8,9", "PenDisconnected R1" },
+                        Until(f.B, "PenDisconnected", "R1"));
+
+                    File.WriteAllText(Path.Combine(Path.GetTempPath(), "GALBETEC.exit"), "");
+                    Assert.True(program.WaitForExit(20000));
+                    Assert.Equal(0, program.ExitCode);
+                }
+                finally
+                {
+                    if (!program.HasExited) program.Kill();
+                }
+            }
+        }
+
+        [Fact]
         public void TrayAppList_ShowsTheRegisteredApplicationsWithTheirPages()
         {
             using (AppListForm form = new AppListForm(f.AppInfo))
@@ -284,7 +331,9 @@ namespace PenSuite.Tests
         [Fact]
         public void TrayPenList_SavesTheReloadTime_AndTogglesHoverPerPen()
         {
-            string config = Path.Combine(f.Dir, Path.GetFileName(Application.ExecutablePath) + ".config");
+            // The setting is kept beside the application information file that the registry names.
+            string config = Path.Combine(Path.GetDirectoryName(new AppInfoManager().ApplicationInfoFilePath), Path.GetFileName(Application.ExecutablePath) + ".config");
+            File.Delete(config);
             Dictionary<string, string> pens = new Dictionary<string, string> { { "Q1", "Connected" } };
             PenListForm form = new PenListForm(pens);
             ComboBox combo = form.Controls.OfType<ComboBox>().Single();
