@@ -16,7 +16,6 @@ using calrivex.PenDataSDK;
 using GALBETEC.StreamingSDK;
 using Microsoft.Win32;
 using Xunit;
-using Xunit.Abstractions;
 using Xunit.Sdk;
 
 namespace PenSuite.Tests
@@ -330,12 +329,6 @@ namespace PenSuite.Tests
                 Assert.Equal(1, CoreEnv.Call(events, "remoting_IsMouseEmulation", "PEN1", 0, 0UL, "1.1.1.1", 1, 2, (byte)0, (byte)0));
                 Assert.Equal(0, CoreEnv.Call(events, "remoting_IsMouseEmulation", "PEN1", 0, 0UL, "1.1.1.1", 2, 2, (byte)0, (byte)0));
                 Assert.Equal(CommonProperties.REMOTING_RET_CANCEL, CoreEnv.Call(events, "remoting_AppSaved"));
-                events = null;
-                // The proxies are finalized without taking the process down (Mono).
-                GC.Collect();
-                GC.WaitForPendingFinalizers();
-                GC.Collect();
-                GC.WaitForPendingFinalizers();
             }
             finally
             {
