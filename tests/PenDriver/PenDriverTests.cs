@@ -191,7 +191,7 @@ namespace PenSuite.Tests
         public void FedStroke_RaisesPenDownCoordinatesAndPenUp_ThroughIntegrationEvents()
         {
             string feed = Path.Combine(f.Dir, "integration.feed");
-            File.WriteAllText(feed, "connect S9 DP_201\n");
+            File.WriteAllText(feed, "");
             Environment.SetEnvironmentVariable("EVLAZO_FEED", feed);
             IntegrationEvents events;
             SynchronizationContext.SetSynchronizationContext(null);
@@ -202,7 +202,7 @@ namespace PenSuite.Tests
             events.PenDown += (s, type, time, seq, tip, color, r, g, b, spcd) => got.Add("PenDown " + s + " " + tip + " " + color + " " + r + "," + g + "," + b + " " + spcd);
             events.NewCoordinate += (s, type, time, page, x, y, img, force) => got.Add("NewCoordinate " + s + " " + page + " " + x + " " + y + " " + force);
             events.PenUp += (s, type, time, seq, spcd) => got.Add("PenUp " + s + " " + seq);
-            File.AppendAllText(feed, "down S9 1.2.3.4 MARKER 255 0 0\npoint S9 10 20 40\npoint S9 11 22\nup S9\n");
+            File.AppendAllText(feed, "connect S9 DP_201\ndown S9 1.2.3.4 MARKER 255 0 0\npoint S9 10 20 40\npoint S9 11 22\nup S9\n");
             string e;
             List<string> seen = new List<string>();
             while (seen.Count < 5 && got.TryTake(out e, 10000)) seen.Add(e);
