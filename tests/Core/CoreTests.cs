@@ -16,6 +16,7 @@ using calrivex.PenDataSDK;
 using GALBETEC.StreamingSDK;
 using Microsoft.Win32;
 using Xunit;
+using Xunit.Abstractions;
 using Xunit.Sdk;
 
 namespace PenSuite.Tests
