@@ -1,0 +1,270 @@
+/*
+ * The desktop drawing adapter (001) as the core drives it: the main form runs on its own UI thread
+ * under Xvfb, the core's calls and the pens arrive through the form's PenListener (its SDK
+ * callbacks, raised here from the test thread like the SDK's remoting thread), a page comes from
+ * the thumbnail window's real screen capture, and confirmation boxes are answered by a timer on
+ * the UI thread.
+ */
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using calrivex.DesktopAdapter;
+using calrivex.OpenSTAGE.Common;
+using Xunit;
+
+namespace PenSuite.Tests
+{
+    public sealed class DesktopHost : IDisposable
+    {
+        public const string PROJECTOR = "1.1.1.1";
+        private const BindingFlags ANY = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        public MainDesktopForm Form;
+        public DialogResult Answer = DialogResult.OK;
+        public List<string> Boxes = new List<string>();
+        private readonly Thread ui;
+
+        public DesktopHost()
+        {
+            // Each program run starts without a work folder.
+            ZCanvasProperties.WORK_DIR = null;
+            ZCanvasProperties.IsUpdate = false;
+            ZCanvasProperties.newPagesInit();
+            ManualResetEvent ready = new ManualResetEvent(false);
+            ui = new Thread(delegate()
+            {
+                Form = new MainDesktopForm();
+                Form.Load += delegate { ready.Set(); };
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 };
+                answer.Tick += delegate { AnswerDialogs(); };
+                answer.Start();
+                Application.Run(Form);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ready.WaitOne(60000));
+            Ui(delegate { });
+        }
+
+        private void AnswerDialogs()
+        {
+            List<Form> open = new List<Form>();
+            foreach (Form f in Application.OpenForms)
+                open.Add(f);
+            foreach (Form f in open)
+                if (f.Modal && f.GetType().Name.Contains("MessageBox"))
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", ANY);
+                    Boxes.Add(text != null ? (string)text.GetValue(f) : f.Text);
+                    f.DialogResult = Answer;
+                }
+        }
+
+        public void Ui(MethodInvoker action)
+        {
+            Form.Invoke(action);
+        }
+
+        public object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, ANY).Invoke(target, args);
+        }
+
+        public object Get(object target, string name)
+        {
+            return target.GetType().GetField(name, ANY).GetValue(target);
+        }
+
+        public CanvasView View { get { return (CanvasView)Get(Form, "canvasView"); } }
+        public ZCanvas Canvas { get { return View.GetSelectedCanvas(); } }
+        public object PenListener { get { return Get(Form, "_penListener"); } }
+
+        /// <summary>The core's AppSelected without a file, then the thumbnail's new-capture tile.</summary>
+        public void NewCapturePage()
+        {
+            int pages = View.CanvasList.Count;
+            PenListenerCall("PenManager_AppSelected", null, IntPtr.Zero);
+            Ui(delegate { Assert.True(Form.toolBox.thumbnail.Visible); });
+            Ui(delegate
+            {
+                // Mono posts every WinForms context to the first UI thread of the process; the
+                // capture worker reports back to this form's thread instead.
+                SynchronizationContext.SetSynchronizationContext(new FormContext(Form));
+                Thumbnail t = Form.toolBox.thumbnail;
+                Call(t, "Capture_MouseUp", Get(t, "pbNewCapture"), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            });
+            Wait(delegate { return View.CanvasList.Count == pages + 1 && Form.Opacity == 1 && Form.Visible; });
+        }
+
+        public object PenListenerCall(string name, params object[] args)
+        {
+            return Call(PenListener, name, args);
+        }
+
+        /// <summary>A projector-pen stroke in screen coordinates, as the SDK delivers it.</summary>
+        public void Stroke(string pen, params Point[] points)
+        {
+            PenListenerCall("PenManager_PenDown", pen, 0, 0UL, PROJECTOR, points[0].X, points[0].Y, (byte)0, (byte)0);
+            for (int i = 1; i < points.Length; i++)
+                PenListenerCall("PenManager_NewCoordinate", pen, 0, 0UL, PROJECTOR, points[i].X, points[i].Y, (byte)0, (byte)0);
+            Point last = points[points.Length - 1];
+            PenListenerCall("PenManager_PenUp", pen, 0, 0UL, PROJECTOR, last.X, last.Y, (byte)0, (byte)0);
+            Ui(delegate { });
+        }
+
+        /// <summary>A stroke across the middle of the page on screen.</summary>
+        public void StrokeOnPage()
+        {
+            Point o = Point.Empty;
+            Ui(delegate { o = Canvas.PointToScreen(new Point(Canvas.Width / 4, Canvas.Height / 4)); });
+            List<Point> points = new List<Point>();
+            for (int i = 0; i <= 20; i++)
+                points.Add(new Point(o.X + i * 10, o.Y + i * 5));
+            Stroke("P1", points.ToArray());
+        }
+
+        public int ShapeCount(ZCanvas canvas)
+        {
+            string file = Path.GetTempFileName();
+            Ui(delegate { canvas.SavePageData(file); });
+            using (FileStream fs = File.OpenRead(file))
+            {
+                // No shapes: the page writes nothing.
+                if (fs.Length == 0)
+                    return 0;
+                var list = (System.Collections.ICollection)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(fs);
+                File.Delete(file);
+                return list.Count;
+            }
+        }
+
+        public void Wait(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            bool ok = false;
+            while (!(ok = (bool)Form.Invoke(done)) && DateTime.Now < end)
+                Thread.Sleep(100);
+            Assert.True(ok, string.Join(" | ", Boxes));
+        }
+
+        public void Dispose()
+        {
+            Answer = DialogResult.No;
+            if (ui.IsAlive)
+            {
+                try { Form.BeginInvoke((MethodInvoker)delegate { Form.Close(); }); } catch (InvalidOperationException) { }
+                ui.Join(30000);
+            }
+        }
+    }
+
+    internal sealed class FormContext : SynchronizationContext
+    {
+        private readonly Control owner;
+        public FormContext(Control owner) { this.owner = owner; }
+        public override void Post(SendOrPostCallback d, object state) { owner.BeginInvoke(d, state); }
+        public override void Send(SendOrPostCallback d, object state) { owner.Invoke(d, state); }
+    }
+
+    public class DesktopAdapterTests
+    {
+        [Fact]
+        public void CoreSelectsWithoutFile_NewCaptureGivesAPageInPenMode()
+        {
+            using (DesktopHost h = new DesktopHost())
+            {
+                h.NewCapturePage();
+                h.Ui(delegate
+                {
+                    Assert.True(h.Form.Visible);
+                    Assert.True(h.Form.toolBox.Visible);
+                    Assert.IsType<ZCanvasStatePen>(ZCanvasProperties.CanvasState);
+                    Assert.True(File.Exists(h.Canvas.OrgImagePath));
+                });
+                Assert.Empty(h.Boxes);
+            }
+        }
+
+        [Fact]
+        public void ProjectorPenStrokeThroughPenListener_LandsOnThePage()
+        {
+            using (DesktopHost h = new DesktopHost())
+            {
+                h.NewCapturePage();
+                h.StrokeOnPage();
+                Assert.Equal(1, h.ShapeCount(h.Canvas));
+                h.Ui(delegate { Assert.True(h.Canvas.UndoEnabled()); });
+                Assert.True(ZCanvasProperties.IsUpdate);
+            }
+        }
+
+        [Fact]
+        public void UndoRedoButtons_TakeBackAndRestoreTheStroke()
+        {
+            using (DesktopHost h = new DesktopHost())
+            {
+                h.NewCapturePage();
+                h.StrokeOnPage();
+                h.Ui(delegate { h.Call(h.Form.toolBox, "btnUndo_Click", null, EventArgs.Empty); });
+                Assert.Equal(0, h.ShapeCount(h.Canvas));
+                h.Ui(delegate { h.Call(h.Form.toolBox, "btnRedo_Click", null, EventArgs.Empty); });
+                Assert.Equal(1, h.ShapeCount(h.Canvas));
+            }
+        }
+
+        [Fact]
+        public void SaveDstThenOpen_GivesBackTheSamePagesAndShapes()
+        {
+            string dst = Path.Combine(Path.GetTempPath(), "desktop_test_" + Guid.NewGuid().ToString("N") + ".dst");
+            try
+            {
+                using (DesktopHost h = new DesktopHost())
+                {
+                    h.NewCapturePage();
+                    h.StrokeOnPage();
+                    h.NewCapturePage();
+                    h.StrokeOnPage();
+                    h.StrokeOnPage();
+                    bool saved = false;
+                    h.Ui(delegate { saved = (bool)h.Call(h.Form, "SaveDST", h.View, dst); });
+                    Assert.True(saved);
+                }
+                using (DesktopHost h = new DesktopHost())
+                {
+                    h.PenListenerCall("PenManager_AppSelected", dst, IntPtr.Zero);
+                    h.Wait(delegate { return h.View.CanvasList.Count == 2; });
+                    Assert.Equal(1, h.ShapeCount(h.View.CanvasList[0]));
+                    Assert.Equal(2, h.ShapeCount(h.View.CanvasList[1]));
+                    Assert.False(ZCanvasProperties.IsUpdate);
+                    Assert.Empty(h.Boxes);
+                }
+            }
+            finally
+            {
+                File.Delete(dst);
+            }
+        }
+
+        [Fact]
+        public void DustBox_ClearsThePageThenDeletesIt()
+        {
+            using (DesktopHost h = new DesktopHost())
+            {
+                h.NewCapturePage();
+                h.StrokeOnPage();
+                h.Ui(delegate { h.Call(h.Form, "toolBox_ClearPageClick", null, EventArgs.Empty); });
+                Assert.Equal(0, h.ShapeCount(h.Canvas));
+                h.Ui(delegate { h.Call(h.Form, "toolBox_DeletePageClick", null, EventArgs.Empty); });
+                h.Ui(delegate
+                {
+                    Assert.Equal(0, h.View.CanvasList.Count);
+                    Assert.False(h.Form.Visible);
+                });
+                Assert.Equal(2, h.Boxes.Count);
+            }
+        }
+    }
+}
