@@ -609,6 +609,7 @@ namespace calrivex.PresentationAdapter
             catch (Exception ex)
             {
                 DeleteWorkDir(workDir);
+                MessageProperties.writeLog(MessageProperties.LOG_NAME_PRESE, ex.ToString());
                 MessageProperties.ShowErrorMessage(IntPtr.Zero, MessageProperties.GetMessage(MessageProperties.MSG_KEYERR_PPGFILE_READ) + Environment.NewLine + ex.Message);
                 return false;
             }
@@ -665,6 +666,7 @@ namespace calrivex.PresentationAdapter
             }
             catch (Exception ex)
             {
+                MessageProperties.writeLog(MessageProperties.LOG_NAME_PRESE, ex.ToString());
                 MessageProperties.ShowErrorMessage(IntPtr.Zero, MessageProperties.GetMessage(MessageProperties.MSG_KEYERR_SAVE) + Environment.NewLine + ex.Message);
                 return false;
             }

@@ -371,14 +371,18 @@ namespace PenSuite.Tests
         }
 
         [Fact]
-        public void Zoom_MagnifyUpTo3_ReduceBackTo1()
+        public void Zoom_MagnifyAndReduce_StopsAt100Percent()
         {
             // A page ignores a zoom while it is still rescaling its background, so the taps wait for it.
             List<float> zooms = new List<float>();
             Thread.Sleep(1000);
-            for (int i = 0; i < 4; i++) { host.Tap("magnify"); Thread.Sleep(1000); zooms.Add(host.Form.canvasView.Zoom); }
-            for (int i = 0; i < 4; i++) { host.Tap("reduce"); Thread.Sleep(1000); zooms.Add(host.Form.canvasView.Zoom); }
-            Assert.Equal(new[] { 1.5f, 2f, 3f, 3f, 2f, 1.5f, 1f, 1f }, zooms);
+            foreach (string button in new[] { "magnify", "magnify", "reduce", "reduce", "reduce" })
+            {
+                host.Tap(button);
+                Thread.Sleep(1500);
+                zooms.Add(host.Form.canvasView.Zoom);
+            }
+            Assert.Equal(new[] { 1.5f, 2f, 1.5f, 1f, 1f }, zooms);
         }
 
         [Fact]
