@@ -187,6 +187,38 @@ namespace PenSuite.Tests
         }
 
         [Fact]
+        public void G_Tray_menu_toggles_auto_calibration_and_shows_the_version()
+        {
+            var item = f.OnUi(() => (ToolStripMenuItem)CoreEnv.Get(f.Form, "MenuAutoCalib"));
+            bool before = CalibrationInfoManager.isAutoCaribration();
+            for (int i = 0; i < 2; i++)
+            {
+                f.OnUi(() => { item.Checked = !item.Checked; return CoreEnv.Call(f.Form, "MenuAutoCalib_Click", item, EventArgs.Empty); });
+                Assert.Equal(i == 0 ? !before : before, CalibrationInfoManager.isAutoCaribration());
+            }
+            f.OnUi(() => CoreEnv.Call(f.Form, "MenuVersion_Click", null, EventArgs.Empty));
+            Assert.True(f.WaitFor(() => ((Form)CoreEnv.Get(f.Form, "_versionForm")).Visible));
+            f.OnUi(() => { ((Form)CoreEnv.Get(f.Form, "_versionForm")).Close(); return 0; });
+        }
+
+        [Fact]
+        public void F_Calibrated_projector_tap_moves_the_OS_pointer_to_the_screen_point()
+        {
+            string page = f.OnUi(() => ((AdapterInfo_core)CoreEnv.Get(f.Form, "_adapterInfo")).ProjectorSheet[0]);
+            var corners = new CalibrationInfo("A");
+            corners.TopLeft = new PointF(1000, 1000); corners.BottomLeft = new PointF(1200, 9000);
+            corners.TopRight = new PointF(15000, 1400); corners.BottomRight = new PointF(15200, 9400);
+            CalibrationInfoManager.setCaribration(page, corners);
+            CalibrationInfoManager.setAutoCaribraiton(false);
+            CalibrationInfoManager.forcingCalibSatus = CalibrationInfoManager.FocingCalibration.None;
+
+            CoreEnv.Stroke(page, new Point(8100, 5200), new Point(8100, 5200));
+            Rectangle s = f.OnUi(() => Screen.AllScreens[0].Bounds);
+            Point centre = new Point(s.Left + s.Width / 2, s.Top + s.Height / 2);
+            Assert.True(f.WaitFor(() => Math.Abs(Cursor.Position.X - centre.X) <= 2 && Math.Abs(Cursor.Position.Y - centre.Y) <= 2), "pointer at " + f.OnUi(() => Cursor.Position));
+        }
+
+        [Fact]
         public void Z_Exit_saves_the_layout_the_position_and_the_mode()
         {
             Control toggle = f.OnUi(() => (Control)CoreEnv.Get(f.Form, "btnFormTypeChange"));
@@ -272,21 +304,21 @@ namespace PenSuite.Tests
         public void A_long_still_press_is_a_right_click_and_a_move_is_not()
         {
             var events = new List<string>();
-            var pen = new PenMode(PenMode.MODE.OSMOUSE_OUTSIDE, new Point(100, 100), 50, 5);
+            var pen = new PenMode(PenMode.MODE.OSMOUSE_OUTSIDE, new Point(100, 100), 300, 5);
             pen.RButtonDown += (s, e) => events.Add("down " + (Point)s);
             pen.RButtonMove += (s, e) => events.Add("move");
             pen.RButtonUp += (s, e) => events.Add("up " + (s == null));
             pen.CheckRightDown(101, 101);
-            Thread.Sleep(80);
+            Thread.Sleep(400);
             pen.CheckRightDown(102, 101);
             pen.CheckRightDown(103, 101);
             pen.CheckRightUp(103, 101);
             Assert.Equal(new[] { "down " + new Point(102, 101), "move", "up True" }, events);
 
-            var drag = new PenMode(PenMode.MODE.OSMOUSE_OUTSIDE, new Point(100, 100), 50, 5);
+            var drag = new PenMode(PenMode.MODE.OSMOUSE_OUTSIDE, new Point(100, 100), 300, 5);
             drag.RButtonDown += (s, e) => events.Add("drag down");
             drag.CheckRightDown(120, 100);
-            Thread.Sleep(80);
+            Thread.Sleep(400);
             drag.CheckRightDown(121, 100);
             drag.CheckRightUp(121, 100);
             Assert.Equal(3, events.Count);
