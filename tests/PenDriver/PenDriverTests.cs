@@ -305,6 +305,14 @@ namespace PenSuite.Tests
                     Assert.Equal(new[] { "PenDown R1 7.2.1.1 1 0 0,0,0", "NewCoordinate R1 7.2.1.1 8 9 100", "PenUp R1 7.2.1.1", "NewStroke R1 8,9", "PenDisconnected R1" },
                         Until(f.B, "PenDisconnected", "R1"));
 
+                    // A stroke for an application that doesn't answer is logged with the program's texts (settings\res\GALBETEC.ini).
+                    File.AppendAllText(feed, "connect R2 DP_201\ndown R2 7.3.1.1\npoint R2 1 1\nup R2\n");
+                    string log = "";
+                    for (Stopwatch watch = Stopwatch.StartNew(); !log.Contains("R2]") && watch.ElapsedMilliseconds < 10000; Thread.Sleep(100))
+                        log = string.Join("\n", Directory.GetFiles(data, "*.log", SearchOption.AllDirectories).Select(File.ReadAllText));
+                    Assert.Contains("The pen event could not be sent to the application.", log);
+                    Assert.Contains("[PenApp, " + Path.Combine(f.Dir, "startme.sh") + ", 7.3.1.1, R2]", log);
+
                     File.WriteAllText(Path.Combine(Path.GetTempPath(), "GALBETEC.exit"), "");
                     Assert.True(program.WaitForExit(20000));
                     Assert.Equal(0, program.ExitCode);
