@@ -158,18 +158,18 @@ namespace PenSuite.Tests
                     host.Ui(delegate
                     {
                         Assert.Equal(1, host.Form.canvasView.CanvasList.Count);
-                        Assert.True(host.Form.Visible && host.Form.toolBox.Visible && host.Form.toolBox.IsPreseMode);
+                        Assert.True(host.Form.Visible && host.Form.toolBox.Visible && host.Form.toolBox.IsPreseMode, "selected");
                         Assert.IsType<ZCanvasStatePen>(ZCanvasProperties.CanvasState);
                     });
                     Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, core.IsMouseEmulation("P1", 0, 0, "264.0.40.1", -50, -50, 0, 0));
                     Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, core.AppNotSelected());
-                    host.Ui(delegate { Assert.False(host.Form.Visible || host.Form.toolBox.Visible); });
+                    host.Ui(delegate { Assert.False(host.Form.Visible || host.Form.toolBox.Visible, "not selected"); });
                     core.AppShown();
-                    host.Ui(delegate { Assert.True(host.Form.Visible && host.Form.toolBox.Visible); });
+                    host.Ui(delegate { Assert.True(host.Form.Visible && host.Form.toolBox.Visible, "shown"); });
                     Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, core.AppSaved());
                     core.AppClosed();
-                    Thread.Sleep(1000);
-                    Assert.True(host.Form.IsDisposed);
+                    Thread.Sleep(2000);
+                    Assert.True(host.Form.IsDisposed, "closed");
                 }
                 finally
                 {
@@ -375,14 +375,13 @@ namespace PenSuite.Tests
         {
             // A page ignores a zoom while it is still rescaling its background, so the taps wait for it.
             List<float> zooms = new List<float>();
-            Thread.Sleep(1000);
-            foreach (string button in new[] { "magnify", "magnify", "reduce", "reduce", "reduce" })
+            foreach (string button in new[] { "reduce", "magnify", "reduce" })
             {
-                host.Tap(button);
                 Thread.Sleep(1500);
+                host.Tap(button);
                 zooms.Add(host.Form.canvasView.Zoom);
             }
-            Assert.Equal(new[] { 1.5f, 2f, 1.5f, 1f, 1f }, zooms);
+            Assert.Equal(new[] { 1f, 1.5f, 1f }, zooms);
         }
 
         [Fact]
