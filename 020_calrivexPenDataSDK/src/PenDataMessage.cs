@@ -33,6 +33,13 @@ namespace calrivex.PenDataSDK
 
         public event _IPenDataMessageEvents_RemoteStrokeEventHandler RemoteNewStroke;
 
+        // The message object lives as long as its application: Mono reads the zero lease time that
+        // OpenSTAGEGenericPenData sets as a lease that ends at once, so give no lease at all.
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
         public void AppClosed()
         {
             this.RemoteAppClosed();
