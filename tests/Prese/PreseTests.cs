@@ -6,6 +6,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -48,7 +49,7 @@ namespace PenSuite.Tests
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            Assert.True(ready.WaitOne(60000));
+            if (!ready.WaitOne(60000)) throw new TimeoutException("the adapter's form did not show");
         }
 
         private void AnswerDialogs()
@@ -138,47 +139,67 @@ namespace PenSuite.Tests
         }
     }
 
+    /// <summary>
+    /// The deployed program (out/OpenSTAGE/App_1) as the core starts it, driven over its IPC channel
+    /// IXVONO::App_1. Its visibility shows in its IsMouseEmulation answers: a pen on a projector
+    /// sheet draws (CANCEL) only where the shown page is, and is the mouse (SUCCESS) elsewhere.
+    /// </summary>
     public class PreseCoreTests
     {
-        [Fact]
-        public void CoreCalls_OverIpc_SelectOpensBlankSheet_NotSelectedHides_ShownShows_EmulationOffCanvas_SavedAndClosed()
+        private static readonly string App = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(PreseCoreTests).Assembly.Location), "..", "..", "..", "..", "out", "OpenSTAGE", "App_1"));
+
+        private static Process Start(string args)
         {
-            PreseHost host = new PreseHost();
-            try
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(App, "calrivex.PresentationAdapter.exe") + "\" " + args);
+            info.UseShellExecute = false;
+            info.WorkingDirectory = App;
+            return Process.Start(info);
+        }
+
+        [Fact]
+        public void WithoutTheStartupKey_TheProgramEndsAtOnce()
+        {
+            using (Process p = Start(""))
+                Assert.True(p.WaitForExit(20000));
+        }
+
+        [Fact]
+        public void CoreCalls_SelectShowsThePage_NotSelectedHides_ShownShows_SavedAndClosed()
+        {
+            using (Process p = Start(CommonProperties.STARTUPKEY))
             {
-                IpcClientChannel channel = new IpcClientChannel(new System.Collections.Hashtable { { "name", "prese-core" } }, new BinaryClientFormatterSinkProvider());
-                ChannelServices.RegisterChannel(channel, false);
                 try
                 {
-                    // The form's PenListener names its channel after the program's folder.
-                    string app = Path.GetFileName(Path.GetDirectoryName(typeof(PresentationForm).Assembly.Location));
-                    PenDataMessage core = (PenDataMessage)Activator.GetObject(typeof(PenDataMessage), "ipc://" + CommonProperties.COMPANYNAME + "::" + app + "/message");
-                    ZCanvasProperties.IsUpdate = false;
-                    core.AppSelected(null, IntPtr.Zero);
-                    host.Ui(delegate
+                    if (ChannelServices.RegisteredChannels.All(c => !(c is IpcClientChannel)))
+                        ChannelServices.RegisterChannel(new IpcClientChannel(new System.Collections.Hashtable { { "name", "prese-core" } }, new BinaryClientFormatterSinkProvider()), false);
+                    PenDataMessage core = (PenDataMessage)Activator.GetObject(typeof(PenDataMessage), "ipc://" + CommonProperties.COMPANYNAME + "::App_1/message");
+                    int ret = CommonProperties.REMOTING_RET_ERROR;
+                    for (int i = 0; i < 60 && ret == CommonProperties.REMOTING_RET_ERROR; i++)
                     {
-                        Assert.Equal(1, host.Form.canvasView.CanvasList.Count);
-                        Assert.True(host.Form.Visible && host.Form.toolBox.Visible && host.Form.toolBox.IsPreseMode, "selected");
-                        Assert.IsType<ZCanvasStatePen>(ZCanvasProperties.CanvasState);
-                    });
-                    Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, core.IsMouseEmulation("P1", 0, 0, "264.0.40.1", -50, -50, 0, 0));
+                        try { ret = core.AppNotSelected(); }
+                        catch (Exception) { Thread.Sleep(500); }
+                    }
+                    Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, ret);
+                    Func<int, int, int> emulation = (x, y) => core.IsMouseEmulation("P1", 0, 0, "264.0.30.2", x, y, 0, 0);
+                    Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, emulation(300, 300));
+
+                    core.AppSelected(null, IntPtr.Zero);
+                    Assert.Equal(CommonProperties.REMOTING_RET_CANCEL, emulation(300, 300));
+                    Rectangle screen = Screen.PrimaryScreen.Bounds;
+                    Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, emulation(screen.Right - 30, screen.Height / 2));
                     Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, core.AppNotSelected());
-                    host.Ui(delegate { Assert.False(host.Form.Visible || host.Form.toolBox.Visible, "not selected"); });
+                    Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, emulation(300, 300));
                     core.AppShown();
-                    host.Ui(delegate { Assert.True(host.Form.Visible && host.Form.toolBox.Visible, "shown"); });
+                    Assert.Equal(CommonProperties.REMOTING_RET_CANCEL, emulation(300, 300));
                     Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, core.AppSaved());
+                    Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, emulation(300, 300));
                     core.AppClosed();
-                    Thread.Sleep(2000);
-                    Assert.True(host.Form.IsDisposed, "closed");
+                    Assert.True(p.WaitForExit(20000));
                 }
                 finally
                 {
-                    ChannelServices.UnregisterChannel(channel);
+                    if (!p.HasExited) p.Kill();
                 }
-            }
-            finally
-            {
-                host.Dispose();
             }
         }
     }
