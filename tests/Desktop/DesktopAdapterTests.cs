@@ -150,6 +150,12 @@ namespace PenSuite.Tests
             Assert.True(ok, string.Join(" | ", Boxes));
         }
 
+        /// <summary>Waits until the program's message loop has ended.</summary>
+        public bool Ended()
+        {
+            return ui.Join(30000);
+        }
+
         public void Dispose()
         {
             Answer = DialogResult.No;
@@ -265,6 +271,133 @@ namespace PenSuite.Tests
                 });
                 Assert.Equal(2, h.Boxes.Count);
             }
+        }
+        [Fact]
+        public void CoreCalls_EmulationSavePromptShowMinimizeAndNotSelected()
+        {
+            using (DesktopHost h = new DesktopHost())
+            {
+                h.NewCapturePage();
+                h.StrokeOnPage();
+                Point onToolBox = Point.Empty, onCanvas = Point.Empty;
+                h.Ui(delegate
+                {
+                    onToolBox = h.Form.toolBox.PointToScreen(new Point(10, 10));
+                    onCanvas = h.Canvas.PointToScreen(new Point(h.Canvas.Width / 2, h.Canvas.Height / 2));
+                });
+                Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, h.PenListenerCall("PenManager_IsMouseEmulation", "P1", 0, 0UL, DesktopHost.PROJECTOR, onToolBox.X, onToolBox.Y, (byte)0, (byte)0));
+                Assert.Equal(CommonProperties.REMOTING_RET_CANCEL, h.PenListenerCall("PenManager_IsMouseEmulation", "P1", 0, 0UL, DesktopHost.PROJECTOR, onCanvas.X, onCanvas.Y, (byte)0, (byte)0));
+
+                // Unsaved strokes: the save prompt is answered "No", the core may go on.
+                h.Answer = DialogResult.No;
+                Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, h.PenListenerCall("PenManager_AppSaved"));
+                Assert.Single(h.Boxes);
+                h.Ui(delegate { Assert.False(h.Form.Visible); Assert.False(h.Form.toolBox.Visible); });
+
+                h.PenListenerCall("PenManager_AppShown");
+                h.Ui(delegate { Assert.True(h.Form.toolBox.Visible); });
+                h.PenListenerCall("PenManager_Minimized");
+                h.Ui(delegate { Assert.False(h.Form.Visible); Assert.False(h.Form.toolBox.Visible); });
+                Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, h.PenListenerCall("PenManager_IsMouseEmulation", "P1", 0, 0UL, DesktopHost.PROJECTOR, onCanvas.X, onCanvas.Y, (byte)0, (byte)0));
+                Assert.Equal(CommonProperties.REMOTING_RET_SUCCESS, h.PenListenerCall("PenManager_AppNotSelected"));
+            }
+        }
+
+        [Fact]
+        public void AppClosed_WritesTheToolboxLayoutBack()
+        {
+            string settings = Path.Combine(CommonProperties.Dir_AppInfo, CommonProperties.ADAPTER_FLDKEY + "3", "AppSettings_DD.xml");
+            using (DesktopHost h = new DesktopHost())
+            {
+                FormType.ControlType before = FormType.ControlType.Horizontal_1_2pattern;
+                h.Ui(delegate
+                {
+                    before = h.Form.toolBox.getCurrentControlType(before);
+                    typeof(ToolBox).GetMethod("btnFormTypeChange_Click", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(object), typeof(EventArgs) }, null)
+                        .Invoke(h.Form.toolBox, new object[] { null, EventArgs.Empty });
+                });
+                h.PenListenerCall("PenManager_AppClosed");
+                Assert.True(h.Ended());
+                string xml = File.ReadAllText(settings);
+                Assert.DoesNotContain("btnftypechange=\"" + before + "\"", xml);
+            }
+            File.Delete(settings);
+        }
+
+        [Fact]
+        public void PaperButtonTaps_SwitchToEraserWhichDeletesTheStroke_AndUndoRestoresIt()
+        {
+            using (DesktopHost h = new DesktopHost())
+            {
+                h.NewCapturePage();
+                h.StrokeOnPage();
+                Tap(h, 520, 1690);
+                Assert.IsType<ZCanvasStateEraser>(ZCanvasProperties.CanvasState);
+                h.StrokeOnPage();
+                Assert.Equal(0, h.ShapeCount(h.Canvas));
+                Tap(h, 690, 1690);
+                Assert.Equal(1, h.ShapeCount(h.Canvas));
+            }
+        }
+
+        /// <summary>A pen tap on the printed paper toolbox that ships with MouseControl (PAD units, 8 pen units each).</summary>
+        private static void Tap(DesktopHost h, int x, int y)
+        {
+            const string PAPER = "264.0.30.1";
+            x *= 8;
+            y *= 8;
+            h.PenListenerCall("PenManager_PenDown", "P2", 0, 0UL, PAPER, x, y, (byte)0, (byte)0);
+            h.PenListenerCall("PenManager_PenUp", "P2", 0, 0UL, PAPER, x, y, (byte)0, (byte)0);
+            h.Ui(delegate { });
+        }
+
+        [Fact]
+        public void MagnifyAndReduce_StepTheZoom()
+        {
+            using (DesktopHost h = new DesktopHost())
+            {
+                h.NewCapturePage();
+                h.Ui(delegate { h.Call(h.Form, "toolBox_MagnifyClick", null, EventArgs.Empty); });
+                h.Wait(delegate { return h.View.Zoom == 1.5f; });
+                h.Ui(delegate { h.Call(h.Form, "toolBox_ReduceClick", null, EventArgs.Empty); });
+                h.Wait(delegate { return h.View.Zoom == 1.0f; });
+            }
+        }
+
+        [Fact]
+        public void PrintRendersEveryPage_AndCrashBackupWritesADst()
+        {
+            string backup = Path.Combine(Path.GetTempPath(), "OpenSTAGEBackUp.dst");
+            File.Delete(backup);
+            using (DesktopHost h = new DesktopHost())
+            {
+                h.NewCapturePage();
+                h.StrokeOnPage();
+                h.NewCapturePage();
+                // No printer here: the print handler draws each page onto a bitmap page.
+                int printed = 0;
+                h.Ui(delegate
+                {
+                    using (Bitmap paper = new Bitmap(827, 1169))
+                    using (Graphics g = Graphics.FromImage(paper))
+                    {
+                        System.Drawing.Printing.PageSettings ps = new System.Drawing.Printing.PageSettings(new System.Drawing.Printing.PrinterSettings());
+                        System.Drawing.Printing.PrintPageEventArgs e;
+                        do
+                        {
+                            e = new System.Drawing.Printing.PrintPageEventArgs(g, new Rectangle(0, 0, 827, 1169), new Rectangle(0, 0, 827, 1169), ps);
+                            h.Call(h.Form, "pd_PrintPage", h.Form, e);
+                            printed++;
+                        } while (e.HasMorePages && printed < 10);
+                    }
+                    h.Call(h.Form, "DSTSaveEvent", "page" + Environment.NewLine + "redraw error", EventArgs.Empty);
+                });
+                Assert.Equal(2, printed);
+                Assert.True(File.Exists(backup));
+                using (ZipFile z = new ZipFile(backup))
+                    Assert.Equal(3, z.Entries.Count);
+            }
+            File.Delete(backup);
         }
     }
 }
