@@ -61,12 +61,12 @@ namespace PenSuite.Tests
     }
 
     /// <summary>The toolbar, started as myApplication starts it (MainCoreForm on a UI thread of its own).</summary>
-    public sealed class CoreFormFixture : IDisposable
+    public sealed class CoreToolbar
     {
         public MainCoreForm Form;
         public readonly Thread Ui;
 
-        public CoreFormFixture()
+        public CoreToolbar()
         {
             CoreEnv.Init();
             var shown = new ManualResetEvent(false);
@@ -94,8 +94,6 @@ namespace PenSuite.Tests
             }
             return false;
         }
-
-        public void Dispose() { }
     }
 
     public class ByNameOrderer : ITestCaseOrderer
@@ -104,16 +102,26 @@ namespace PenSuite.Tests
             testCases.OrderBy(t => t.TestMethod.Method.Name);
     }
 
-    /// <summary>Jobs of the running toolbar; the exit test runs last.</summary>
-    [TestCaseOrderer("PenSuite.Tests.ByNameOrderer", "PenSuite.Tests")]
-    public class CoreToolbarTests : IClassFixture<CoreFormFixture>
+    /// <summary>The running toolbar's jobs, in an AppDomain of the toolbar's own: on Mono a domain has one IPC
+    /// server channel and one "message" object, which the toolbar's pen listener takes (as in its own process).</summary>
+    public class ToolbarSide : MarshalByRefObject
     {
-        private readonly CoreFormFixture f;
-        public CoreToolbarTests(CoreFormFixture fixture) { f = fixture; }
+        private CoreToolbar f;
+
+        /// <summary>Runs a job by name on this side; null when it passed, else the failure.</summary>
+        public string Run(string job)
+        {
+            try
+            {
+                if (f == null) f = new CoreToolbar();
+                if (job != null) GetType().GetMethod(job).Invoke(this, null);
+                return null;
+            }
+            catch (Exception e) { return (e is TargetInvocationException ? e.InnerException : e).ToString(); }
+        }
 
         private Control Panel => (Control)CoreEnv.Get(f.Form, "flPanelNormal");
 
-        [Fact]
         public void A_Load_makes_one_button_per_application_folder()
         {
             string[] apps = Directory.GetDirectories(CoreEnv.BinDir, CommonProperties.ADAPTER_FLDKEY + "*").Select(Path.GetFileName).OrderBy(n => n).ToArray();
@@ -122,7 +130,6 @@ namespace PenSuite.Tests
             Assert.Equal(apps, buttons);
         }
 
-        [Fact]
         public void B_Pen_input_reaches_the_core_PenListener_as_down_move_up()
         {
             var seen = new List<string>();
@@ -140,7 +147,6 @@ namespace PenSuite.Tests
             finally { listener.PenDownEvent -= down; listener.PenMoveEvent -= move; listener.PenUpEvent -= up; }
         }
 
-        [Fact]
         public void C_Paper_button_tap_turns_the_toolbar_into_the_icon_and_a_click_brings_it_back()
         {
             var toolbox = (ToolBoxMinimize)CoreEnv.Get(f.Form, "_toolBoxMin");
@@ -157,7 +163,6 @@ namespace PenSuite.Tests
             Assert.True(f.WaitFor(() => !toolbox.Visible && f.Form.Visible));
         }
 
-        [Fact]
         public void D_Layout_toggle_switches_orientation_and_back()
         {
             Func<FormType.ControlType> current = () => ((FormType)CoreEnv.Get(f.Form, "_formType")).CurrentControlType;
@@ -173,7 +178,6 @@ namespace PenSuite.Tests
             Assert.Equal(startTall, f.OnUi(tall));
         }
 
-        [Fact]
         public void E_Window_messages_from_an_adapter_disable_and_enable_the_toolbar()
         {
             Func<int, bool> send = sc => f.OnUi(() =>
@@ -186,7 +190,6 @@ namespace PenSuite.Tests
             Assert.True(send(0xF120));
         }
 
-        [Fact]
         public void G_Tray_menu_toggles_auto_calibration_and_shows_the_version()
         {
             var item = f.OnUi(() => (ToolStripMenuItem)CoreEnv.Get(f.Form, "MenuAutoCalib"));
@@ -201,7 +204,6 @@ namespace PenSuite.Tests
             f.OnUi(() => { ((Form)CoreEnv.Get(f.Form, "_versionForm")).Close(); return 0; });
         }
 
-        [Fact]
         public void F_Calibrated_projector_tap_moves_the_OS_pointer_to_the_screen_point()
         {
             string page = f.OnUi(() => ((AdapterInfo_core)CoreEnv.Get(f.Form, "_adapterInfo")).ProjectorSheet[0]);
@@ -218,7 +220,6 @@ namespace PenSuite.Tests
             Assert.True(f.WaitFor(() => Math.Abs(Cursor.Position.X - centre.X) <= 2 && Math.Abs(Cursor.Position.Y - centre.Y) <= 2), "pointer at " + f.OnUi(() => Cursor.Position));
         }
 
-        [Fact]
         public void Z_Exit_saves_the_layout_the_position_and_the_mode()
         {
             Control toggle = f.OnUi(() => (Control)CoreEnv.Get(f.Form, "btnFormTypeChange"));
@@ -226,12 +227,7 @@ namespace PenSuite.Tests
             FormType.ControlType layout = f.OnUi(() => ((FormType)CoreEnv.Get(f.Form, "_formType")).CurrentControlType);
             Point location = f.OnUi(() => f.Form.Location);
             f.OnUi(() => CoreEnv.Call(f.Form, "splitContainer1_Panel1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
-            // The close worker's steps, run as btnClose_Click's BackgroundWorker runs them: Mono posts a
-            // worker's completion to the first thread that made a control, which in a test run may be another one.
-            var work = new System.ComponentModel.DoWorkEventArgs(null);
-            CoreEnv.Call(f.Form, "bgCloseWorker_DoWork", null, work);
-            Assert.Equal(true, work.Result);
-            f.Form.BeginInvoke((MethodInvoker)(() => CoreEnv.Call(f.Form, "bgCloseWorker_RunWorkerCompleted", null, new System.ComponentModel.RunWorkerCompletedEventArgs(work.Result, null, false))));
+            f.OnUi(() => CoreEnv.Call(f.Form, "btnClose_Click", null, EventArgs.Empty));
             Assert.True(f.Ui.Join(20000), "the toolbar did not close");
 
             var saved = new AdapterInfo_core(new Point(-1, -1), Path.Combine(CommonProperties.Dir_AppInfo, CommonProperties.PARENT_APPSETTINGS_FNAME));
@@ -239,6 +235,52 @@ namespace PenSuite.Tests
             Assert.Equal(location, layout == FormType.ControlType.Horizontal_1_2pattern ? saved.FormVLocation : saved.FormHLocation);
             Assert.Equal(0, saved.Mode);
         }
+    }
+
+    public sealed class ToolbarDomain : IDisposable
+    {
+        private readonly AppDomain domain = AppDomain.CreateDomain("toolbar", null, AppDomain.CurrentDomain.SetupInformation);
+        public readonly ToolbarSide Side;
+
+        public ToolbarDomain()
+        {
+            Side = (ToolbarSide)domain.CreateInstanceAndUnwrap(typeof(ToolbarSide).Assembly.FullName, typeof(ToolbarSide).FullName);
+            Assert.Null(Side.Run(null));
+        }
+
+        public void Dispose() { AppDomain.Unload(domain); }
+    }
+
+    /// <summary>Jobs of the running toolbar; the exit test runs last.</summary>
+    [TestCaseOrderer("PenSuite.Tests.ByNameOrderer", "PenSuite.Tests")]
+    public class CoreToolbarTests : IClassFixture<ToolbarDomain>
+    {
+        private readonly ToolbarSide side;
+        public CoreToolbarTests(ToolbarDomain toolbar) { side = toolbar.Side; }
+
+        [Fact]
+        public void A_Load_makes_one_button_per_application_folder() { Assert.Null(side.Run(nameof(ToolbarSide.A_Load_makes_one_button_per_application_folder))); }
+
+        [Fact]
+        public void B_Pen_input_reaches_the_core_PenListener_as_down_move_up() { Assert.Null(side.Run(nameof(ToolbarSide.B_Pen_input_reaches_the_core_PenListener_as_down_move_up))); }
+
+        [Fact]
+        public void C_Paper_button_tap_turns_the_toolbar_into_the_icon_and_a_click_brings_it_back() { Assert.Null(side.Run(nameof(ToolbarSide.C_Paper_button_tap_turns_the_toolbar_into_the_icon_and_a_click_brings_it_back))); }
+
+        [Fact]
+        public void D_Layout_toggle_switches_orientation_and_back() { Assert.Null(side.Run(nameof(ToolbarSide.D_Layout_toggle_switches_orientation_and_back))); }
+
+        [Fact]
+        public void E_Window_messages_from_an_adapter_disable_and_enable_the_toolbar() { Assert.Null(side.Run(nameof(ToolbarSide.E_Window_messages_from_an_adapter_disable_and_enable_the_toolbar))); }
+
+        [Fact]
+        public void G_Tray_menu_toggles_auto_calibration_and_shows_the_version() { Assert.Null(side.Run(nameof(ToolbarSide.G_Tray_menu_toggles_auto_calibration_and_shows_the_version))); }
+
+        [Fact]
+        public void F_Calibrated_projector_tap_moves_the_OS_pointer_to_the_screen_point() { Assert.Null(side.Run(nameof(ToolbarSide.F_Calibrated_projector_tap_moves_the_OS_pointer_to_the_screen_point))); }
+
+        [Fact]
+        public void Z_Exit_saves_the_layout_the_position_and_the_mode() { Assert.Null(side.Run(nameof(ToolbarSide.Z_Exit_saves_the_layout_the_position_and_the_mode))); }
     }
 
     public class CoreTests
