@@ -31,8 +31,6 @@ namespace PenSuite.Tests
         public static void Init()
         {
             Directory.CreateDirectory(Dir);
-            if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\User Shell Folders"))
                 if (key.GetValue("Common Documents") == null) key.SetValue("Common Documents", Dir);
         }
