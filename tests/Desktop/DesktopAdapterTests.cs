@@ -20,7 +20,7 @@ namespace PenSuite.Tests
 {
     public sealed class DesktopHost : IDisposable
     {
-        public const string PROJECTOR = "1.1.1.1";
+        public const string PROJECTOR = "264.0.30.2";
         private const BindingFlags ANY = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         public MainDesktopForm Form;
         public DialogResult Answer = DialogResult.OK;
@@ -237,9 +237,12 @@ namespace PenSuite.Tests
                     bool saved = false;
                     h.Ui(delegate { saved = (bool)h.Call(h.Form, "SaveDST", h.View, dst); });
                     Assert.True(saved);
-                }
-                using (DesktopHost h = new DesktopHost())
-                {
+                    // one adapter form per process: empty it, then open the saved file in it
+                    h.Ui(delegate { h.Call(h.Form, "toolBox_DeletePageClick", null, EventArgs.Empty); });
+                    h.Ui(delegate { h.Call(h.Form, "toolBox_DeletePageClick", null, EventArgs.Empty); });
+                    h.Ui(delegate { Assert.Equal(0, h.View.CanvasList.Count); });
+                    h.Boxes.Clear();
+                    h.Answer = DialogResult.No;
                     h.PenListenerCall("PenManager_AppSelected", dst, IntPtr.Zero);
                     h.Wait(delegate { return h.View.CanvasList.Count == 2; });
                     Assert.Equal(1, h.ShapeCount(h.View.CanvasList[0]));
