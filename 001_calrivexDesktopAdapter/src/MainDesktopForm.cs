@@ -1632,7 +1632,9 @@ namespace calrivex.DesktopAdapter
 
             this.canvasView.CanvasList[currentPage - 1].SavePageImage(savaPath);
 
-            this.canvasView.CanvasList[currentPage - 1].DrawPageImage(e.Graphics, e.Graphics.VisibleClipBounds, savaPath, currentPage == this.canvasView.SelectedCanvasIndex);
+            // Mono's printer Graphics reports an empty VisibleClipBounds; the page bounds stand in for it.
+            RectangleF printArea = e.Graphics.VisibleClipBounds.IsEmpty ? (RectangleF)e.PageBounds : e.Graphics.VisibleClipBounds;
+            this.canvasView.CanvasList[currentPage - 1].DrawPageImage(e.Graphics, printArea, savaPath, currentPage == this.canvasView.SelectedCanvasIndex);
 
             File.Delete(savaPath);
 

@@ -466,6 +466,7 @@ namespace calrivex.DesktopAdapter
             this.ClientSize = new System.Drawing.Size(92, 406);
             this.Controls.Add(this.splitContainer1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.ShowInTaskbar = false;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.Name = "ToolBox";

@@ -161,7 +161,8 @@ namespace PenSuite.Tests
             Answer = DialogResult.No;
             if (ui.IsAlive)
             {
-                try { Form.BeginInvoke((MethodInvoker)delegate { Form.Close(); }); } catch (InvalidOperationException) { }
+                // closed as the core closes it: AppClosed stops the pen listener, then closes the form
+                try { PenListenerCall("PenManager_AppClosed"); } catch (TargetInvocationException) { }
                 ui.Join(30000);
             }
         }
