@@ -1518,10 +1518,11 @@ namespace calrivex.DesktopAdapter
                     CanvasList list = this.canvasView.CanvasList;
                     for (int i = 0; i < list.Count; i++)
                     {
-                        string path = string.Format("{0}\\{1}{2}",
+                        // The image is written by GDI+, which MONO_IOMAP does not reach: the separator is the platform's.
+                        string path = string.Format("{0}{3}{1}{2}",
                             Path.GetDirectoryName(saveFileDialog1.FileName),
                             Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + time + "_" + string.Format("{0:000}", i + 1),
-                            Path.GetExtension(saveFileDialog1.FileName));
+                            Path.GetExtension(saveFileDialog1.FileName), Path.DirectorySeparatorChar);
                         list[i].SavePageImage(path);
                     }
                 }
