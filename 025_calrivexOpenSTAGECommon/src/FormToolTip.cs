@@ -5,7 +5,6 @@
  * [BOTTOM] for the small buttons, one KEY=text line per key. A missing text gives "".
  */
 using System;
-using System.IO;
 
 namespace calrivex.OpenSTAGE.Common
 {
@@ -31,16 +30,7 @@ namespace calrivex.OpenSTAGE.Common
         /// </summary>
         public static void ReadIniFile(string fileName)
         {
-            IniCtrl.IniCtrl ini = new IniCtrl.IniCtrl();
-            try
-            {
-                ini.ReadIniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName));
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Trace.WriteLine("FormToolTip " + ex.Message);
-            }
-            toolTips = ini;
+            toolTips = MessageProperties.ReadProgramIni(fileName);
         }
 
         public static string GetTopMessage(string key)

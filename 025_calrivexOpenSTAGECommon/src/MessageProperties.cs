@@ -99,18 +99,26 @@ namespace calrivex.OpenSTAGE.Common
         {
             if (messages == null)
             {
-                IniCtrl.IniCtrl ini = new IniCtrl.IniCtrl();
-                try
-                {
-                    ini.ReadIniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, MSG_FNAME));
-                }
-                catch (Exception ex)
-                {
-                    System.Diagnostics.Trace.WriteLine("MessageProperties " + ex.Message);
-                }
-                messages = ini;
+                messages = ReadProgramIni(MSG_FNAME);
             }
             return messages.GetText(MSG_SECTION, key, key);
+        }
+
+        /// <summary>
+        /// プログラムフォルダの ini ファイルを読み込みます。読めなければ空のまま返します。
+        /// </summary>
+        internal static IniCtrl.IniCtrl ReadProgramIni(string fileName)
+        {
+            IniCtrl.IniCtrl ini = new IniCtrl.IniCtrl();
+            try
+            {
+                ini.ReadIniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName));
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.WriteLine(fileName + " " + ex.Message);
+            }
+            return ini;
         }
 
         /// <summary>
