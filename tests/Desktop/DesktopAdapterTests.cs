@@ -34,33 +34,14 @@ namespace PenSuite.Tests
             ZCanvasProperties.IsUpdate = false;
             ZCanvasProperties.newPagesInit();
             ManualResetEvent ready = new ManualResetEvent(false);
-            ui = new Thread(delegate()
+            ui = UiLoop.Start(delegate
             {
                 Form = new MainDesktopForm();
                 Form.Load += delegate { ready.Set(); };
-                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 };
-                answer.Tick += delegate { AnswerDialogs(); };
-                answer.Start();
-                Application.Run(Form);
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
+                return Form;
+            }, () => Answer, Boxes);
             Assert.True(ready.WaitOne(60000));
             Ui(delegate { });
-        }
-
-        private void AnswerDialogs()
-        {
-            List<Form> open = new List<Form>();
-            foreach (Form f in Application.OpenForms)
-                open.Add(f);
-            foreach (Form f in open)
-                if (f.Modal && f.GetType().Name.Contains("MessageBox"))
-                {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", ANY);
-                    Boxes.Add(text != null ? (string)text.GetValue(f) : f.Text);
-                    f.DialogResult = Answer;
-                }
         }
 
         public void Ui(MethodInvoker action)

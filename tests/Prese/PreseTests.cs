@@ -38,28 +38,13 @@ namespace PenSuite.Tests
         public PreseHost()
         {
             ManualResetEvent ready = new ManualResetEvent(false);
-            ui = new Thread(delegate()
+            ui = UiLoop.Start(delegate
             {
                 Form = new PresentationForm();
                 Form.Shown += delegate { ready.Set(); };
-                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 };
-                answer.Tick += delegate { AnswerDialogs(); };
-                answer.Start();
-                Application.Run(Form);
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
+                return Form;
+            }, () => Answer, null);
             if (!ready.WaitOne(60000)) throw new TimeoutException("the adapter's form did not show");
-        }
-
-        private void AnswerDialogs()
-        {
-            List<Form> open = new List<Form>();
-            foreach (Form f in Application.OpenForms)
-                open.Add(f);
-            foreach (Form f in open)
-                if (f.Modal && f.GetType().Name.Contains("MessageBox"))
-                    f.DialogResult = Answer;
         }
 
         public void Ui(MethodInvoker action)
