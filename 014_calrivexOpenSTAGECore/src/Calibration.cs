@@ -187,6 +187,8 @@ namespace calrivex.OpenSTAGE.Core
                 m_MouseGuideForm.Invoke((MethodInvoker)
                     delegate() { m_MouseGuideForm.Refresh(); }
                 );
+                // The guide covers the whole screen: the screen letter goes back above it.
+                m_MouseGuideForm.Invoke((MethodInvoker)delegate() { m_ScreenIDForm.BringToFront(); });
             }
             catch
             {}

@@ -180,6 +180,7 @@ namespace calrivex.OpenSTAGE.Core
         private const int isDisabledMsg = -1;
         private const int isEnabledMsg = -1;
         private const int openstageCloseMsg = -1;
+        private const int bringToBackMsg = -1;
         #endregion
 
         #region 列挙体
@@ -2059,11 +2060,15 @@ namespace calrivex.OpenSTAGE.Core
         private void notifyIcon1_MouseUp(object sender, MouseEventArgs e)
         {
             // Opens the tray menu for left clicks as well, by calling NotifyIcon's non-public
-            // ShowContextMenu through reflection.
+            // ShowContextMenu through reflection. Mono's NotifyIcon has no such method and opens
+            // the menu itself for right clicks only, so there a left click shows it at the pointer.
             if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
             {
                 System.Reflection.MethodInfo mi = typeof(NotifyIcon).GetMethod("ShowContextMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                mi.Invoke(notifyIcon1, null);
+                if (mi != null)
+                    mi.Invoke(notifyIcon1, null);
+                else if (e.Button == MouseButtons.Left)
+                    notifyIcon1.ContextMenuStrip.Show(Control.MousePosition);
             }
         }
 
@@ -2222,6 +2227,10 @@ namespace calrivex.OpenSTAGE.Core
                     }
                     break;
                 case WM_BRING_TO_BACK:
+                    // Mono posts its own pointer-enter message under this number; the adapters'
+                    // message carries bringToBackMsg.
+                    if (m.LParam.ToInt32() != bringToBackMsg)
+                        break;
                     Trace.WriteLine("WndProc WM_USER_BRING_TO_BACK");
                     // From now on, TopMost updates elsewhere stay false until the next SC_RESTORE.
                     _dontCoreForeground = true;

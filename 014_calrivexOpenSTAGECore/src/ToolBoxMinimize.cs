@@ -28,6 +28,18 @@ namespace calrivex.OpenSTAGE.Core {
 			BackgroundImage = Resources.show_toolbar;
 		}
 
+		/// <summary>
+		/// Mono recreates the window when ShowInTaskbar changes and creates it visible even while the
+		/// form is hidden: a hidden form's window is created unmapped.
+		/// </summary>
+		protected override CreateParams CreateParams {
+			get {
+				CreateParams cp = base.CreateParams;
+				if (!Visible) cp.Style &= ~0x10000000; // WS_VISIBLE
+				return cp;
+			}
+		}
+
 		public void setImage(string path) {
 			if (!string.IsNullOrEmpty(path) && File.Exists(path)) {
 				setImage(new Bitmap(path));

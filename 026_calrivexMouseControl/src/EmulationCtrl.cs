@@ -27,7 +27,8 @@ namespace calrivex.MouseControl
         private const int SC_RESTORE = 0xF120;
         private const uint WM_BRING_TO_BACK = 0x0401;
         private const uint WM_ADAPTER_LOAD = 0x8001;
-        /// <summary>lParam that turns minimize / restore / close into disable / enable / mouse mode</summary>
+        /// <summary>lParam that turns minimize / restore / close into disable / enable / mouse mode, and marks
+        /// WM_BRING_TO_BACK as the adapter's (Mono uses the same number for pointer-enter)</summary>
         private const int CORE_MSG_LPARAM = -1;
         /// <summary>Window property the core sets on its window at WM_CREATE</summary>
         private const string CORE_WINDOW_PROPERTY = "OpenSTAGE_CORE_STARTED_WINDOW_PROPERTY";
@@ -144,7 +145,7 @@ namespace calrivex.MouseControl
             IntPtr hCore = FindCoreWindow();
             if (hCore != IntPtr.Zero)
             {
-                User32.PostMessage(hCore, WM_BRING_TO_BACK, IntPtr.Zero, IntPtr.Zero);
+                User32.PostMessage(hCore, WM_BRING_TO_BACK, IntPtr.Zero, (IntPtr)CORE_MSG_LPARAM);
             }
         }
 

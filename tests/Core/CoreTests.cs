@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using calrivex.OpenSTAGE.Common;
 using calrivex.OpenSTAGE.Core;
+using calrivex.MouseControl;
 using calrivex.PenDataSDK;
 using GALBETEC.StreamingSDK;
 using Microsoft.Win32;
@@ -186,18 +187,33 @@ namespace PenSuite.Tests
             });
             Assert.False(send(0xF020));
             Assert.True(send(0xF120));
+
+            // Mono's own pointer-enter message bears WM_BRING_TO_BACK's number; only the adapters' one drops TopMost.
+            f.OnUi(() => CoreEnv.Call(f.Form, "WndProc", Message.Create(f.Form.Handle, 0x0401, IntPtr.Zero, IntPtr.Zero)));
+            Assert.True(f.OnUi(() => f.Form.TopMost));
+            EmulationCtrl.SendMessageCoreBringToBack();
+            Assert.True(f.WaitFor(() => !f.Form.TopMost));
+            f.OnUi(() => CoreEnv.Call(f.Form, "WndProc", Message.Create(f.Form.Handle, 0x0112, (IntPtr)0xF120, IntPtr.Zero)));
+            Assert.True(f.OnUi(() => f.Form.TopMost));
         }
 
         public void G_Tray_menu_toggles_auto_calibration_and_shows_the_version()
         {
-            var item = f.OnUi(() => (ToolStripMenuItem)CoreEnv.Get(f.Form, "MenuAutoCalib"));
+            var strip = f.OnUi(() => (ContextMenuStrip)CoreEnv.Get(f.Form, "contextMenuStrip1"));
+            Func<string, object> choose = name => f.OnUi(() =>
+            {
+                CoreEnv.Call(f.Form, "notifyIcon1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.True(strip.Visible, "the tray menu did not open");
+                strip.Items[name].PerformClick();
+                return 0;
+            });
             bool before = CalibrationInfoManager.isAutoCaribration();
             for (int i = 0; i < 2; i++)
             {
-                f.OnUi(() => { item.Checked = !item.Checked; return CoreEnv.Call(f.Form, "MenuAutoCalib_Click", item, EventArgs.Empty); });
+                choose("MenuAutoCalib");
                 Assert.Equal(i == 0 ? !before : before, CalibrationInfoManager.isAutoCaribration());
             }
-            f.OnUi(() => CoreEnv.Call(f.Form, "MenuVersion_Click", null, EventArgs.Empty));
+            choose("MenuVersion");
             Assert.True(f.WaitFor(() => ((Form)CoreEnv.Get(f.Form, "_versionForm")).Visible));
             f.OnUi(() => { ((Form)CoreEnv.Get(f.Form, "_versionForm")).Close(); return 0; });
         }

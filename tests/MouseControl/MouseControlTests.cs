@@ -166,7 +166,7 @@ namespace PenSuite.Tests
                 {
                     SetProp(m.HWnd, "OpenSTAGE_CORE_STARTED_WINDOW_PROPERTY", (IntPtr)1);
                 }
-                if (m.Msg == 0x0112 || m.Msg == 0x0401 || m.Msg == 0x8001)
+                if (m.Msg == 0x0112 || (m.Msg == 0x0401 && m.LParam.ToInt32() == -1) || m.Msg == 0x8001)
                 {
                     Messages.Add(string.Format("{0:X} {1:X} {2}", m.Msg, m.WParam.ToInt32(), m.LParam.ToInt32()));
                     return;
@@ -191,7 +191,7 @@ namespace PenSuite.Tests
                 EmulationCtrl.SendMessageRestore(core.Handle);
                 EmulationCtrl.SendMessageClose(core.Handle);
                 Pump(500);
-                Assert.Equal(new[] { "8001 0 0", "401 0 0", "112 F020 -1", "112 F120 -1", "112 F020 0", "112 F120 0", "112 10 -1" }, core.Messages);
+                Assert.Equal(new[] { "8001 0 0", "401 0 -1", "112 F020 -1", "112 F120 -1", "112 F020 0", "112 F120 0", "112 10 -1" }, core.Messages);
             }
         }
 
