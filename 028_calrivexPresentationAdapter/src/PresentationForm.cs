@@ -498,7 +498,11 @@ namespace calrivex.PresentationAdapter
         /// <summary>One page per sheet, drawn with its shapes into the printable area.</summary>
         public void printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
-            canvasView.CanvasList[printPage].DrawPageImage(e.Graphics, e.MarginBounds, false);
+            // DrawPageImage lays the page out from the Graphics' origin (the printable area's corner) by
+            // the rectangle's size only, so it takes the printable area. Mono's printer Graphics reports
+            // an empty VisibleClipBounds; the page bounds stand in for it.
+            RectangleF printArea = e.Graphics.VisibleClipBounds.IsEmpty ? (RectangleF)e.PageBounds : e.Graphics.VisibleClipBounds;
+            canvasView.CanvasList[printPage].DrawPageImage(e.Graphics, Rectangle.Round(printArea), false);
             printPage++;
             e.HasMorePages = printPage < canvasView.CanvasList.Count;
             if (!e.HasMorePages) printPage = 0;

@@ -443,10 +443,12 @@ namespace PenSuite.Tests
             using (Bitmap sheet = new Bitmap(400, 300))
             using (Graphics g = Graphics.FromImage(sheet))
             {
-                PrintPageEventArgs first = new PrintPageEventArgs(g, new Rectangle(0, 0, 400, 300), new Rectangle(0, 0, 400, 300), null);
+                // The page fills the printable area (the bitmap), not a margin-sized corner of it.
+                PrintPageEventArgs first = new PrintPageEventArgs(g, new Rectangle(50, 50, 300, 200), new Rectangle(0, 0, 400, 300), null);
                 host.Ui(delegate { host.Form.printDocument_PrintPage(null, first); });
                 Assert.True(first.HasMorePages);
                 Assert.NotEqual(Color.White.ToArgb(), sheet.GetPixel(200, 150).ToArgb());
+                Assert.NotEqual(0, sheet.GetPixel(350, 150).A);
                 PrintPageEventArgs second = new PrintPageEventArgs(g, new Rectangle(0, 0, 400, 300), new Rectangle(0, 0, 400, 300), null);
                 host.Ui(delegate { host.Form.printDocument_PrintPage(null, second); });
                 Assert.False(second.HasMorePages);
