@@ -605,7 +605,8 @@ namespace calrivex.PresentationAdapter
                 }
                 canvasView.Zoom = 1.0f;
                 canvasView.SetSelectedCanvas(0);
-                PageSetPath = filePath;
+                // A page set opened from the blank-sheet template is a new, unnamed set.
+                PageSetPath = filePath == ZCanvasProperties.SAMPLEPPG_COPY_PATH || filePath == ZCanvasProperties.SAMPLEPPG_PATH ? null : filePath;
                 ZCanvasProperties.IsUpdate = false;
                 DeleteWorkDir(oldWorkDir);
                 return true;

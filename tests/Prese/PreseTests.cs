@@ -398,6 +398,7 @@ namespace PenSuite.Tests
             string ppg = Path.Combine(Path.GetTempPath(), "prese_test.ppg");
             host.Ui(delegate { Assert.True(host.Form.SavePageSet(ppg)); });
             host.OpenBlank();
+            Assert.Null(host.Form.PageSetPath);
             host.Ui(delegate { Assert.True(host.Form.OpenFile(ppg)); });
             Assert.Equal(new[] { PreseHost.PAGE, "264.0.6.9" }, new[] { host.Form.canvasView.CanvasList[0].PageName, host.Form.canvasView.CanvasList[1].PageName });
             Assert.IsType<ZPen>(Assert.Single(PreseHost.Shapes(host.Form.canvasView.CanvasList[1])));
