@@ -148,8 +148,8 @@ namespace calrivex.OpenSTAGEAppPreseControl
                     if (diaSet.m_TargetApps.name == null) return null; //対象アプリケーション指定がないのでバージョン管理しない
                     if (diaSet.m_TargetApps.name.Length == 0) return null;//対象アプリケーション指定がないのでバージョン管理しない
                     // Pairs the validated area manager from the .pad file with the deserialized
-                    // target application info.
-                    return new DiagramSettings(userArea, diaSet.m_TargetApps);
+                    // target application info and file (the areas' events).
+                    return new DiagramSettings(userArea, diaSet.m_TargetApps) { Setting = diaSet };
                 }
             }
             catch (Exception ex)

@@ -1,6 +1,7 @@
 /*
  * One diagram configuration read by DiagramConfig: the user areas of the diagram's PAD file and
- * the target application named in its Diagram.xml.
+ * the target application named in its Diagram.xml, with the whole Diagram.xml (the user areas'
+ * events) in Setting.
  */
 using calrivex.MouseControl;
 
@@ -26,5 +27,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
         {
             get { return targetApps; }
         }
+
+        public AppConfig.OperateSettingFileInfo Setting { get; set; }
     }
 }

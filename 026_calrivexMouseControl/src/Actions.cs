@@ -8,12 +8,16 @@ namespace calrivex.MouseControl
     /// <summary>
     /// Runs the events of the paper buttons (user areas). A button runs when the pen goes up in
     /// it after going down in it: a toolbox event raises ActionToolBoxEvent with the lower-case
-    /// action as sender, any other event sends its key chord.
+    /// action as sender, a diagram event raises ActionDiagramEvent with its value (a file name
+    /// under the diagram folder) as sender, any other event sends its key chord.
     /// </summary>
     public class Actions
     {
         /// <summary>Raised for a toolbox event; sender is the lower-case action string.</summary>
         public event EventHandler ActionToolBoxEvent;
+
+        /// <summary>Raised for a diagram event; sender is the event value, a diagram file name.</summary>
+        public event EventHandler ActionDiagramEvent;
 
         /// <summary>Settings of the default (paper toolbox) file</summary>
         public AppConfig.OperateSettingFileInfo DefaultTarget { get; set; }
@@ -148,6 +152,14 @@ namespace calrivex.MouseControl
                     if (handler != null)
                     {
                         handler(ev.eventValue.ToLower(), EventArgs.Empty);
+                    }
+                }
+                else if (ev.eventCondition == AppConfig.CONDITION_DIAGRAM)
+                {
+                    EventHandler handler = ActionDiagramEvent;
+                    if (handler != null)
+                    {
+                        handler(ev.eventValue, EventArgs.Empty);
                     }
                 }
                 else

@@ -18,7 +18,8 @@ namespace calrivex.MouseControl
         /// </summary>
         public class Event
         {
-            /// <summary>"toolbox": eventValue is a toolbox action; otherwise eventValue is a key chord</summary>
+            /// <summary>"toolbox": eventValue is a toolbox action; "diagram": a file name under the diagram
+            /// folder; otherwise eventValue is a key chord</summary>
             [XmlAttribute]
             public string eventCondition;
 
@@ -58,6 +59,9 @@ namespace calrivex.MouseControl
 
         /// <summary>Event value that raises Actions.ActionToolBoxEvent</summary>
         internal const string CONDITION_TOOLBOX = "toolbox";
+
+        /// <summary>Event value that raises Actions.ActionDiagramEvent</summary>
+        internal const string CONDITION_DIAGRAM = "diagram";
 
         /// <summary>Settings read by DefaultOperateSettingFileLoad</summary>
         public static OperateSettingFileInfo DefaultTargetApplication;

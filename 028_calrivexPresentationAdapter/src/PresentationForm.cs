@@ -3,9 +3,10 @@
  * ZCanvas per page of the open page set) and owning the floating ToolBox. The core drives it over
  * the pen-data SDK through PenListener: AppSelected hands over the page-set (.ppg) file, pen events
  * on a page of the set draw on that page's canvas through PresePenCanvasController, pen events on a
- * projector sheet draw on the shown page through ProjectorPenCanvasController, and pen events on
- * any other page (the printed paper buttons) go to MouseControl's Actions, whose commands reach
- * the ToolBox. Page sets are archives of <page address>.png + <page address>.bin (the page's
+ * projector sheet draw on the shown page through ProjectorPenCanvasController, pen events on a
+ * diagram sheet's page go to d_Actions with that sheet's user areas, whose diagram events make the
+ * ToolBox place that diagram at the next tap on a page, and pen events on any other page (the
+ * printed paper buttons) go to MouseControl's Actions, whose commands reach the ToolBox. Page sets are archives of <page address>.png + <page address>.bin (the page's
  * shapes) written with ZipFile; they are unpacked into a work folder while open.
  */
 using System;
@@ -32,6 +33,7 @@ namespace calrivex.PresentationAdapter
         private PenListener penListener;
         private IPenListener paperPenListener = new PresePenListener();
         private Actions m_Actions = new Actions();
+        private Actions d_Actions = new Actions();
         private Dictionary<string, PenCanvasController> penCanvasControllers = new Dictionary<string, PenCanvasController>();
         /// <summary>Pages the core asked IsMouseEmulation for: projector sheets, in screen pixels.</summary>
         private HashSet<string> projectorPages = new HashSet<string>();
@@ -116,6 +118,7 @@ namespace calrivex.PresentationAdapter
             toolBox.DiagramClick += toolBox_DiagramClick;
             toolBox.Owner = this;
             m_Actions.ActionToolBoxEvent += toolBox.m_Actions_ActionToolBoxEvent;
+            d_Actions.ActionDiagramEvent += toolBox.d_Actions_ActionDiagramEvent;
             toolBox.Show();
         }
 
@@ -273,7 +276,8 @@ namespace calrivex.PresentationAdapter
 
         /// <summary>
         /// A stroke on a page of the set draws on that page's canvas (which becomes the shown page
-        /// while page sync is on); a stroke anywhere else is a paper-button tap.
+        /// while page sync is on); a stroke on a diagram sheet is a diagram tap, anywhere else a
+        /// paper-button tap.
         /// </summary>
         public void penListener_PenDownEvent(string penSerial, string page, int x, int y)
         {
@@ -293,7 +297,14 @@ namespace calrivex.PresentationAdapter
             if (canvas == null || ZCanvasProperties.CanvasState == null)
             {
                 penCanvasControllers.Remove(penSerial);
-                paperPenListener.PenDown(penSerial, page, x, y);
+                DiagramSettings diagram = DiagramSheet(page);
+                if (diagram == null)
+                    paperPenListener.PenDown(penSerial, page, x, y);
+                else
+                {
+                    d_Actions.UserAreaInfo = diagram.UserArea;
+                    d_Actions.CheckEventUserAreaBefore(diagram.Setting, page, x, y);
+                }
                 return;
             }
             penCanvasControllers[penSerial] = new PresePenCanvasController(penSerial, canvas, ZCanvasProperties.CanvasState);
@@ -317,8 +328,20 @@ namespace calrivex.PresentationAdapter
                 controller.PenUp(x, y);
                 penCanvasControllers.Remove(penSerial);
             }
-            else
+            else if (DiagramSheet(page) == null)
                 paperPenListener.PenUp(penSerial, page, x, y);
+            else if (toolBox.IsPreseMode)
+                // The diagram placement, as the palette's diagram command, needs the open pages.
+                Invoke((MethodInvoker)delegate { d_Actions.CheckEventUserAreaAfter(DiagramSheet(page).Setting, page, x, y); });
+        }
+
+        /// <summary>The diagram sheet (of DiagramSettingsList) whose PAD page this is, or null.</summary>
+        private DiagramSettings DiagramSheet(string page)
+        {
+            foreach (DiagramSettings diagram in DiagramSettingsList.Values)
+                if (diagram.UserArea.GetPages()[0].address == page)
+                    return diagram;
+            return null;
         }
 
         private ZCanvas PageCanvas(string page)

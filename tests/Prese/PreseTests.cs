@@ -470,6 +470,19 @@ namespace PenSuite.Tests
         }
 
         [Fact]
+        public void DiagramSheet_ATapInItsAreaThenOnThePagePlacesTheDiagram_ATapOutsideDoesNothing()
+        {
+            // Diagram.pad's user area: left 40, top 60, 240 x 160, in pen units of 8.
+            Action<int, int> tapSheet = (x, y) => { host.Form.penListener_PenDownEvent("P1", "264.0.7.1", x, y); host.Form.penListener_PenUpEvent("P1", "264.0.7.1", x, y); };
+            tapSheet(100, 100);
+            host.Stroke(300, 300, 300, 300);
+            Assert.Empty(PreseHost.Shapes(host.Canvas).OfType<ZImageRectangle>());
+            tapSheet(1280, 1120);
+            host.Stroke(300, 300, 300, 300);
+            Assert.Single(PreseHost.Shapes(host.Canvas).OfType<ZImageRectangle>());
+        }
+
+        [Fact]
         public void PenVisibility_HidingAPenHidesItsStrokesOnly()
         {
             host.Stroke(100, 100, 300, 100);
