@@ -2,7 +2,8 @@
  * Reads the .dst archive that ZipWriter writes: the leading header gives the entry count and the
  * method, then each entry block is a local header, the UTF-16 name and the (deflated) data.
  * A truncated or inconsistent archive raises ArgumentOutOfRangeException, which ZipFile reports
- * as a corrupted file. zone is the archive's name as ZipFile passes it ("\" + name).
+ * as a corrupted file; ExtractAll then ends quietly, as ZipFile found no entries (null). zone is
+ * the archive's name as ZipFile passes it ("\" + name).
  */
 using System;
 using System.Collections.Generic;
@@ -86,6 +87,10 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
         public void ExtractAll(List<ZipEntry> entries, string path)
         {
+            if (entries == null)
+            {
+                return;
+            }
             long offset = ZipConstants.SuperHeaderSize;
             foreach (ZipEntry entry in entries)
             {
