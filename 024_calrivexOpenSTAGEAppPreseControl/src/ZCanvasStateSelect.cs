@@ -132,10 +132,10 @@ namespace calrivex.OpenSTAGEAppPreseControl
                     controller.MultiSelect(Math.Min(startX, tempX), Math.Min(startY, tempY), Math.Max(startX, tempX), Math.Max(startY, tempY));
                     if (controller.sRec != null && controller.getSelectedShapesCount() > 1)
                     {
-                        // The frame of several shapes surrounds all of them.
+                        // The frame of several shapes is a rectangle around all of them, whatever the
+                        // last selected shape is (a line's frame would be a line).
                         Rectangle r = controller.getSelectedBounds();
-                        controller.sRec.setSize(r.Left, r.Top, r.Right, r.Bottom);
-                        controller.sRec.BeforePointMoveResize();
+                        controller.sRec = new ZResizeRotateHandles(new ZRectangle(r.Left, r.Top, r.Right, r.Bottom, 1f, null) { isRotate = controller.isSelectedShapesRotate() });
                     }
                 }
                 else if (controller.sRec != null)
