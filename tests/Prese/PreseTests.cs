@@ -398,6 +398,7 @@ namespace PenSuite.Tests
             string ppg = Path.Combine(Path.GetTempPath(), "prese_test.ppg");
             host.Ui(delegate { Assert.True(host.Form.SavePageSet(ppg)); });
             host.OpenBlank();
+            Assert.Null(host.Form.PageSetPath);
             host.Ui(delegate { Assert.True(host.Form.OpenFile(ppg)); });
             Assert.Equal(new[] { PreseHost.PAGE, "264.0.6.9" }, new[] { host.Form.canvasView.CanvasList[0].PageName, host.Form.canvasView.CanvasList[1].PageName });
             Assert.IsType<ZPen>(Assert.Single(PreseHost.Shapes(host.Form.canvasView.CanvasList[1])));
@@ -443,10 +444,12 @@ namespace PenSuite.Tests
             using (Bitmap sheet = new Bitmap(400, 300))
             using (Graphics g = Graphics.FromImage(sheet))
             {
-                PrintPageEventArgs first = new PrintPageEventArgs(g, new Rectangle(0, 0, 400, 300), new Rectangle(0, 0, 400, 300), null);
+                // The page fills the printable area (the bitmap), not a margin-sized corner of it.
+                PrintPageEventArgs first = new PrintPageEventArgs(g, new Rectangle(50, 50, 300, 200), new Rectangle(0, 0, 400, 300), null);
                 host.Ui(delegate { host.Form.printDocument_PrintPage(null, first); });
                 Assert.True(first.HasMorePages);
                 Assert.NotEqual(Color.White.ToArgb(), sheet.GetPixel(200, 150).ToArgb());
+                Assert.NotEqual(0, sheet.GetPixel(350, 150).A);
                 PrintPageEventArgs second = new PrintPageEventArgs(g, new Rectangle(0, 0, 400, 300), new Rectangle(0, 0, 400, 300), null);
                 host.Ui(delegate { host.Form.printDocument_PrintPage(null, second); });
                 Assert.False(second.HasMorePages);
@@ -464,6 +467,19 @@ namespace PenSuite.Tests
             List<ZShape> shapes = PreseHost.Shapes(host.Canvas);
             Assert.Equal(2, shapes.Count);
             Assert.All(shapes, s => Assert.IsType<ZImageRectangle>(s));
+        }
+
+        [Fact]
+        public void DiagramSheet_ATapInItsAreaThenOnThePagePlacesTheDiagram_ATapOutsideDoesNothing()
+        {
+            // Diagram.pad's user area: left 40, top 60, 240 x 160, in pen units of 8.
+            Action<int, int> tapSheet = (x, y) => { host.Form.penListener_PenDownEvent("P1", "264.0.7.1", x, y); host.Form.penListener_PenUpEvent("P1", "264.0.7.1", x, y); };
+            tapSheet(100, 100);
+            host.Stroke(300, 300, 300, 300);
+            Assert.Empty(PreseHost.Shapes(host.Canvas).OfType<ZImageRectangle>());
+            tapSheet(1280, 1120);
+            host.Stroke(300, 300, 300, 300);
+            Assert.Single(PreseHost.Shapes(host.Canvas).OfType<ZImageRectangle>());
         }
 
         [Fact]
