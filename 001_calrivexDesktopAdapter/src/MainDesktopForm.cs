@@ -442,6 +442,9 @@ namespace calrivex.DesktopAdapter
                 ZCanvasProperties.coreHandle = handle;
                 this.toolBox.AppSelectedEvent();
                 this.toolBox.Visible = true;
+                // Mono loses "keep above" when the toolbox is hidden and shown again and ignores
+                // TopMost = true while it already holds true: false first makes it ask again.
+                this.toolBox.TopMost = false;
                 this.toolBox.TopMost = true;
 
                 this.Activate();
@@ -883,6 +886,8 @@ namespace calrivex.DesktopAdapter
             Show();
 
             WindowState = FormWindowState.Maximized;
+            toolBox.TopMost = false;
+            toolBox.TopMost = true;
 
             if (firstSideON)
             {
@@ -977,8 +982,11 @@ namespace calrivex.DesktopAdapter
                     this.toolBox.IsPreseMode = true;
                     this.toolBox.setDefaultIcon();
                     this.canvasView.Zoom = 1.0f;
+                    this.toolBox.TopMost = false;
                     this.toolBox.TopMost = true;
                     this.Visible = true;
+                    // Mono shows a hidden maximised form again in its normal bounds.
+                    this.WindowState = FormWindowState.Maximized;
                     this.Activate();
                 }
                 else
@@ -2336,6 +2344,8 @@ namespace calrivex.DesktopAdapter
         {
             SetWindowPositionTop(this.Handle);
             SetWindowPositionNoTopMost(this.Handle);
+            this.WindowState = FormWindowState.Maximized;
+            this.toolBox.TopMost = false;
             this.toolBox.TopMost = true;
 
         }
