@@ -782,6 +782,9 @@ namespace calrivex.OpenSTAGE.Core
                     FormType.ControlType ct = _formType == null ? _adapterInfo.BtnFtypeChange : _formType.CurrentControlType;
                     _adapterInfo.updateXML(toolBoxPoint, int.Parse(_selectedMode), ct);
                 }
+                // The tray icon leaves now: Mono's NotifyIcon finalizer would remove it after the X
+                // connection has closed, and that ends the process with an unhandled exception.
+                notifyIcon1.Visible = false;
                 e.Cancel = false;
 
             }
