@@ -6,8 +6,9 @@
  * projector sheet draw on the shown page through ProjectorPenCanvasController, pen events on a
  * diagram sheet's page go to d_Actions with that sheet's user areas, whose diagram events make the
  * ToolBox place that diagram at the next tap on a page, and pen events on any other page (the
- * printed paper buttons) go to MouseControl's Actions, whose commands reach the ToolBox. Page sets are archives of <page address>.png + <page address>.bin (the page's
- * shapes) written with ZipFile; they are unpacked into a work folder while open.
+ * printed paper buttons) go to MouseControl's Actions, whose commands reach the ToolBox. Page sets
+ * are archives of <page address>.png + <page address>.bin (the page's shapes) written with ZipFile;
+ * they are unpacked into a work folder while open.
  */
 using System;
 using System.Collections.Generic;
