@@ -1648,6 +1648,8 @@ namespace calrivex.OpenSTAGE.Core
                 _toolBoxMin.Visible = true;
                 _toolBoxMin.BringToFront();
                 EmulationCtrl.SetWindowForceActive(_toolBoxMin.Handle);
+                // Mono sends "keep above" to the window manager only on a change of TopMost.
+                _toolBoxMin.TopMost = false;
                 _toolBoxMin.TopMost = true;
                 // The application's window is then brought to the front when its Coretopmost is
                 // set.
@@ -1676,6 +1678,9 @@ namespace calrivex.OpenSTAGE.Core
         private void MainCoreForm_VisibleChange(object sender, EventArgs e)
         {
             this.Visible = true;
+            // The window manager forgets "keep above" while the window is hidden, and Mono sends it
+            // again only on a change of TopMost.
+            TopMost = false;
             TopMost = true;
             this.Focus();
             doRemoteEvents(getAppXml(), RemoteEventsType.AppShown);
@@ -2200,12 +2205,16 @@ namespace calrivex.OpenSTAGE.Core
                                 {
                                     base.WndProc(ref m);
                                     _dontCoreForeground = false;
+                                    // Mono's Opacity setter above drops "keep above" from the X window, and
+                                    // TopMost sends it again only on a change.
+                                    TopMost = false;
                                     TopMost = getCurrentTopMost();
                                     Trace.WriteLine("WndProc SC_RESTORE TopMost:" + TopMost);
                                 }
                             }
                             else
                             {
+                                _toolBoxMin.TopMost = false;
                                 _toolBoxMin.TopMost = true;
                             }
 
@@ -2230,9 +2239,10 @@ namespace calrivex.OpenSTAGE.Core
                     }
                     break;
                 case WM_BRING_TO_BACK:
-                    // Mono posts its own pointer-enter message under this number; the adapters'
-                    // message carries bringToBackMsg.
-                    if (m.LParam.ToInt32() != bringToBackMsg)
+                    // Mono posts its own pointer-enter message under this number, with the wParam and
+                    // lParam of the message dispatched before it; the adapters' message carries wParam 0
+                    // and bringToBackMsg (the other marked messages carry a system command in wParam).
+                    if (m.WParam != IntPtr.Zero || m.LParam.ToInt32() != bringToBackMsg)
                         break;
                     Trace.WriteLine("WndProc WM_USER_BRING_TO_BACK");
                     // From now on, TopMost updates elsewhere stay false until the next SC_RESTORE.

@@ -188,9 +188,13 @@ namespace PenSuite.Tests
             Assert.False(send(0xF020));
             Assert.True(send(0xF120));
 
-            // Mono's own pointer-enter message bears WM_BRING_TO_BACK's number; only the adapters' one drops TopMost.
-            f.OnUi(() => CoreEnv.Call(f.Form, "WndProc", Message.Create(f.Form.Handle, 0x0401, IntPtr.Zero, IntPtr.Zero)));
-            Assert.True(f.OnUi(() => f.Form.TopMost));
+            // Mono's own pointer-enter message bears WM_BRING_TO_BACK's number, with the parameters of the
+            // message before it (here an adapter's SC_RESTORE); only the adapters' one drops TopMost.
+            foreach (int w in new[] { 0, 0xF120 })
+            {
+                f.OnUi(() => CoreEnv.Call(f.Form, "WndProc", Message.Create(f.Form.Handle, 0x0401, (IntPtr)w, (IntPtr)(w == 0 ? 0 : -1))));
+                Assert.True(f.OnUi(() => f.Form.TopMost));
+            }
             EmulationCtrl.SendMessageCoreBringToBack();
             Assert.True(f.WaitFor(() => !f.Form.TopMost));
             f.OnUi(() => CoreEnv.Call(f.Form, "WndProc", Message.Create(f.Form.Handle, 0x0112, (IntPtr)0xF120, IntPtr.Zero)));

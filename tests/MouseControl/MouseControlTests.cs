@@ -166,7 +166,7 @@ namespace PenSuite.Tests
                 {
                     SetProp(m.HWnd, "OpenSTAGE_CORE_STARTED_WINDOW_PROPERTY", (IntPtr)1);
                 }
-                if (m.Msg == 0x0112 || (m.Msg == 0x0401 && m.LParam.ToInt32() == -1) || m.Msg == 0x8001)
+                if (m.Msg == 0x0112 || (m.Msg == 0x0401 && m.WParam == IntPtr.Zero && m.LParam.ToInt32() == -1) || m.Msg == 0x8001)
                 {
                     Messages.Add(string.Format("{0:X} {1:X} {2}", m.Msg, m.WParam.ToInt32(), m.LParam.ToInt32()));
                     return;
