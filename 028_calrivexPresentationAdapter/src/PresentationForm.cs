@@ -762,7 +762,9 @@ namespace calrivex.PresentationAdapter
                 string path = FileDialog(new SaveFileDialog(), PPG_FILTER, PageSetPath);
                 if (path == null || !SavePageSet(path)) return false;
             }
-            ZCanvasProperties.IsUpdate = false;
+            // Before an open, "No" keeps the flag: OpenFile clears it once a page set is opened.
+            if (ret == DialogResult.Yes || messageKey != MessageProperties.MSG_KEYINF_OPEN)
+                ZCanvasProperties.IsUpdate = false;
             return true;
         }
 

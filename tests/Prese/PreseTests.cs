@@ -406,6 +406,22 @@ namespace PenSuite.Tests
         }
 
         [Fact]
+        public void FailedOpen_AfterNo_TheChangesStillAskToBeSaved()
+        {
+            host.Stroke(50, 50, 300, 200);
+            string bogus = Path.Combine(Path.GetTempPath(), "prese_bogus.ppg");
+            File.WriteAllText(bogus, "not a page set");
+            int ret = 0;
+            host.Answer = DialogResult.No;
+            host.Ui(delegate { host.Form.AppSelected(bogus, IntPtr.Zero); });
+            host.Answer = DialogResult.Cancel;
+            host.Ui(delegate { ret = host.Form.AppSaved(); });
+            host.Answer = DialogResult.OK;
+            File.Delete(bogus);
+            Assert.Equal(CommonProperties.REMOTING_RET_CANCEL, ret);
+        }
+
+        [Fact]
         public void SavePageImages_BurnTheStrokesIntoNumberedFiles()
         {
             host.Tap("newpage");
