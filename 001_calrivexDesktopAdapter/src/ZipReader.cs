@@ -2,8 +2,8 @@
  * Reads the .dst archive that ZipWriter writes: the leading header gives the entry count and the
  * method, then each entry block is a local header, the UTF-16 name and the (deflated) data.
  * A truncated or inconsistent archive raises ArgumentOutOfRangeException, which ZipFile reports
- * as a corrupted file; ExtractAll then ends quietly, as ZipFile found no entries (null). zone is
- * the archive's name as ZipFile passes it ("\" + name).
+ * as a corrupted file; ExtractAll then throws InvalidDataException, as ZipFile found no entries
+ * (null). zone is the archive's name as ZipFile passes it ("\" + name).
  */
 using System;
 using System.Collections.Generic;
@@ -89,7 +89,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
         {
             if (entries == null)
             {
-                return;
+                throw new InvalidDataException("The archive could not be read.");
             }
             long offset = ZipConstants.SuperHeaderSize;
             foreach (ZipEntry entry in entries)

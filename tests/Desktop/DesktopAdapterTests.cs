@@ -240,6 +240,38 @@ namespace PenSuite.Tests
         }
 
         [Fact]
+        public void OpenOfACorruptDst_KeepsTheOpenDrawing_WhichSavesAfterwards()
+        {
+            string dst = Path.Combine(Path.GetTempPath(), "desktop_test_" + Guid.NewGuid().ToString("N") + ".dst");
+            string bogus = Path.Combine(Path.GetTempPath(), "bogus_" + Guid.NewGuid().ToString("N") + ".dst");
+            File.WriteAllText(bogus, "not a drawing");
+            try
+            {
+                using (DesktopHost h = new DesktopHost())
+                {
+                    h.NewCapturePage();
+                    string title = null, workDir = ZCanvasProperties.WORK_DIR;
+                    h.Ui(delegate { Assert.True((bool)h.Call(h.Form, "SaveDST", h.View, dst)); title = h.Form.Text; });
+                    File.Delete(dst);
+                    h.Answer = DialogResult.No;
+                    h.PenListenerCall("PenManager_AppSelected", bogus, IntPtr.Zero);
+                    // save? No, ZipFile's corrupted-file box, the adapter's read error
+                    Assert.Equal(3, h.Boxes.Count);
+                    h.Ui(delegate { Assert.Equal(title, h.Form.Text); });
+                    Assert.Equal(workDir, ZCanvasProperties.WORK_DIR);
+                    Assert.True(Directory.Exists(workDir));
+                    h.Ui(delegate { Assert.True((bool)h.Call(h.Form, "SaveDST", h.View, dst)); });
+                    Assert.True(File.Exists(dst));
+                }
+            }
+            finally
+            {
+                File.Delete(dst);
+                File.Delete(bogus);
+            }
+        }
+
+        [Fact]
         public void DustBox_ClearsThePageThenDeletesIt()
         {
             using (DesktopHost h = new DesktopHost())
