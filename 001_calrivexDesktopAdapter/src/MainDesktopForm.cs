@@ -982,11 +982,14 @@ namespace calrivex.DesktopAdapter
                     this.toolBox.IsPreseMode = true;
                     this.toolBox.setDefaultIcon();
                     this.canvasView.Zoom = 1.0f;
-                    this.toolBox.TopMost = false;
                     this.toolBox.TopMost = true;
                     this.Visible = true;
                     // Mono shows a hidden maximised form again in its normal bounds.
                     this.WindowState = FormWindowState.Maximized;
+                    // Asked again after the maximise: mapped at screen size and focused first, the
+                    // drawing window counts as full screen to openbox and stays above the toolbox.
+                    this.toolBox.TopMost = false;
+                    this.toolBox.TopMost = true;
                     this.Activate();
                 }
                 else
