@@ -1740,6 +1740,9 @@ namespace calrivex.DesktopAdapter
 
                 Cursor.Current = Cursors.WaitCursor;
                 _penListener.isPenReceive = false;
+                // Back to 100 % before the loading form pumps X events on its own thread: a
+                // scrolled view makes Mono's ScrollWindow wait for an X event that thread takes.
+                this.canvasView.Zoom = 1.0f;
                 prot.Start();
                 while (!this.loadingForm.Visible)
                 {
