@@ -982,11 +982,14 @@ namespace calrivex.DesktopAdapter
                     this.toolBox.IsPreseMode = true;
                     this.toolBox.setDefaultIcon();
                     this.canvasView.Zoom = 1.0f;
-                    this.toolBox.TopMost = false;
                     this.toolBox.TopMost = true;
                     this.Visible = true;
                     // Mono shows a hidden maximised form again in its normal bounds.
                     this.WindowState = FormWindowState.Maximized;
+                    // Asked again after the maximise: mapped at screen size and focused first, the
+                    // drawing window counts as full screen to openbox and stays above the toolbox.
+                    this.toolBox.TopMost = false;
+                    this.toolBox.TopMost = true;
                     this.Activate();
                 }
                 else
@@ -1737,6 +1740,9 @@ namespace calrivex.DesktopAdapter
 
                 Cursor.Current = Cursors.WaitCursor;
                 _penListener.isPenReceive = false;
+                // Back to 100 % before the loading form pumps X events on its own thread: a
+                // scrolled view makes Mono's ScrollWindow wait for an X event that thread takes.
+                this.canvasView.Zoom = 1.0f;
                 prot.Start();
                 while (!this.loadingForm.Visible)
                 {
