@@ -165,8 +165,8 @@ namespace calrivex.DesktopAdapter
         private const int WM_MOUSELAST = 0x0209;
 
         /// <summary>
-        /// Carries the source bitmap and target size into the worker and the scaled result back.
-        /// Dispose frees only the result, never the source bitmap.
+        /// Carries a copy of the source bitmap and the target size into the worker and the scaled
+        /// result back. The worker frees the copy; Dispose frees only the result.
         /// </summary>
         private class MakeIamgeTransfarObject : IDisposable
         {
@@ -175,7 +175,9 @@ namespace calrivex.DesktopAdapter
             private Size m_newSize = new Size();
             public MakeIamgeTransfarObject(Bitmap sourceBitmap, Size newSize)
             {
-                this.m_srcBitmap = sourceBitmap;
+                // libgdiplus crashes when the UI thread frees or draws the cached bitmap while the
+                // worker draws it.
+                this.m_srcBitmap = sourceBitmap == null ? null : (Bitmap)sourceBitmap.Clone();
                 this.m_newSize = newSize;
             }
             public Bitmap SourceBitmap { get { return this.m_srcBitmap; } }
@@ -1430,8 +1432,8 @@ namespace calrivex.DesktopAdapter
         /// </summary>
         private void bgMakeImageWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Runs on a worker thread. SourceBitmap is the same cached bitmap that
-            // BackgroundBitmap returns on the UI thread.
+            // Runs on a worker thread, on its own copy of the bitmap that BackgroundBitmap returns
+            // on the UI thread.
             MakeIamgeTransfarObject info = (MakeIamgeTransfarObject)e.Argument;
 
             bgMakeImageWorker.ReportProgress(1);
@@ -1455,6 +1457,7 @@ namespace calrivex.DesktopAdapter
                 Rectangle rectDst = new Rectangle(0, 0, bmp.Width, bmp.Height);
                 g.DrawImage(srcBmp, rectDst, rectSrc, GraphicsUnit.Pixel);
             }
+            srcBmp.Dispose();
 
             info.Result = bmp;
             e.Result = info;
