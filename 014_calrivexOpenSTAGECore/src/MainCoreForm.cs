@@ -2047,7 +2047,12 @@ namespace calrivex.OpenSTAGE.Core
             switch (_isAppStateBeforeCalibration)
             {
                 case AppStateBeforeCalibration.Nomal:
+                    Size minimizedSize = this.Size;
                     this.WindowState = FormWindowState.Normal;
+                    // Mono keeps the size while minimized, so the restore raises no SizeChanged,
+                    // which tells the application AppShown.
+                    if (this.Size == minimizedSize)
+                        MainCoreForm_SizeChanged(this, EventArgs.Empty);
                     break;
                 case AppStateBeforeCalibration.Icon:
                     _toolBoxMin.WindowState = FormWindowState.Normal;
