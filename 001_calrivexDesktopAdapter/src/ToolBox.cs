@@ -590,6 +590,7 @@ namespace calrivex.DesktopAdapter
             _currentSelectBtn = btnSave;
             _currentSelectBtn.BackColor = CommonProperties.btnBGColorSelect;
             toolBoxSave.Show(this);
+            toolBoxSave.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
             _subMenuCtr = toolBoxSave;
         }
 
@@ -906,7 +907,10 @@ namespace calrivex.DesktopAdapter
             _currentSelectBtn = btnColor;
             _currentSelectBtn.BackColor = CommonProperties.btnBGColorSelect;
             if (sender != null)
+            {
                 toolBoxColor.Show(this);
+                toolBoxColor.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
+            }
             _subMenuCtr = toolBoxColor;
         }
         /// <summary>
@@ -1150,7 +1154,10 @@ namespace calrivex.DesktopAdapter
             _currentSelectBtn = btnLineStyle;
             _currentSelectBtn.BackColor = CommonProperties.btnBGColorSelect;
             if (sender != null)
+            {
                 toolBoxLineStyle.Show(this);
+                toolBoxLineStyle.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
+            }
             _subMenuCtr = toolBoxLineStyle;
         }
 
@@ -1341,6 +1348,7 @@ namespace calrivex.DesktopAdapter
             _currentSelectBtn = btnDustBox;
             _currentSelectBtn.BackColor = CommonProperties.btnBGColorSelect;
             toolBoxDust.Show(this);
+            toolBoxDust.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
             _subMenuCtr = toolBoxDust;
         }
 

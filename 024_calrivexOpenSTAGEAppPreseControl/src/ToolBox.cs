@@ -574,6 +574,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
       if (sender != null)
       {
         this.toolBoxColor.Show(this);
+        this.toolBoxColor.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
       }
       // Recorded so that SubMenuCtr reports the open colour menu until subMenu_Closed clears it.
       _subMenuCtr = this.toolBoxColor;
@@ -1364,6 +1365,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
       if (sender != null)
       {
         this.toolBoxShape.Show(this);
+        this.toolBoxShape.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
       }
       _subMenuCtr = this.toolBoxShape;
     }
@@ -1524,6 +1526,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
       // _isShowDialog is raised after Show, so remote commands are ignored while the pen list is
       // open.
       toolBoxPenList.Show(this);
+      toolBoxPenList.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
       _isShowDialog = true;
     }
     void toolBoxPenList_closed(object sender, EventArgs e)
@@ -1613,6 +1616,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
       if (sender != null)
       {
         this.toolBoxLineStyle.Show(this);
+        this.toolBoxLineStyle.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
       }
       _subMenuCtr = this.toolBoxLineStyle;
     }
@@ -1761,6 +1765,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
       // Always shown; only clicks reach this method.
       this.toolBoxSave.Show(this);
+      this.toolBoxSave.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
       _subMenuCtr = this.toolBoxSave;
     }
     /// <summary>
@@ -1958,6 +1963,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
       // Shown unconditionally; remote dust commands build their own ToolBoxDust and never call
       // this.
       this.toolBoxDust.Show(this);
+      this.toolBoxDust.Activate(); // Mono leaves the focus on the toolbox; the menu closes on Deactivate
       _subMenuCtr = this.toolBoxDust;
     }
     
