@@ -5,6 +5,7 @@
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 export HOME="$(mktemp -d)"   # the programs' settings start as on a new machine (the core keeps its mode in ~/OpenSTAGE)
+trap 'rm -rf "$HOME"' EXIT
 status=0
 for group in \
   "FullyQualifiedName~PenSuite.Tests.StreamingManagerTests|FullyQualifiedName~PenSuite.Tests.PenDataSdkTests|FullyQualifiedName~PenSuite.Tests.StreamingReceiverTests|FullyQualifiedName~PenSuite.Tests.PadAreaLookupTests|FullyQualifiedName~PenSuite.Tests.IniTextTests|FullyQualifiedName~PenSuite.Tests.PaperInfoTests|FullyQualifiedName~PenSuite.Tests.FormTextTests|FullyQualifiedName~PenSuite.Tests.ImageControlTests|FullyQualifiedName~PenSuite.Tests.AreaLookupTests|FullyQualifiedName~PenSuite.Tests.CommonTests|FullyQualifiedName~PenSuite.Tests.MouseControlTests|FullyQualifiedName~PenSuite.Tests.NativeStubsTests" \
