@@ -5,6 +5,7 @@
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 export HOME="$(mktemp -d)"   # the programs' settings start as on a new machine (the core keeps its mode in ~/OpenSTAGE)
+export MONO_REGISTRY_PATH="$HOME/registry"   # Registry.LocalMachine: Mono's machine registry stays untouched
 trap 'rm -rf "$HOME"' EXIT
 status=0
 for group in \
