@@ -175,7 +175,7 @@ namespace calrivex.DesktopAdapter
             }
             else if( Mode == MODE.MouseRight )
             {
-                if( Math.Abs(downPoint.X - x) < 3 || Math.Abs(downPoint.Y - y) < 3 )
+                if( Math.Abs(downPoint.X - x) < 3 && Math.Abs(downPoint.Y - y) < 3 )
                 {
                     // The right click goes out as a press and release at the release point.
                     EmulationCtrl.RButtonDown(x, y);
