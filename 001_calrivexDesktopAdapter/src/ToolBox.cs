@@ -1668,6 +1668,7 @@ namespace calrivex.DesktopAdapter
                     // button states. The page is cleared only when btnClearPageEnabled is true,
                     // and the menu is disposed afterwards without being shown. DustBoxClick runs
                     // on the calling thread, not through Invoke.
+                    ToolBoxDust shownDustPage = toolBoxDust;
                     toolBoxDust = new ToolBoxDust(true);
                     if (DustBoxClick != null)
                     {
@@ -1678,12 +1679,14 @@ namespace calrivex.DesktopAdapter
                         }
                     }
                     toolBoxDust.Dispose();
+                    toolBoxDust = shownDustPage;
                     return;
                 case "dust_clear_all":
                     if (!isPreseMode)		// プレフラグ
                     {
                         return;
                     }
+                    ToolBoxDust shownDustAll = toolBoxDust;
                     toolBoxDust = new ToolBoxDust(true);
                     if (DustBoxClick != null)
                     {
@@ -1692,6 +1695,7 @@ namespace calrivex.DesktopAdapter
                             this.Invoke(new ToolBox.ClickSubToolBoxDelegate(this.toolBoxDust_ClearAllClick), new object[2]);
                     }
                     toolBoxDust.Dispose();
+                    toolBoxDust = shownDustAll;
                     return;
                 case "dust_delete_page":
                     if (!isPreseMode)		// プレフラグ
@@ -1700,8 +1704,10 @@ namespace calrivex.DesktopAdapter
                     }
                     // Unlike the two clear commands, delete raises no DustBoxClick and checks no
                     // enabled state before invoking the handler.
+                    ToolBoxDust shownDustDelete = toolBoxDust;
                     toolBoxDust = new ToolBoxDust(true);
                     this.Invoke(new ToolBox.ClickSubToolBoxDelegate(this.toolBoxDust_DeletePageClick), new object[2]);
+                    toolBoxDust = shownDustDelete;
                     return;
 
                 case "open":
