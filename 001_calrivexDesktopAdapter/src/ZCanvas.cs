@@ -155,7 +155,7 @@ namespace calrivex.DesktopAdapter
         /// just inspects.
         /// </summary>
         enum PeekMsgOption { PM_NOREMOVE = 0x0000, PM_REMOVE = 0x0001 }
-        struct MSG { public int HWnd; public int Msg; public int WParam; public int LParam; public int Time; public POINTAPI Pt; }
+        struct MSG { public IntPtr HWnd; public int Msg; public IntPtr WParam; public IntPtr LParam; public int Time; public POINTAPI Pt; }
         struct POINTAPI { public int x; public int y; }
         private const int WM_MOUSEFIRST = 0x0200;
         /// <summary>
@@ -315,7 +315,7 @@ namespace calrivex.DesktopAdapter
 
                 // The file is opened only to read its dpi and pixel size. Image data validation is
                 // turned off for this quick read.
-                using (var fs = new System.IO.FileStream(value, FileMode.Open))
+                using (var fs = new System.IO.FileStream(value, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (var orgImage = (Bitmap)System.Drawing.Image.FromStream(fs, false, false))
                     {
@@ -380,7 +380,7 @@ namespace calrivex.DesktopAdapter
                         int newH;
                         newW = (int)(this.OrgImageSize.Width * imageZoom);
                         newH = (int)(this.OrgImageSize.Height * imageZoom);
-                        using (var fs = new System.IO.FileStream(this.orgImagePath, FileMode.Open))
+                        using (var fs = new System.IO.FileStream(this.orgImagePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
                             using (Bitmap bitmap = (Bitmap)System.Drawing.Image.FromStream(fs, false, false))
                             {
@@ -406,7 +406,11 @@ namespace calrivex.DesktopAdapter
                         // The temp file already exists, so it is loaded as is.
                         using (var fs = new System.IO.FileStream(m_BackgroundImagePath, FileMode.Open))
                         {
-                            m_backgroundBitmap = new Bitmap(fs);
+                            using (var loaded = new Bitmap(fs))
+                            {
+                                m_backgroundBitmap = new Bitmap(loaded);
+                                m_backgroundBitmap.SetResolution(loaded.HorizontalResolution, loaded.VerticalResolution);
+                            }
                         }
                     }
                 }
@@ -733,22 +737,26 @@ namespace calrivex.DesktopAdapter
                 //日付の表示
                 using (Font font = new Font("MS UI Gothic", 20, FontStyle.Regular, GraphicsUnit.Pixel, 128))
                 {
-                    SolidBrush brush = new SolidBrush(Color.FromArgb(153, Color.Black));
-                    float charCount = font.Size * timestamp.Length / 2;
-                    float left = width100per * zoom - charCount;
-                    float top = height100per * zoom - font.Size;
-                    PointF point = new PointF(left, top);
-                    g.DrawString(timestamp, font, brush, point);
+                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(153, Color.Black)))
+                    {
+                        float charCount = font.Size * timestamp.Length / 2;
+                        float left = width100per * zoom - charCount;
+                        float top = height100per * zoom - font.Size;
+                        PointF point = new PointF(left, top);
+                        g.DrawString(timestamp, font, brush, point);
+                    }
                 }
                 if(m_canvasIndex!=-1)
                 {
                     using (Font font2 = new Font("MS UI Gothic", 20, FontStyle.Regular, GraphicsUnit.Pixel, 128))
                     {
-                        SolidBrush brush = new SolidBrush(Color.FromArgb(153, Color.White));
-                        float left = 0;
-                        float top = height100per * zoom - font2.Size;
-                        PointF point = new PointF(left, top);
-                        g.DrawString(m_canvasIndex.ToString(), font2, brush, point);
+                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(153, Color.White)))
+                        {
+                            float left = 0;
+                            float top = height100per * zoom - font2.Size;
+                            PointF point = new PointF(left, top);
+                            g.DrawString(m_canvasIndex.ToString(), font2, brush, point);
+                        }
                     }
                 }
 
@@ -1287,7 +1295,7 @@ namespace calrivex.DesktopAdapter
         {
             if (printPath == null) return;
 
-            using (var fs = new System.IO.FileStream(printPath, FileMode.Open))
+            using (var fs = new System.IO.FileStream(printPath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 using (Bitmap bitmap = (Bitmap)System.Drawing.Image.FromStream(fs, false, false))
                 {
@@ -1471,6 +1479,7 @@ namespace calrivex.DesktopAdapter
         {
             // Runs on the UI thread. The old image is disposed only after the new one is assigned,
             // so painting never uses a disposed image.
+            if (e.Error != null || e.Result == null) return;
             Image oldImage = (Bitmap)this.BackgroundImage;
 
             /* ノーマルの場合は、graphics処理を利用する */
