@@ -589,6 +589,15 @@ namespace calrivex.DesktopAdapter
                     }
                     cursor.Dispose();
                 }
+
+                foreach (Cursor cursor in shapeCursors.Values)
+                {
+                    if (IntPtr.Zero != cursor.Handle)
+                    {
+                        ZCreateCursor.DestroyIcon(cursor.Handle);
+                    }
+                    cursor.Dispose();
+                }
                 if (IntPtr.Zero != preseCorsor.Handle)
                 {
                     ZCreateCursor.DestroyIcon(preseCorsor.Handle);
