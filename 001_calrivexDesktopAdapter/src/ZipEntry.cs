@@ -131,9 +131,14 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
                 if (value.Length > 0)
                 {
-                    name = value;
                     // Length is counted in UTF-16 bytes, two per char here, so "ab" gives 4.
-                    nameLength = (short)Encoding.Unicode.GetBytes(name).Length;
+                    int byteCount = Encoding.Unicode.GetBytes(value).Length;
+                    if (byteCount > short.MaxValue)
+                    {
+                        throw new ArgumentOutOfRangeException();
+                    }
+                    name = value;
+                    nameLength = (short)byteCount;
                 }
             }
         }
