@@ -41,9 +41,15 @@ namespace GALBETEC.Business {
                 // Every running process is scanned; the first whose name matches exactly,
                 // including case, ends the search.
                 Process[] p = Process.GetProcesses();
-                foreach(Process one in p) {
-                    if(one.ProcessName == ProcessName) {
-                        ret = true;break;
+                try {
+                    foreach(Process one in p) {
+                        if(one.ProcessName == ProcessName) {
+                            ret = true;break;
+                        }
+                    }
+                } finally {
+                    foreach(Process one in p) {
+                        one.Dispose();
                     }
                 }
             }catch(Exception ex) {
@@ -68,10 +74,14 @@ namespace GALBETEC.Business {
                         throw new System.Exception("file not found.");
                     }
 
-                    // This changes the current directory of the whole calling process, and the
-                    // change remains after this method returns.
-                    Directory.SetCurrentDirectory(Path.GetDirectoryName(AllName));
-                    Process.Start(AllName);
+                    // When the path has a folder, this changes the current directory of the whole
+                    // calling process, and the change remains after this method returns.
+                    string dir = Path.GetDirectoryName(AllName);
+                    if(!string.IsNullOrEmpty(dir)) {
+                        Directory.SetCurrentDirectory(dir);
+                    }
+                    using(Process started = Process.Start(AllName)) {
+                    }
                     System.Threading.Thread.Sleep(1);
                     ret = true;
                 }
