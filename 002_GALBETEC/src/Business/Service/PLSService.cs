@@ -390,6 +390,7 @@ namespace GALBETEC.Business.Service
                                 err.setErrorInfo(Program.helper.GetExceptionText("PROC_START_ERROR_PATH"), aTO.Path);
                                 err.setErrorInfo(Program.helper.GetExceptionText("PROC_START_ERROR_PAGEADDRESS"), pageAddress);
                                 err.setErrorInfo(Program.helper.GetExceptionText("PROC_START_ERROR_PENSERIAL"), PenConnEventsRealDict[penSerial]);
+                                result.setLogMessage(err, LEFT_PADDING);
                                 PLSLogFile.getInstance(exeFolder).writeLog(result.LogMessage);
                             }
                         }
@@ -758,6 +759,15 @@ namespace GALBETEC.Business.Service
                     if (PenConnEventsDict.ContainsKey(PenConnEventsRealDict[penSerial]))
                     {
                         PenConnEventsDict.Remove(PenConnEventsRealDict[penSerial]);
+                    }
+                    // Entries made under the device serial before PenInfo mapped the pen to its real serial.
+                    if (PenConnEventsDict.ContainsKey(penSerial))
+                    {
+                        PenConnEventsDict.Remove(penSerial);
+                    }
+                    if (PenConnBatteryDict.ContainsKey(penSerial))
+                    {
+                        PenConnBatteryDict.Remove(penSerial);
                     }
 
                     PenConnEventsRealDict.Remove(penSerial);
