@@ -259,6 +259,12 @@ namespace GALBETEC.Presentation
 				this.service.batteryWarningEvent += new EventHandler(this.service_batteryWarningEvent);
 				this.service.disconnectPenEvent += new EventHandler(this.service_disconnectPenEvent);
 				executionResult = this.service.ExecuteEvents();
+				if (!executionResult.IsSuccess)
+				{
+					this.niPLS.Icon = global::GALBETEC.Properties.Resources.desk_galbetec_off;
+					this.niPLS.Text = executionResult.OutlineMessage;
+					return;
+				}
 			}
 			else
 			{
