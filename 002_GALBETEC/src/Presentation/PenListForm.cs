@@ -145,6 +145,7 @@ namespace GALBETEC.Presentation
                 da = dr.Cells[0];
                 if (da.EditedFormattedValue.ToString().Equals(keptPenID, StringComparison.OrdinalIgnoreCase))
                 {
+                    PenListGridView.CurrentCell = da;
                     da.Selected = true;
                     break;
                 }
