@@ -329,6 +329,21 @@ namespace GALBETEC.StreamingManager.AppInfoManageLib.Integration
                         return false;
                     }
                 }
+                //ページアドレスの確認
+                if (checkSheetData.AddressCountCheck() == false)
+                {
+                    //エラー情報
+                    GALBETEC.StreamingSDK.Exception.ErrorInfo errorInfo = new GALBETEC.StreamingSDK.Exception.ErrorInfo(
+                        m_hepler.GetExceptionText("ERROR_PAGE_LIMIT"),
+                        m_hepler.GetExceptionText("ERROR_PAGE_LIMIT_INFO"));
+                    string appName = m_hepler.GetExceptionText("ADDINFO_PARAM_APPNAME");
+                    string companyName = m_hepler.GetExceptionText("ADDINFO_PARAM_COMPANY");
+                    string sheetStr = m_hepler.GetExceptionText("ADDINFO_PARAM_SHEET");
+                    string pageAdrsStr = m_hepler.GetExceptionText("ADDINFO_PARAM_PAGEADDRESS");
+                    string errorhandleOption = m_hepler.GetExceptionText("ADDINFO_PARAM_ERRORHANDLE_OPTION");
+                    errorInfo.setErrorInfo(appName + "," + companyName + "," + sheetStr + "," + pageAdrsStr + "," + errorhandleOption, ApplicationName + "," + CompanyName + "," + SheetName + "," + newPageAddress + "," + AddOption);
+                    throw new GALBETEC.StreamingSDK.Exception.SizeLimitPageAddressException(errorInfo);
+                }
                 // ページ情報を格納する
                 checkSheetData.AddPageaddress(strPageAdds);
             }
