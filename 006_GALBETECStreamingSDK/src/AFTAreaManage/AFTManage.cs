@@ -395,7 +395,7 @@ namespace GALBETEC.StreamingSDK.AFTAreaManage
             }
             catch( System.Exception e ) {
                 string message = e.Message;
-                throw new System.Exception(message);
+                throw;
             }
             return ret;
         }
