@@ -104,7 +104,7 @@ namespace GALBETEC.StreamingSDK.AFTAreaManage
                 }
             } catch( System.Exception e ) {
                 string message = e.Message;
-                throw new System.Exception(message);
+                throw;
             }
             return true;
         }
@@ -327,7 +327,7 @@ namespace GALBETEC.StreamingSDK.AFTAreaManage
                 return m_aftData.Open(aftPath);
             } catch( System.Exception e ) {
                 string message = e.Message;
-                throw new System.Exception(message);
+                throw;
             }
         }
 
