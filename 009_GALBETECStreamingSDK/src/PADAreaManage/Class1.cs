@@ -283,10 +283,10 @@ namespace GALBETEC.StreamingSDK.PADAreaManage
 				throw new ArgumentException("xs and ys");
 
 			if ( 1 > effectiveRatio )
-				throw new ArgumentNullException("effectiveRatio");
+				throw new ArgumentOutOfRangeException("effectiveRatio");
 
 			if ( 100 < effectiveRatio )
-				throw new ArgumentNullException("effectiveRatio");
+				throw new ArgumentOutOfRangeException("effectiveRatio");
 
 			if ( null == m_padData )
 				return new UserArea[]{};
