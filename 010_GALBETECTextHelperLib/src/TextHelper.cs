@@ -79,7 +79,7 @@ namespace GALBETEC.TextHelperLib
                         {
                             sectionText = Regex.Replace(line, @"^(\[)(.*)(\])$", "$2");
                         }
-                        else if (sectionText == section)
+                        else if (sectionText == section && Regex.IsMatch(line, @"^(.+?)(=)(.*)$"))
                         {
                             string keyName = Regex.Replace(line, @"^(.+?)(=)(.*)$", "$1");
                             string keyText = Regex.Replace(line, @"^(.+?)(=)(.*)$", "$3");
