@@ -19,6 +19,8 @@ namespace IXVONO.IS.UTIL
             _mutex = new Mutex(false, name);
             if (!_mutex.WaitOne(0, false))
             {
+                _mutex.Dispose();
+                _mutex = null;
                 throw new Exception();
             }
         }
@@ -30,6 +32,7 @@ namespace IXVONO.IS.UTIL
                 if (_mutex != null)
                 {
                     _mutex.ReleaseMutex();
+                    _mutex.Dispose();
                     _mutex = null;
                 }
                 GC.SuppressFinalize(this);
