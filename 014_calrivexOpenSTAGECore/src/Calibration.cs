@@ -191,7 +191,12 @@ namespace calrivex.OpenSTAGE.Core
                 m_MouseGuideForm.Invoke((MethodInvoker)delegate() { m_ScreenIDForm.BringToFront(); });
             }
             catch
-            {}
+            {
+                m_CalibrationMode = CalibrationMode.None;
+                CalibrationInfoManager.forcingCalibSatus = CalibrationInfoManager.FocingCalibration.None;
+                if (this.m_ParentForm != null)
+                    this.m_ParentForm.FinishCalibration();
+            }
         }
 
         private delegate void HideWindowDelegate();
