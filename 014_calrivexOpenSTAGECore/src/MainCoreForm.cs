@@ -1154,6 +1154,11 @@ namespace calrivex.OpenSTAGE.Core
             {
                 return;
             }
+            // A stroke whose pen-down was dropped (failed application start) has no mode entry.
+            if (!this._penModes.ContainsKey(penSerial))
+            {
+                return;
+            }
             AppXml xmlData = getAppXml();
             // The mode lookup runs only when the first three tests fail, so it is reached only for
             // strokes that may be remote; OS mouse strokes are passed to m_Screens and to the
@@ -1204,6 +1209,11 @@ namespace calrivex.OpenSTAGE.Core
         private void projePenListener_PenUpEvent(string penSerial, string page, int x, int y)
         {
             if (CalibrationInfoManager.forcingCalibSatus != CalibrationInfoManager.FocingCalibration.None)
+            {
+                return;
+            }
+            // A stroke whose pen-down was dropped (failed application start) has no mode entry.
+            if (!this._penModes.ContainsKey(penSerial))
             {
                 return;
             }
@@ -1612,7 +1622,7 @@ namespace calrivex.OpenSTAGE.Core
 
             if (remoY == CommonProperties.REMOTING_RET_CANCEL) return false;
 
-            if (shownMsg && remoY != CommonProperties.REMOTING_RET_SUCCESS)
+            if (!shownMsg && remoY != CommonProperties.REMOTING_RET_SUCCESS)
             {
                 if (MessageProperties.ShowQuestMessage(System.IntPtr.Zero, MessageProperties.GetMessage(MessageProperties.MSG_KEYERR_REMOTING) + Environment.NewLine + MessageProperties.GetMessage(MessageProperties.MSG_KEYINF_CLOSE), MessageBoxButtons.OKCancel) != DialogResult.OK) return false;
                 shownMsg = true;
@@ -1915,7 +1925,10 @@ namespace calrivex.OpenSTAGE.Core
             {
                 // The progress dialog runs modally on its own thread while this thread launches
                 // the application and waits.
-                Thread thr = new Thread(new ThreadStart(this.ShowProgress));
+                ProcessingForm progressForm = new ProcessingForm();
+                ManualResetEvent progressShown = new ManualResetEvent(false);
+                progressForm.Shown += delegate { progressShown.Set(); };
+                Thread thr = new Thread(new ThreadStart(delegate { progressForm.ShowDialog(); }));
                 thr.Start();
                 List<string> args = new List<string>();
                 // The application gets STARTUPKEY and, when one is pending, the file path as
@@ -1947,9 +1960,11 @@ namespace calrivex.OpenSTAGE.Core
                     }
                 }
                 // The progress form is closed through its own Invoke, on the thread that shows it.
-                loadingForm.Invoke(new MethodInvoker(delegate
+                progressShown.WaitOne();
+                progressShown.Close();
+                progressForm.Invoke(new MethodInvoker(delegate
                 {
-                    loadingForm.Close();
+                    progressForm.Close();
                 }));
                 return retBool;
             }
