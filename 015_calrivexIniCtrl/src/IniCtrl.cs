@@ -46,6 +46,8 @@ namespace calrivex.IniCtrl
                     foreach (string key in iniText.Keys)
                     {
                         string value = iniText[key];
+                        if (value != null)
+                            value = value.Replace("\r\n", "\\n").Replace("\r", "\\n").Replace("\n", "\\n"); //改行は「\n」で書き出す。
                         string section2 = Regex.Replace(key, @"^(.+?)(\.)(.*)$", "$1");
                         string keyName = Regex.Replace(key, @"^(.+?)(\.)(.*)$", "$3");
                         if (section2 == section)
