@@ -160,6 +160,7 @@ namespace calrivex.OpenSTAGEControl
 							System.Drawing.Drawing2D.Matrix m1 = new System.Drawing.Drawing2D.Matrix();
 							m1.RotateAt(this.rotation, new System.Drawing.PointF((this.X + dx + (this.X1 - this.X) / 2) * zoom, (this.Y + dy + (this.Y1 - this.Y) / 2) * zoom));
 							tmpgp.Transform(m1);
+							m1.Dispose();
 							g.DrawPath(selectPen, tmpgp);
 						}
 					}
@@ -280,7 +281,10 @@ namespace calrivex.OpenSTAGEControl
 				if (System.IO.File.Exists(this.workFilePath))
 				{
 					System.Drawing.ImageConverter converter = new System.Drawing.ImageConverter();
-					img = new System.Drawing.Bitmap((System.Drawing.Bitmap)converter.ConvertFrom(File.ReadAllBytes(this.workFilePath)));
+					using (System.Drawing.Bitmap src = (System.Drawing.Bitmap)converter.ConvertFrom(File.ReadAllBytes(this.workFilePath)))
+					{
+						img = new System.Drawing.Bitmap(src);
+					}
 				}
 				else
 				{
@@ -368,6 +372,7 @@ namespace calrivex.OpenSTAGEControl
 
 			//シェイプ個別
 			shape.workFilePath = this.workFilePath;
+			shape.transparent = this.transparent;
 			if (this.img != null)
 			{
 				shape.img = (Bitmap)this.img.Clone();
@@ -426,8 +431,12 @@ namespace calrivex.OpenSTAGEControl
 
 				this.workFilePath = (from as ZImageRectangle).workFilePath;
 
-				this.m_zoom = (from as ZImageRectangle).m_zoom;
-				this.m_backbuffer = (from as ZImageRectangle).m_backbuffer;
+				this.m_zoom = -1f;
+				if (this.m_backbuffer != null)
+				{
+					this.m_backbuffer.Dispose();
+				}
+				this.m_backbuffer = null;
 			}
 		}
 		#endregion
