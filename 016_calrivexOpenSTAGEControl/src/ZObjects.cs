@@ -100,6 +100,8 @@ namespace calrivex.OpenSTAGEControl
                 using (Matrix mtx2 = new Matrix())
                 {
                     mtx2.RotateAt(dRotationAngle, rotationPoint);
+                    mtx2.Translate(dx, dy, MatrixOrder.Append);
+                    mtx2.Scale(zoom, zoom, MatrixOrder.Append);
                     path.Transform(mtx2);
                     return path.GetBounds();
 
@@ -469,9 +471,11 @@ namespace calrivex.OpenSTAGEControl
                 using (GraphicsPath path = new GraphicsPath())
                 {
                     path.AddRectangle(new RectangleF((X + dx) * zoom, (Y + dy) * zoom, (X1 - X) * zoom, (Y1 - Y) * zoom));
-                    Matrix mtx = new System.Drawing.Drawing2D.Matrix();
-                    mtx.RotateAt(Rotation, new PointF((X + dx + (X1 - X) / 2) * zoom, (Y + dy + (Y1 - Y) / 2) * zoom));
-                    path.Transform(mtx);
+                    using (Matrix mtx = new System.Drawing.Drawing2D.Matrix())
+                    {
+                        mtx.RotateAt(Rotation, new PointF((X + dx + (X1 - X) / 2) * zoom, (Y + dy + (Y1 - Y) / 2) * zoom));
+                        path.Transform(mtx);
+                    }
 
                     if (fillType == 0)
                         g.DrawPath(p, path);
@@ -753,9 +757,11 @@ namespace calrivex.OpenSTAGEControl
                 using (GraphicsPath path = new GraphicsPath())
                 {
                     path.AddEllipse(new RectangleF((X + dx) * zoom, (Y + dy) * zoom, (X1 - X) * zoom, (Y1 - Y) * zoom));
-                    Matrix mtx = new System.Drawing.Drawing2D.Matrix();
-                    mtx.RotateAt(rotation, new PointF((X + dx + (X1 - X) / 2) * zoom, (Y + dy + (Y1 - Y) / 2) * zoom));
-                    path.Transform(mtx);
+                    using (Matrix mtx = new System.Drawing.Drawing2D.Matrix())
+                    {
+                        mtx.RotateAt(rotation, new PointF((X + dx + (X1 - X) / 2) * zoom, (Y + dy + (Y1 - Y) / 2) * zoom));
+                        path.Transform(mtx);
+                    }
 
                     if (fillType == 0)
                         g.DrawPath(p, path);
