@@ -120,10 +120,10 @@ namespace calrivex.OpenSTAGEControl
 				{
 					Trace.WriteLine("ZPen DrawCurve :" + e.Message);
 					g.FillEllipse(pen.Brush,
-						(stroke[0].X + dx) * zoom,
-						(stroke[0].Y + dy) * zoom,
-						(stroke[0].X + dx) * zoom + 1,
-						(stroke[0].Y + dy) * zoom + 1);
+						stroke[0].X,
+						stroke[0].Y,
+						1,
+						1);
 				}
 			} 
         }
@@ -206,8 +206,8 @@ namespace calrivex.OpenSTAGEControl
         {
             base.Adjust( zoomX, zoomY , pos);
 
-            float zX = (float)(this.X1 - this.X) / (float)(this.StartX1 - this.StartX);
-            float zY = (float)(this.Y1 - this.Y) / (float)(this.StartY1 - this.StartY);
+            float zX = (this.StartX1 == this.StartX) ? 1f : (float)(this.X1 - this.X) / (float)(this.StartX1 - this.StartX);
+            float zY = (this.StartY1 == this.StartY) ? 1f : (float)(this.Y1 - this.Y) / (float)(this.StartY1 - this.StartY);
 
             for (int i = 0; i < this.m_Stroke.Count; i++)
             {
@@ -357,10 +357,10 @@ namespace calrivex.OpenSTAGEControl
 				{
 					Trace.WriteLine("ZMarker DrawCurve :" + e.Message);
 					g.FillEllipse(pen.Brush,
-						(stroke[0].X + dx) * zoom,
-						(stroke[0].Y + dy) * zoom,
-						(stroke[0].X + dx) * zoom + 1,
-						(stroke[0].Y + dy) * zoom + 1);
+						stroke[0].X,
+						stroke[0].Y,
+						1,
+						1);
 				}
 			} 
 		}
