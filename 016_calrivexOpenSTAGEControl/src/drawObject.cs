@@ -1101,13 +1101,15 @@ namespace calrivex.OpenSTAGEControl
                     pts[2].X = (X1 + dx) * zoom;
                     pts[2].Y = (Y1 + dy) * zoom;
                     shapePath.AddPolygon(pts);
-                    Matrix m = new Matrix();
-                    m.RotateAt(
-                        this.rotation,
-                        new PointF(
-                            (X + dx + (X1 - X) / 2) * zoom,
-                            (Y + dy + (Y1 - Y) / 2) * zoom));
-                    shapePath.Transform(m);
+                    using (Matrix m = new Matrix())
+                    {
+                        m.RotateAt(
+                            this.rotation,
+                            new PointF(
+                                (X + dx + (X1 - X) / 2) * zoom,
+                                (Y + dy + (Y1 - Y) / 2) * zoom));
+                        shapePath.Transform(m);
+                    }
                     // Outline-only shapes always draw the border whatever showBorder says. Filled
                     // shapes paint the fill first and then draw the border on top when showBorder
                     // is set.
@@ -1165,13 +1167,15 @@ namespace calrivex.OpenSTAGEControl
                     pts[2].X = baseX1;
                     pts[2].Y = baseY1;
                     shapePath.AddPolygon(pts);
-                    Matrix m = new Matrix();
-                    m.RotateAt(
-                        this.rotation,
-                        new PointF(
-                            baseX + (baseX1 - baseX) / 2,
-                            baseY + (baseY1 - baseY) / 2));
-                    shapePath.Transform(m);
+                    using (Matrix m = new Matrix())
+                    {
+                        m.RotateAt(
+                            this.rotation,
+                            new PointF(
+                                baseX + (baseX1 - baseX) / 2,
+                                baseY + (baseY1 - baseY) / 2));
+                        shapePath.Transform(m);
+                    }
                     // Fill and border rules are the same as in Draw.
                     if (fillType == 0)
                     {
