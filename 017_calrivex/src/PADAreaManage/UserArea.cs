@@ -128,6 +128,7 @@ namespace calrivex.PADAreaManage
             get
             {
                 System.Collections.Generic.List<AppInfo> list = new System.Collections.Generic.List<AppInfo>();
+                if (m_userarea.application_info == null) return list.ToArray();
                 foreach (calrivex.PADStruct.app_info item in m_userarea.application_info)
                 {
                     list.Add(new AppInfo(item));
