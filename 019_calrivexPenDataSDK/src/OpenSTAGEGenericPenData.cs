@@ -288,6 +288,8 @@ namespace calrivex.PenDataSDK
 
 		private int m_StartFlag = 0;
 
+		private static bool m_LifetimeSet = false;
+
 		// For checking mutex deployment ............. 0x2022( 2006/3/17
 		private Mutex mutex;
 		// For checking mutex deployment ............. 0x2022( 2006/3/17
@@ -344,11 +346,10 @@ namespace calrivex.PenDataSDK
 					InitialPenDataMsg();
 					m_StartFlag = 1	;
 
-					if ( iRet == REMOTING_RET_CANCEL )
-					{
-						m_ErrMessage = "同一の会社名またはアプリケーション名が起動しています。\n\r設定名称を確認してください。";
-					}
-
+				}
+				else
+				{
+					mutex.ReleaseMutex();
 				}
 
 			}
@@ -404,6 +405,7 @@ namespace calrivex.PenDataSDK
 					// For checking mutex deployment ............. 0x2022( 2006/3/17
 					mutex.ReleaseMutex();
 					mutex.Close();
+					mutex = new Mutex(false, m_CompanyName + "::" + m_ApplicationName);
 					// For checking mutex deployment ............. 0x2022( 2006/3/17
 				}
 				catch(Exception err)
@@ -442,8 +444,12 @@ namespace calrivex.PenDataSDK
 		private int InitialIpcServerChannel()
 		{
 			int ret = REMOTING_RET_ERROR;
-			LifetimeServices.LeaseTime = TimeSpan.FromMinutes(0);
-			LifetimeServices.RenewOnCallTime  = TimeSpan.FromMinutes(1) ;
+			if (!m_LifetimeSet)
+			{
+				LifetimeServices.LeaseTime = TimeSpan.FromMinutes(0);
+				LifetimeServices.RenewOnCallTime  = TimeSpan.FromMinutes(1) ;
+				m_LifetimeSet = true;
+			}
 			try
 			{
 				IDictionary properties = new Hashtable();
@@ -461,6 +467,12 @@ namespace calrivex.PenDataSDK
 			{
 				string errorMsg= err.Message;
 				System.Diagnostics.Trace.WriteLine(errorMsg);
+				m_ErrMessage = errorMsg;
+				if (servChannel != null)
+				{
+					servChannel.StopListening(null);
+					servChannel = null;
+				}
 
 			}
 			return ret;
