@@ -72,7 +72,7 @@ namespace calrivex.PenDataSDK
 
         public void Hover(string penSerial, int penType, ulong time, string page, int x, int y, byte imgSeqNbr, byte force)
         {
-            this.RemoteHover(penSerial, penType, time, page, x, y, imgSeqNbr, force);
+            this.RemoteHover?.Invoke(penSerial, penType, time, page, x, y, imgSeqNbr, force);
         }
 
         public void Iconified()
