@@ -151,6 +151,7 @@ namespace JPEGImageControl
 
                         newHeight = newHeight - markerData.resize_height;
                         outputDrawingContext.DrawImage(bmpCropped, new Point(0, newHeight / 2));
+                        bmpCropped.Dispose();
 
                         return tmpImage;
                     }
