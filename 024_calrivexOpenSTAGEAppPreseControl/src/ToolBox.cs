@@ -333,6 +333,9 @@ namespace calrivex.OpenSTAGEAppPreseControl
         // btnOpen_Click never see an exception.
         MessageBox.Show(MessageProperties.GetMessage(MessageProperties.MSG_KEYERR_PPGFILE_READ), MessageProperties.GetMessage(MessageProperties.MSG_KEYERR_TITLE),
               MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        this.btnOpen.BackColor = CommonProperties.btnBGColor;
+        isOpened = false;
+        this.ClientSize = this._clientSize;
       }
     }
     #endregion
