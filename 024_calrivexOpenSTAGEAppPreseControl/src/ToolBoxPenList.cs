@@ -98,6 +98,8 @@ namespace calrivex.OpenSTAGEAppPreseControl
         }
         private void checkedListBox1_SelectedValueChanged(object sender, EventArgs e)
         {
+            if (checkedListBox1.SelectedItem == null)
+                return;
             var str = checkedListBox1.SelectedItem.ToString();
             if (setPenVisible(str, checkedListBox1.GetItemChecked(checkedListBox1.SelectedIndex)))
             {
@@ -141,6 +143,11 @@ namespace calrivex.OpenSTAGEAppPreseControl
             if (closedEvent != null)
                 closedEvent(sender, e);
         }
+        private void checkedListBox1_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Space)
+                checkedListBox1_SelectedValueChanged(sender, e);
+        }
         private void checkedListBox1_DoubleClick(object sender, EventArgs e)
         {
             // Reapplies the selected item's current check state and reports it as a single toggle.
@@ -176,6 +183,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
             this.checkedListBox1.TabIndex = 0;
             this.checkedListBox1.DoubleClick += this.checkedListBox1_DoubleClick;
             this.checkedListBox1.SelectedValueChanged += this.checkedListBox1_SelectedValueChanged;
+            this.checkedListBox1.KeyUp += this.checkedListBox1_KeyUp;
             // 
             // label1
             // 
