@@ -35,10 +35,10 @@ namespace calrivex.OpenSTAGEAppPreseControl
 		[StructLayout( LayoutKind.Sequential, CharSet = CharSet.Ansi )]
 		private struct MSG
 		{
-			public int HWnd;
+			public IntPtr HWnd;
 			public int Msg;
-			public int WParam;
-			public int LParam;
+			public IntPtr WParam;
+			public IntPtr LParam;
 			public int Time;
 			public POINTAPI Pt;
 		}
@@ -170,9 +170,9 @@ namespace calrivex.OpenSTAGEAppPreseControl
                 for (int i = 0; i < ZCanvasProperties.zoomList.Length; i++)
                 {
                     float key = ZCanvasProperties.zoomList[i];
-                    this.zoomImagePath.Add(key, Path.Combine(Path.GetDirectoryName(this.orgImagePath), Path.GetFileNameWithoutExtension(this.orgImagePath) + "_" + key * 100 + Path.GetExtension(this.orgImagePath)));
+                    this.zoomImagePath[key] = Path.Combine(Path.GetDirectoryName(this.orgImagePath), Path.GetFileNameWithoutExtension(this.orgImagePath) + "_" + key * 100 + Path.GetExtension(this.orgImagePath));
                 }
-                using (FileStream fs = new FileStream(value, FileMode.Open))
+                using (FileStream fs = new FileStream(value, FileMode.Open, FileAccess.Read))
                 {
                     using (Bitmap m_org = (Bitmap)Bitmap.FromStream(fs, false, false))
                     {
@@ -221,7 +221,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 						float scale = getImageZoom(width100per * ZCanvasProperties.BaseZoom, height100per * ZCanvasProperties.BaseZoom, OrgImageSize.Width, OrgImageSize.Height);
 						int zoomWidth = (int)(OrgImageSize.Width * scale);
 						int zoomHeight = (int)(OrgImageSize.Height * scale);
-						using(FileStream fs = new FileStream(orgImagePath, FileMode.Open))
+						using(FileStream fs = new FileStream(orgImagePath, FileMode.Open, FileAccess.Read))
 						{
 							using (Bitmap m_org = (Bitmap)Bitmap.FromStream(fs, false, false))
 							{
@@ -244,7 +244,11 @@ namespace calrivex.OpenSTAGEAppPreseControl
 						// 背景用の画像ファイルがある
 						using(FileStream PingFile = new FileStream(m_BackgroundImagePath, FileMode.Open))
 						{
-							m_backgroundBitmap = new Bitmap(PingFile);
+							using (Bitmap pingBmp = new Bitmap(PingFile))
+							{
+								m_backgroundBitmap = new Bitmap(pingBmp);
+								m_backgroundBitmap.SetResolution(pingBmp.HorizontalResolution, pingBmp.VerticalResolution);
+							}
 						}
 					}
                 }
@@ -435,6 +439,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
 		}
 		protected override void OnGotFocus(EventArgs e)
 		{
+			base.OnGotFocus(e);
 			Point IntScroll = new Point(Math.Abs(CurrentScrollPoint.X), Math.Abs(CurrentScrollPoint.Y));
 		}
 		
@@ -1090,7 +1095,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
             {
                 return;
             }
-            using (FileStream fs = new FileStream(this.orgImagePath, FileMode.Open))
+            using (FileStream fs = new FileStream(this.orgImagePath, FileMode.Open, FileAccess.Read))
             {
                 using (Bitmap bmp = (Bitmap)Bitmap.FromStream(fs, false, false))
                 {
@@ -1225,6 +1230,10 @@ namespace calrivex.OpenSTAGEAppPreseControl
 
         private void bgMakeImageWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null || e.Result == null)
+            {
+                return;
+            }
             Bitmap orgImg = (Bitmap)this.BackgroundImage;
 
             this.BackgroundImage = (e.Result as MakeIamgeTransfarObject).Result;
@@ -1293,7 +1302,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
                         this.BackgroundImage = null;
                     }
                 }
-                if (1 < this.visibleCount)
+                if (1 < this.visibleCount && !this.bgMakeImageWorker.IsBusy)
                 {
                     this.ReleaseBitmap();
                 }
