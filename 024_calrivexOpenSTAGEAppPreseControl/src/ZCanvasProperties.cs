@@ -345,6 +345,12 @@ namespace calrivex.OpenSTAGEAppPreseControl
                         ZCreateCursor.DestroyIcon(c.Handle);
                     c.Dispose();
                 }
+                foreach (Cursor c in shapeCursors.Values)
+                {
+                    if (IntPtr.Zero != c.Handle)
+                        ZCreateCursor.DestroyIcon(c.Handle);
+                    c.Dispose();
+                }
                 if (IntPtr.Zero != preseCorsor.Handle)
                     ZCreateCursor.DestroyIcon(preseCorsor.Handle);
                 preseCorsor.Dispose();
