@@ -1358,7 +1358,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
                     {
                         BinaryFormatter serializer = new BinaryFormatter();
                         serializer.Serialize(stream, shapes);
-                        buffer = ((MemoryStream)stream).GetBuffer();
+                        buffer = ((MemoryStream)stream).ToArray();
                     }
                     return buffer;
                 }
