@@ -43,8 +43,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
         // The constructor for creating a new ZipFile
         public ZipFile(string name, byte method, FileMode mode)
         {
-            // On an IOException the error is shown and the constructor returns normally, so any
-            // field not yet assigned, such as the entry list, stays null.
+            // On an IOException the error is shown and the exception is passed on to the caller.
             try
             {
                 zipName = name;
@@ -73,6 +72,8 @@ namespace calrivex.OpenSTAGEAppPreseControl
             catch (IOException)
             {
                 ZipConstants.ShowError("An IO error has occured");
+                Close();
+                throw;
             }
         }
 
@@ -278,13 +279,12 @@ namespace calrivex.OpenSTAGEAppPreseControl
             //Do the removal of the entry here.
             bool removed = thisWriter.Remove(offset, zipEntries[index]);
 
-            //Remove the entry from the vector index
-            zipEntries.RemoveAt(index);
-
-            // The entry leaves the list even when the writer reports failure, but the header
-            // counts are rewritten only on success.
+            // The entry leaves the list and the header counts are rewritten only on success.
             if (removed)
             {
+                //Remove the entry from the vector index
+                zipEntries.RemoveAt(index);
+
                 //Update the nrOfEntries field in the local headers
                 thisWriter.CloseHeaders((short)zipEntries.Count);
             }
