@@ -2586,6 +2586,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
           {
             // A ToolBoxDust that is never shown is created so the host can report through it
             // whether clearing is allowed; it is disposed afterwards.
+            ToolBoxDust shownDustPage = toolBoxDust;
             toolBoxDust = new ToolBoxDust(true);
             if (DustBoxClick != null)
             {
@@ -2598,11 +2599,13 @@ namespace calrivex.OpenSTAGEAppPreseControl
             }
             // Disposed whether or not the host subscribed or clearing ran.
             toolBoxDust.Dispose();
+            toolBoxDust = shownDustPage;
           }
           break;
         case "dust_clear_all":
           if (isPreseMode)
           {
+            ToolBoxDust shownDustAll = toolBoxDust;
             toolBoxDust = new ToolBoxDust(true);
             if (DustBoxClick != null)
             {
@@ -2611,6 +2614,7 @@ namespace calrivex.OpenSTAGEAppPreseControl
                 this.Invoke(new ClickSubToolBoxDelegate(this.toolBoxDust_ClearAllClick), new object[] { null, null });
             }
             toolBoxDust.Dispose();
+            toolBoxDust = shownDustAll;
           }
           break;
         case "dust_delete_page":
@@ -2623,8 +2627,10 @@ namespace calrivex.OpenSTAGEAppPreseControl
             if (ZCanvasProperties.isNewPage(_canvas.PageName) || ZCanvasProperties.docCameraPages.ContainsKey(_canvas.PageName))
             {
               //ページ削除ボタンを押した。
+              ToolBoxDust shownDustDelete = toolBoxDust;
               toolBoxDust = new ToolBoxDust(true);
               this.Invoke(new ClickSubToolBoxDelegate(this.toolBoxDust_DeletePageClick), new object[] { null, null });
+              toolBoxDust = shownDustDelete;
             }
           }
           break;
