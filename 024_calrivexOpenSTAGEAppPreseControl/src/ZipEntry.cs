@@ -109,10 +109,15 @@ namespace calrivex.OpenSTAGEAppPreseControl
                 // with "" leaves Name null.
                 if (value.Length != 0)
                 {
-                    name = value;
                     // NameLength holds the UTF-16 byte count, not the character count; for
                     // example, "abc" gives 6.
-                    nameLength = (short)Encoding.Unicode.GetBytes(name).Length;
+                    int byteCount = Encoding.Unicode.GetBytes(value).Length;
+                    if (byteCount > short.MaxValue)
+                    {
+                        throw new ArgumentOutOfRangeException();
+                    }
+                    name = value;
+                    nameLength = (short)byteCount;
                 }
             }
         }
