@@ -48,7 +48,7 @@ namespace calrivex.TextHelper
                                     }
                                     else
                                     {
-                                        if (lastsection == SECTION)
+                                        if (lastsection == SECTION && Regex.IsMatch(text, @"^(.+?)(=)(.*)$"))
                                         {
                                             string key = Regex.Replace(text, @"^(.+?)(=)(.*)$", "$1");
                                             string value = Regex.Replace(text, @"^(.+?)(=)(.*)$", "$3");
