@@ -509,9 +509,11 @@ namespace calrivex.OpenSTAGEControl
                 using (GraphicsPath path = new GraphicsPath())
                 {
                     path.AddRectangle(new RectangleF(baseX, baseY, baseX1 - baseX, baseY1 - baseY));
-                    Matrix mtx = new System.Drawing.Drawing2D.Matrix();
-                    mtx.RotateAt(Rotation, new PointF(baseX + (baseX1 - baseX) / 2f, baseY + (baseY1 - baseY) / 2f));
-                    path.Transform(mtx);
+                    using (Matrix mtx = new System.Drawing.Drawing2D.Matrix())
+                    {
+                        mtx.RotateAt(Rotation, new PointF(baseX + (baseX1 - baseX) / 2f, baseY + (baseY1 - baseY) / 2f));
+                        path.Transform(mtx);
+                    }
 
                     if (fillType == 0)
                         g.DrawPath(p, path);
@@ -795,9 +797,11 @@ namespace calrivex.OpenSTAGEControl
                 using (GraphicsPath path = new GraphicsPath())
                 {
                     path.AddEllipse(new RectangleF(baseX, baseY, baseX1 - baseX, baseY1 - baseY));
-                    Matrix mtx = new System.Drawing.Drawing2D.Matrix();
-                    mtx.RotateAt(rotation, new PointF(baseX + (baseX1 - baseX) / 2f, baseY + (baseY1 - baseY) / 2f));
-                    path.Transform(mtx);
+                    using (Matrix mtx = new System.Drawing.Drawing2D.Matrix())
+                    {
+                        mtx.RotateAt(rotation, new PointF(baseX + (baseX1 - baseX) / 2f, baseY + (baseY1 - baseY) / 2f));
+                        path.Transform(mtx);
+                    }
 
                     if (fillType == 0)
                         g.DrawPath(p, path);
