@@ -234,7 +234,7 @@ namespace calrivex.PADAreaManage
                 {
                     foreach (User_area area in drawingarea.user_areas)
                     {
-                        if (area.name == userArea)
+                        if (area.name == userArea && area.application_info != null)
                         {
                             foreach (app_info info in area.application_info)
                             {
