@@ -20,6 +20,7 @@ namespace GALBETEC.StreamingSDK
 		String m_ErrMessage="";
 		int m_StartFlag = 0;
 		Mutex mutex              = null;
+		static bool m_LifetimeSet = false;
 		private StrokeEventData strokedata = new StrokeEventData();
 
 		public GALBETECGenericStreamer(String CompanyName,String ApplicationName)
@@ -60,6 +61,10 @@ namespace GALBETEC.StreamingSDK
 					InitialStreamingMsg();
 					m_StartFlag = 1;
 				}
+				else
+				{
+					mutex.ReleaseMutex();
+				}
 			}
 			catch(System.Exception ex)
 			{
@@ -93,6 +98,7 @@ namespace GALBETEC.StreamingSDK
 			{
 				mutex.ReleaseMutex();
 				mutex.Close();
+				mutex = new Mutex( false, m_CompanyName + "::" + m_ApplicationName);
 			}
             catch (System.Exception){}
 			try
@@ -120,8 +126,12 @@ namespace GALBETEC.StreamingSDK
 		{
 
 			int					ret = -1;
-			System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseTime = System.TimeSpan.FromMinutes(0);
-			System.Runtime.Remoting.Lifetime.LifetimeServices.RenewOnCallTime = System.TimeSpan.FromMinutes(1);
+			if( !m_LifetimeSet )
+			{
+				System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseTime = System.TimeSpan.FromMinutes(0);
+				System.Runtime.Remoting.Lifetime.LifetimeServices.RenewOnCallTime = System.TimeSpan.FromMinutes(1);
+				m_LifetimeSet = true;
+			}
 
 			try
 			{
@@ -134,8 +144,14 @@ namespace GALBETEC.StreamingSDK
 				ChannelServices.RegisterChannel(this.servChannel, false);
 				ret = 1;
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
+				m_ErrMessage = ex.Message;
+				if( null != this.servChannel )
+				{
+					this.servChannel.StopListening(null);
+					this.servChannel = null;
+				}
 			}
 			return( ret );
 		}
