@@ -566,6 +566,9 @@ namespace calrivex.DesktopAdapter
             catch (Exception)
             {
                 MessageProperties.ShowErrorMessage(IntPtr.Zero, MessageProperties.GetMessage(MessageProperties.MSG_KEYERR_DSTFILE_READ));
+                btnOpen.BackColor = CommonProperties.btnBGColor;
+                this.isOpened = false;
+                this.ClientSize = this._clientSize;
             }
             finally
             {
