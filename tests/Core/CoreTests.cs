@@ -238,6 +238,19 @@ namespace PenSuite.Tests
             Assert.True(f.WaitFor(() => Math.Abs(Cursor.Position.X - centre.X) <= 2 && Math.Abs(Cursor.Position.Y - centre.Y) <= 2), "pointer at " + f.OnUi(() => Cursor.Position));
         }
 
+        public void H_A_failed_application_start_returns_false_twice()
+        {
+            string missing = Path.Combine(CoreEnv.Dir, "missing.exe");
+            for (int i = 0; i < 2; i++)
+            {
+                object started = null;
+                var pen = new Thread(() => { try { started = CoreEnv.Call(f.Form, "sendAppStartProcess", missing); } catch (Exception e) { started = e; } });
+                pen.Start();
+                Assert.True(pen.Join(20000), "the start did not return");
+                Assert.Equal((object)false, started);
+            }
+        }
+
         public void Z_Exit_saves_the_layout_the_position_and_the_mode()
         {
             Control toggle = f.OnUi(() => (Control)CoreEnv.Get(f.Form, "btnFormTypeChange"));
@@ -296,6 +309,9 @@ namespace PenSuite.Tests
 
         [Fact]
         public void F_Calibrated_projector_tap_moves_the_OS_pointer_to_the_screen_point() { Assert.Null(side.Run(nameof(ToolbarSide.F_Calibrated_projector_tap_moves_the_OS_pointer_to_the_screen_point))); }
+
+        [Fact]
+        public void H_A_failed_application_start_returns_false_twice() { Assert.Null(side.Run(nameof(ToolbarSide.H_A_failed_application_start_returns_false_twice))); }
 
         [Fact]
         public void Z_Exit_saves_the_layout_the_position_and_the_mode() { Assert.Null(side.Run(nameof(ToolbarSide.Z_Exit_saves_the_layout_the_position_and_the_mode))); }

@@ -127,6 +127,11 @@ namespace PenSuite.Tests
             service.SetHoverMode(serial, mode);
         }
 
+        public string[] StatusSerials()
+        {
+            return service.getPenConnEventsDict().Keys.ToArray();
+        }
+
         public string[] BatterySenders()
         {
             lock (batterySenders) return batterySenders.ToArray();
@@ -251,6 +256,7 @@ namespace PenSuite.Tests
                     Until(r, "PenDisconnected", "P2", "REAL-2"));
             }
             Assert.Contains("P2", f.Driver.BatterySenders());
+            Assert.True(SpinWait.SpinUntil(() => !f.Driver.StatusSerials().Contains("P2"), 5000), "the pen list keeps P2");
         }
 
         [Fact]

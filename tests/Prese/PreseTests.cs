@@ -331,6 +331,18 @@ namespace PenSuite.Tests
         }
 
         [Fact]
+        public void ZoomWorker_WithoutAResult_LeavesThePageAsItWas()
+        {
+            // The worker ends without a result when the page's original image is missing.
+            host.Ui(delegate
+            {
+                typeof(ZCanvas).GetMethod("bgMakeImageWorker_RunWorkerCompleted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(host.Canvas, new object[] { null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, null, false) });
+            });
+            Assert.NotNull(host.Canvas.BackgroundImage);
+        }
+
+        [Fact]
         public void NewPage_BlankPageAtTheFirstFreeAddress_RemoteDeleteRemovesIt()
         {
             host.Tap("newpage");
