@@ -393,8 +393,7 @@ namespace GALBETEC.StreamingSDK.AFTAreaManage
 
                 ret = 0;
             }
-            catch( System.Exception e ) {
-                string message = e.Message;
+            catch( System.Exception ) {
                 throw;
             }
             return ret;

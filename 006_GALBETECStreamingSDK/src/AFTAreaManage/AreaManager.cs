@@ -102,8 +102,7 @@ namespace GALBETEC.StreamingSDK.AFTAreaManage
                 if( !ReadAftFile(appinfo, applicationName, companyName, sheetName) ) {
                     return false;
                 }
-            } catch( System.Exception e ) {
-                string message = e.Message;
+            } catch( System.Exception ) {
                 throw;
             }
             return true;
@@ -325,8 +324,7 @@ namespace GALBETEC.StreamingSDK.AFTAreaManage
             // open file
             try {
                 return m_aftData.Open(aftPath);
-            } catch( System.Exception e ) {
-                string message = e.Message;
+            } catch( System.Exception ) {
                 throw;
             }
         }
