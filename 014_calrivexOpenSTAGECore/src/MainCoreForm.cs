@@ -39,11 +39,6 @@ namespace calrivex.OpenSTAGE.Core
         private ToolBoxMinimize _toolBoxMin;
 
         /// <summary>
-        /// Progress dialog shown while sendAppStartProcess waits for a launched application;
-        /// ShowProgress replaces it with a new instance on its own thread.
-        /// </summary>
-        private ProcessingForm loadingForm = new ProcessingForm();
-        /// <summary>
         /// Anchor of a drag on the top strip, in Panel1 client coordinates; Point.Empty means no
         /// drag is in progress.
         /// </summary>
@@ -1969,16 +1964,6 @@ namespace calrivex.OpenSTAGE.Core
                 return retBool;
             }
             return true;
-        }
-
-        /// <summary>
-        /// Creates the progress form on the calling thread and blocks there until
-        /// sendAppStartProcess closes it.
-        /// </summary>
-        private void ShowProgress()
-        {
-            loadingForm = new ProcessingForm();
-            loadingForm.ShowDialog();
         }
 
         /// <summary>
