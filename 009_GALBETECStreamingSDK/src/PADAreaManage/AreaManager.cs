@@ -1,5 +1,5 @@
 /// \file
-/// \brief Class1.csのソース
+/// \brief AreaManager.csのソース
 /// \version	1.1.0.0
 /// \since		1.0.0.0
 
