@@ -80,8 +80,7 @@ namespace GALBETEC.Business {
                     if(!string.IsNullOrEmpty(dir)) {
                         Directory.SetCurrentDirectory(dir);
                     }
-                    using(Process started = Process.Start(AllName)) {
-                    }
+                    Process.Start(AllName)?.Dispose();
                     System.Threading.Thread.Sleep(1);
                     ret = true;
                 }
