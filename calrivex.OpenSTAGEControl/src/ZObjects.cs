@@ -871,7 +871,23 @@ namespace calrivex.OpenSTAGEControl
             Type retType = null;
             retType = Type.GetType(
                 string.Format("{0}, {1}", typeName, assemblyName));
+            // Page data holds only shapes, their drawing values and lists of them; any other type
+            // is refused instead of being created.
+            if (retType == null || !IsShapeDataType(retType))
+            {
+                throw new SerializationException("Not shape data: " + typeName);
+            }
             return retType;
+        }
+
+        private static bool IsShapeDataType(Type type)
+        {
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
+            {
+                return IsShapeDataType(type.GetGenericArguments()[0]);
+            }
+            return type.Assembly == typeof(ZShape).Assembly || type.Assembly == typeof(Color).Assembly
+                || type.IsEnum || (type.IsValueType && type.Assembly == typeof(object).Assembly);
         }
     }
 }

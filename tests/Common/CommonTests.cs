@@ -74,6 +74,16 @@ namespace PenSuite.Tests
             Bitmap bmp = Draw(loaded[0]);
             Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(95, 95).ToArgb());
             Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(30, 80).ToArgb());
+
+            // Page data of another type is refused, not created.
+            using (MemoryStream ms = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(ms, new System.Collections.ArrayList { "page1" });
+                ms.Position = 0;
+                BinaryFormatter f = new BinaryFormatter();
+                f.Binder = new ShapeListDeserializationBinder();
+                Assert.Throws<System.Runtime.Serialization.SerializationException>(() => f.Deserialize(ms));
+            }
         }
 
         [Fact]
