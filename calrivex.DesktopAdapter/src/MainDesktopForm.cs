@@ -1496,7 +1496,7 @@ namespace calrivex.DesktopAdapter
         private void DSTSaveEvent(object sender, EventArgs e)
         {
             EmulationCtrl.SendMessageDisabled(ZCanvasProperties.coreHandle);
-            ZCanvasProperties.IsUpdate = !this.SaveDST(this.canvasView, Path.Combine(Path.GetTempPath(), DSTBackUpName));
+            this.SaveDST(this.canvasView, Path.Combine(Path.GetTempPath(), DSTBackUpName));
             if (sender != null)
                 System.IO.File.WriteAllText(Path.Combine(Path.GetTempPath(), "InteractiveWhiteboardforDORDARIO.log"),sender.ToString(), Encoding.GetEncoding("shift_jis"));
             EmulationCtrl.SendMessageEnabled(ZCanvasProperties.coreHandle);
@@ -2063,7 +2063,8 @@ namespace calrivex.DesktopAdapter
                     throw new Exception(e.Message);
                 }
 
-                this.Text = MessageProperties.GetMessage(MessageProperties.MSG_KEYSUB_OPENSTAGE) + " - " +
+                if (!Path.GetFileName(savaFilePath).Equals(DSTBackUpName))
+                    this.Text = MessageProperties.GetMessage(MessageProperties.MSG_KEYSUB_OPENSTAGE) + " - " +
                                         FormToolTip.GetTopMessage(FormToolTip_dd.TT_DD_KEY_MAINWINTITLE) +
                                         " - " + Path.GetFileName(savaFilePath);
                 this.canvasView.GetSelectedCanvas().clearMouseEvent();

@@ -393,6 +393,7 @@ namespace PenSuite.Tests
                 h.NewCapturePage();
                 // No printer here: the print handler draws each page onto a bitmap page.
                 int printed = 0;
+                string title = null;
                 h.Ui(delegate
                 {
                     using (Bitmap paper = new Bitmap(827, 1169))
@@ -407,8 +408,12 @@ namespace PenSuite.Tests
                             printed++;
                         } while (e.HasMorePages && printed < 10);
                     }
+                    title = h.Form.Text;
                     h.Call(h.Form, "DSTSaveEvent", "page" + Environment.NewLine + "redraw error", EventArgs.Empty);
+                    // the backup is no save of the drawing: it stays unsaved under its own title
+                    Assert.Equal(title, h.Form.Text);
                 });
+                Assert.True(ZCanvasProperties.IsUpdate);
                 Assert.Equal(2, printed);
                 Assert.True(File.Exists(backup));
                 using (ZipFile z = new ZipFile(backup))
