@@ -216,6 +216,7 @@ namespace calrivex.DesktopAdapter
 
         private void projePenListener_PenMoveEvent(string penSerial, string page, int x, int y)
         {
+            if (!this.penCanvasControllers.ContainsKey(penSerial)) return;
             if (this.penCanvasControllers[penSerial].Mode == PenCanvasController.MODE.OnCanvas)
             {
                 bool isOnToolBox = (bool)this.Invoke(new IsClientContainStateDelegate(IsClientContainState), new object[] { new Point(x, y), this.toolBox });
@@ -253,7 +254,8 @@ namespace calrivex.DesktopAdapter
 
                 this.reportflg = true;
             }
-            this.penCanvasControllers[penSerial].PenUp(x, y);
+            if (this.penCanvasControllers.ContainsKey(penSerial))
+                this.penCanvasControllers[penSerial].PenUp(x, y);
             m_Actions.CheckEventUserAreaAfter(calrivex.MouseControl.AppConfig.ActiveOperateSettingFile, page, x, y);
         }
 

@@ -186,6 +186,17 @@ namespace PenSuite.Tests
                 Assert.Equal(1, h.ShapeCount(h.Canvas));
                 h.Ui(delegate { Assert.True(h.Canvas.UndoEnabled()); });
                 Assert.True(ZCanvasProperties.IsUpdate);
+
+                // With no drawing state the stroke is dropped: its move and up find no controller.
+                StringWriter traced = new StringWriter();
+                System.Diagnostics.TextWriterTraceListener listener = new System.Diagnostics.TextWriterTraceListener(traced);
+                System.Diagnostics.Trace.Listeners.Add(listener);
+                h.Ui(delegate { ZCanvasProperties.CanvasState = null; });
+                h.StrokeOnPage();
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+                Assert.DoesNotContain("NewCoorException", traced.ToString());
+                Assert.DoesNotContain("UpException", traced.ToString());
+                Assert.Equal(1, h.ShapeCount(h.Canvas));
             }
         }
 
