@@ -1052,6 +1052,8 @@ namespace calrivex.DesktopAdapter
                 {
                     if (!this.DeletePage(newPageAddr))
                     {
+                        this._isNewCapture = false;
+                        EmulationCtrl.SendMessageEnabled(ZCanvasProperties.coreHandle);
                         return;
                     }
                 }
@@ -1094,6 +1096,8 @@ namespace calrivex.DesktopAdapter
                     EmulationCtrl.SendMessageRestore(ZCanvasProperties.coreHandle);
                     Application.DoEvents();
                 }
+                this._isNewCapture = false;
+                EmulationCtrl.SendMessageEnabled(ZCanvasProperties.coreHandle);
                 MessageProperties.ShowErrorMessage(IntPtr.Zero, MessageProperties.GetMessage(MessageProperties.MSG_KEYERR_NEWPAGE) + Environment.NewLine + ex.Message);
             }
 

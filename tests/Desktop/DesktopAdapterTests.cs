@@ -164,6 +164,22 @@ namespace PenSuite.Tests
         {
             using (DesktopHost h = new DesktopHost())
             {
+                // A capture whose work folder can't be made shows its error and ends the capture.
+                string top = Path.Combine(Path.GetTempPath(), "DSTWork");
+                if (Directory.Exists(top))
+                    Directory.Delete(top);
+                File.WriteAllText(top, "");
+                h.PenListenerCall("PenManager_AppSelected", null, IntPtr.Zero);
+                h.Ui(delegate
+                {
+                    Thumbnail t = h.Form.toolBox.thumbnail;
+                    h.Call(t, "Capture_MouseUp", h.Get(t, "pbNewCapture"), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                });
+                File.Delete(top);
+                Assert.Single(h.Boxes);
+                Assert.False((bool)h.Get(h.Form, "_isNewCapture"));
+                h.Boxes.Clear();
+
                 h.NewCapturePage();
                 h.Ui(delegate
                 {
