@@ -87,7 +87,7 @@ namespace calrivex.PenDataSDK
 
         public int IsMouseEmulation(string penSerial, int penType, ulong time, string page, int x, int y, byte imgSeqNbr, byte force)
         {
-            return this.RemoteIsMouseEmulation(penSerial, penType, time, page, x, y, imgSeqNbr, force);
+            return this.RemoteIsMouseEmulation?.Invoke(penSerial, penType, time, page, x, y, imgSeqNbr, force) ?? 0;
         }
 
         public void Minimized()

@@ -94,6 +94,8 @@ namespace PenSuite.Tests
                 Assert.Equal(new[] { "down AJX-1 264.0.6.9 120,340", "move 130,350 60", "up 140,360" }, seen);
                 Assert.Equal(0, remote.IsMouseEmulation("AJX-1", 1, 13, "264.0.6.9", 200, 0, 0, 0));
                 Assert.Equal(1, remote.IsMouseEmulation("AJX-1", 1, 13, "264.0.6.9", 50, 0, 0, 0));
+                // a message object nobody listens to answers success, as a server without a handler
+                Assert.Equal(0, new calrivex.PenDataSDK.PenDataMessage().IsMouseEmulation("AJX-1", 1, 13, "264.0.6.9", 50, 0, 0, 0));
 
                 server.Pause();
                 remote.PenDown("AJX-1", 1, 14, "264.0.6.9", 1, 1, 1, 1);
